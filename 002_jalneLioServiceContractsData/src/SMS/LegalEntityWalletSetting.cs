@@ -1,0 +1,27 @@
+using System.Runtime.Serialization;
+using ProtoBuf;
+
+namespace jalneLio.Service.Contracts.Data.SMS
+{
+    /// <summary>
+    ///     Тип кошелька юр. лица
+    /// </summary>
+    [DataContract]
+    [ProtoContract]
+    public sealed class LegalEntityWalletSetting
+    {
+        /// <summary>
+        ///     Тип кошелька
+        /// </summary>
+        [DataMember(IsRequired = true)]
+        [ProtoMember(1, IsRequired = true)]
+        public LegalEntityWalletType WalletType { get; set; }
+
+        /// <summary>
+        ///     Название отправителя
+        /// </summary>
+        [DataMember(IsRequired = true)]
+        [ProtoMember(2, IsRequired = true)]
+        public string Sender { get; set; }
+    }
+}
