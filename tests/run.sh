@@ -1,0 +1,10 @@
+#!/usr/bin/env bash
+# Builds Program.sln and runs every test project in it, one after another.
+set -u
+cd "$(dirname "$0")/.."
+dotnet build Program.sln -nologo -v q || exit 1
+if ! grep -q '\.Tests\.csproj' Program.sln; then
+  echo "no test project yet"
+  exit 0
+fi
+dotnet test Program.sln --no-build -m:1 -nologo
