@@ -29,6 +29,14 @@ namespace IpcServiceFramework.Client
 		private readonly int connectionRetryCount;
 		private readonly Dictionary<string, List<object>> eventHandlers = new Dictionary<string, List<object>>();
 
+		protected IpcClient(IpcClientOptions options, ILogger logger)
+		{
+			_ipcOptions = options;
+			_logger = logger;
+			connectionRetryStep = options.RequestStep;
+			connectionRetryCount = options.RequestTimeout / options.RequestStep;
+		}
+
 		public abstract Task Init(CancellationToken stoppingToken);
 
 		/// <summary>
