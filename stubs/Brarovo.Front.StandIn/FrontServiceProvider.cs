@@ -1,0 +1,30 @@
+// Stand-in for the Front's plugin service provider: hands connected plugins the Front's API services.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Brarovo.Front.Api;
+
+namespace Brarovo.Front.StandIn
+{
+    internal sealed partial class FrontServiceProvider : MarshalByRefObject, IServiceProvider
+    {
+        private readonly Dictionary<Type, object> services = new Dictionary<Type, object>();
+
+        public FrontServiceProvider(CultureInfo culture, string configsDirectory)
+        {
+            services[typeof(IOperationService)] = new OperationService(culture);
+            services[typeof(IPluginIntegrationService)] = new PluginIntegrationService(configsDirectory);
+            OnCreated();
+        }
+
+        /// <summary>Adds the further services of the Front to <see cref="services"/>.</summary>
+        partial void OnCreated();
+
+        public override object InitializeLifetimeService() => null;
+
+        public object GetService(Type serviceType)
+        {
+            return services.TryGetValue(serviceType, out var service) ? service : null;
+        }
+    }
+}
