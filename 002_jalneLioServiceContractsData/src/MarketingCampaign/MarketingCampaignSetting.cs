@@ -285,7 +285,7 @@ namespace jalneLio.Service.Contracts.Data.MarketingCampaign
                 valueDataType = McsValueType.Int;
                 return;
             }
-            if (type == typeof(decimal?))
+            if (type == typeof(decimal))
             {
                 nullableDecimalValue = (decimal?)value;
                 valueDataType = McsValueType.NullableDecimal;
@@ -297,7 +297,7 @@ namespace jalneLio.Service.Contracts.Data.MarketingCampaign
                 valueDataType = McsValueType.Double;
                 return;
             }
-            if (type == typeof(Guid?))
+            if (type == typeof(Guid))
             {
                 nullableGuidValue = (Guid?)value;
                 valueDataType = McsValueType.NullableGuid;

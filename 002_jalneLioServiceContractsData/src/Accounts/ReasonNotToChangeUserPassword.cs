@@ -1,0 +1,7 @@
+namespace jalneLio.Service.Contracts.Data.Accounts
+{
+    public enum ReasonNotToChangeUserPassword
+    {
+        None = 0,
+    }
+}

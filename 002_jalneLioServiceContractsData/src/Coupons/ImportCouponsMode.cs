@@ -1,0 +1,7 @@
+namespace jalneLio.Service.Contracts.Data.Coupons
+{
+    public enum ImportCouponsMode
+    {
+        None = 0,
+    }
+}

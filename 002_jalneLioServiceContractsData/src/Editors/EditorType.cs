@@ -1,0 +1,7 @@
+namespace jalneLio.Service.Contracts.Data.Editors
+{
+    public enum EditorType
+    {
+        None = 0,
+    }
+}

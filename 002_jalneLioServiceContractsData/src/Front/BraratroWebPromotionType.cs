@@ -1,0 +1,7 @@
+namespace jalneLio.Service.Contracts.Front.Data
+{
+    public enum BraratroWebPromotionType
+    {
+        None = 0,
+    }
+}

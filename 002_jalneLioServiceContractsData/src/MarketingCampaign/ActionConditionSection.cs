@@ -1,0 +1,7 @@
+namespace jalneLio.Service.Contracts.Data.MarketingCampaign
+{
+    public enum ActionConditionSection
+    {
+        None = 0,
+    }
+}

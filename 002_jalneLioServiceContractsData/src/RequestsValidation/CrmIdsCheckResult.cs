@@ -1,0 +1,7 @@
+namespace jalneLio.Service.Contracts.Data.RequestsValidation
+{
+    public enum CrmIdsCheckResult
+    {
+        None = 0,
+    }
+}

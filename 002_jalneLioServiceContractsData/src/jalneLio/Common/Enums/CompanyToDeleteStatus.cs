@@ -1,0 +1,7 @@
+namespace jalneLio.Common.Enums.CompanyToDelete
+{
+    public enum CompanyToDeleteStatus
+    {
+        None = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace jalneLio.Common.Enums.ScheduledTasks
+{
+    public enum ScheduledTaskType
+    {
+        None = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace jalneLio.Common
+{
+    public static class StringExtensions
+    {
+        public static readonly char[] SeparatorsSemicolonAndComma = { ';', ',' };
+    }
+}
