@@ -239,7 +239,6 @@ namespace Brarovo.Front.Api.Host
                     }
 
                     propertyValue.SerializedValue = serializedValue;
-                    propertyValue.IsDirty = true;
                     result.Add(propertyValue);
                 }
             }

@@ -61,11 +61,18 @@ namespace Brarovo.Front.Api.Host
             // REST-1698 Sets port timeout to 5 seconds
             channelAttr["connectionTimeout"] = (int)IpcPortConnectionTimeout.TotalMilliseconds;
 
-            var binaryClientProviderTemplate = new BinaryClientFormatterSinkProvider(channelAttr, null);
-            var binaryServerProviderTemplate = new BinaryServerFormatterSinkProvider(channelAttr, null);
+            // The formatter providers get only their own properties: Mono refuses the channel's ones.
+            IDictionary formatterAttr = new Hashtable();
+            formatterAttr["includeVersions"] = false;
+            formatterAttr["strictBinding"] = false;
+            formatterAttr["typeFilterLevel"] = "Full";
+
+            var binaryClientProviderTemplate = new BinaryClientFormatterSinkProvider(formatterAttr, null);
+            var binaryServerProviderTemplate = new BinaryServerFormatterSinkProvider(formatterAttr, null);
             var ipcChannel = new IpcChannel(channelAttr, binaryClientProviderTemplate, binaryServerProviderTemplate);
 
-            ChannelServices.RegisterChannel(ipcChannel, true);  
+            // Mono's IPC channel is not securable and refuses registration with security demanded.
+            ChannelServices.RegisterChannel(ipcChannel, Environment.OSVersion.Platform == PlatformID.Win32NT);  
 
             return ipcChannel;
         }

@@ -316,7 +316,7 @@ namespace Brarovo.Front.Api.Host
         }
 
         /// <summary>
-        /// Probes every registered version and keeps the one whose TryGetApiVersionName returns a
+        /// Probes every registered version and keeps the first whose TryGetApiVersionName returns a
         /// name. It sets targetApiVersion as a side effect, so call it before the culture,
         /// module-id and config-directory calls.
         /// </summary>
@@ -326,7 +326,7 @@ namespace Brarovo.Front.Api.Host
 
             (var implementation, var versionName) = versions
                 .Select(v => (version : v, versionName : v.TryGetApiVersionName(pluginType)))
-                .SingleOrDefault(x => x.versionName != null);
+                .FirstOrDefault(x => x.versionName != null);
 
             // This overwrites any earlier selection, including with null when nothing matched.
             targetApiVersion = implementation;
