@@ -79,11 +79,10 @@ namespace braratroCard5.Pos.Synchronization.Services
                 posServerState.IsHttpSyncPermitted = commandsRequest.IsHttpSyncPermitted;
                 posServerState.BizDomainToSync = commandsRequest.BizDomainToSync;
                 posServerState.BizPortToSync = commandsRequest.BizPortToSync;
-                // Non-obvious step: it offers the interval already held in state, not the one from
-                // the response. If the state refuses it, the response value is overwritten with
-                // the state's interval, so UpdatePosSettings persists the interval the state keeps
-                // rather than the server's.
-                var resyncApplied = posServerState.TryUpdateResyncInterval(posServerState.ResyncIntervalInSeconds);
+                // Offers the interval from the response. If the state refuses it, the response
+                // value is overwritten with the state's interval, so UpdatePosSettings persists
+                // the interval the state keeps.
+                var resyncApplied = posServerState.TryUpdateResyncInterval(commandsRequest.ResyncIntervalInSeconds);
                 if (!resyncApplied)
                 {
                     commandsRequest.ResyncIntervalInSeconds = posServerState.ResyncIntervalInSeconds;

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+
+namespace braratroCard5.Pos.Synchronization
+{
+    public static class SyncUtils
+    {
+        /// <summary>
+        /// The messages of the exception and of its inner exceptions, outermost first.
+        /// </summary>
+        public static string GetErrorMessage(Exception exception)
+        {
+            var messages = new List<string>();
+            for (var current = exception; current != null; current = current.InnerException)
+                messages.Add(current.Message);
+            return string.Join(" ---> ", messages);
+        }
+    }
+}
