@@ -23,7 +23,7 @@ namespace Brarovo.Front.Main.MVC
 {
     internal sealed class MessageBox : IMessageBox
     {
-        public MessageBox(MvcFramework.ViewManager viewManager)
+        public MessageBox(ViewManager viewManager)
         {
             this.viewManager = viewManager;
         }
@@ -978,7 +978,7 @@ namespace Brarovo.Front.Main.MVC
         private static readonly Permission[] EmptyPermissions = Array.Empty<Permission>();
         private static readonly LogWrapper errorLogWrapper = new LogWrapper(typeof(MessageBox));
 
-        private readonly MvcFramework.ViewManager viewManager;
+        private readonly ViewManager viewManager;
 
         /// <summary>
         /// A button's text defaults to the localized label for its result, and its automation id

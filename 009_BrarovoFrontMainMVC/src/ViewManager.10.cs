@@ -24,7 +24,6 @@ using Brarovo.CashServer.Services.Extensions;
 using Brarovo.CashServer.Services.Helpers;
 using Brarovo.Controllers.Interfaces;
 using Brarovo.Data;
-using Brarovo.Events.EventArgs.Restaurant;
 using Brarovo.Framework.Common;
 using Brarovo.Front.Common;
 using Brarovo.Front.Common.Tools;
@@ -38,11 +37,8 @@ using Brarovo.Front.Localization.Resources;
 using Brarovo.Front.Main.Configs;
 using Brarovo.Front.Main.MVC.States;
 using Brarovo.Front.Views;
-using Brarovo.Events.EventArgs.UserActions;
-using Brarovo.Events.UserActions;
 using Brarovo.Interfaces.Log.UserActions;
 using Action = System.Action;
-using UserController = Brarovo.Front.Main.Controllers.UserController;
 
     /// <summary>
     /// Менеджер представлений

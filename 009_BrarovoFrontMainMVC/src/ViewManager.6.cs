@@ -23,6 +23,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Localization;
+using Resources = Brarovo.Front.Localization.Resources;
 using Brarovo.Front.Main.MVC.States;
 using Brarovo.Front.Main.MVC.States.BraratroCard51;
 using Brarovo.Front.Main.MVC.States.Prepay;

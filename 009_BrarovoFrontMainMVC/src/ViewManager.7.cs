@@ -57,7 +57,6 @@ using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.CashServer.Services.Exceptions;
 using Brarovo.CashServer.Services.Extensions;
 using Brarovo.Telemetry;
-using Pair = Brarovo.Framework.Common.Pair<object, object>;
 using ServiceCustomerCreationType = Brarovo.CashServer.Services.Data.Customers.CreationType;
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.Common;

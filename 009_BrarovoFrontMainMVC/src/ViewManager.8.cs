@@ -178,9 +178,7 @@ namespace Brarovo.Front.Main.MVC
             var result = Services.BraratroCard51.GetCustomerReferrerInfo(customerAuthData);
             var customerReferrerInfo = ExecuteWithProgressBar(
                 result,
-                BrarovoCard5LocalResources.GetCustomerReferrerInfoInProgress,
-                progressObservable: null,
-                cancelableProgress: false);
+                BrarovoCard5LocalResources.GetCustomerReferrerInfoInProgress);
             return ShowPopupWithResult<bool>(new CustomerReferrerEditState(customerAuthData, loyalty, customerReferrerInfo));
         }
 

@@ -130,7 +130,7 @@ using Brarovo.Telemetry;
 namespace Brarovo.Front.Main.MVC
 {
     #pragma warning disable 612
-    public sealed partial class ViewManager : DependencyObject, Controllers.Core.Interfaces.IViewManager
+    public sealed partial class ViewManager : DependencyObject, Brarovo.Front.Controllers.Core.Interfaces.IViewManager
     #pragma warning restore 612
     {
         #region Implementation of IViewManagerBase
@@ -184,7 +184,7 @@ namespace Brarovo.Front.Main.MVC
         public void ShowKitchenProductActionsPopup(
             IAllKitchenProductsModel allKitchenProductsModel,
             IKitchenOrderItemModel productModel,
-            Controllers.Interfaces.Kitchen.IKitchenScreenController kitchenScreenController)
+            Brarovo.Front.Controllers.Interfaces.Kitchen.IKitchenScreenController kitchenScreenController)
         {
             ShowPopup(new KitchenProductActionsState(allKitchenProductsModel, productModel, kitchenScreenController));
         }
@@ -192,7 +192,7 @@ namespace Brarovo.Front.Main.MVC
         public void ShowKitchenProductActionsPopup(
             IAllKitchenProductsModel allKitchenProductsModel,
             IKitchenItemsGroupModel serveModel,
-            Controllers.Interfaces.Kitchen.IKitchenScreenController kitchenScreenController)
+            Brarovo.Front.Controllers.Interfaces.Kitchen.IKitchenScreenController kitchenScreenController)
         {
             ShowPopup(new KitchenProductActionsState(allKitchenProductsModel, serveModel, kitchenScreenController));
         }
@@ -367,7 +367,7 @@ namespace Brarovo.Front.Main.MVC
                 throw new InvalidOperationException("Cannot navigate to another screen while there are unclosable popups on current screen.");
 
             // The target may veto entry. In that case nothing changes, not even the history.
-            if (!screenState.BeforeEnter(currentState))
+            if (!screenState.BeforeEnter(currentState, false))
                 return false;
 
             // The current state is pushed only when one exists, so the first screen never creates
@@ -410,7 +410,7 @@ namespace Brarovo.Front.Main.MVC
                 // This is refreshed after each pop so the bound CanNavigateBack matches the
                 // shrinking stack even if the loop exits early.
                 UpdateCanNavigateBack();
-            } while (!destination.BeforeEnter(currentState, navigateBack: true));
+            } while (!destination.BeforeEnter(currentState, navigatingBackward: true));
 
             // Going back is never allowed to land on the login screen. That state has already been
             // popped, so it drops out of the history.
@@ -448,7 +448,7 @@ namespace Brarovo.Front.Main.MVC
             // instead of any start page.
             if (ModelFactory.ActiveSession.CurrentUserPermissions.Count == 0)
             {
-                NavigateToUserPersonalPage(CurrentUser, logout: true);
+                NavigateToUserPersonalPage(CurrentUser, mustLogoutOnBack: true);
                 DisableGoBack();
                 return true;
             }

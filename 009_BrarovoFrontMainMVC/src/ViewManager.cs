@@ -42,7 +42,6 @@ using Brarovo.Front.Main.MVC.States.PopupStates;
 using Brarovo.Front.Main.MVC.States.SearchStates;
 using Brarovo.Front.Model.General;
 using Brarovo.Front.Model.Ui.Common.Interfaces;
-using PopupState = Brarovo.Front.Main.MVC.States.PopupStates.PopupScreenState;
 using ButtonsScreenState = Brarovo.Front.Main.MVC.States.ButtonsScreenState;
 using BaseWindow = Brarovo.Common.Ui.BaseWindow;
 

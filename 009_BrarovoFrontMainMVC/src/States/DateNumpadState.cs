@@ -3,7 +3,6 @@ using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Main.MVC.Controllers.CommonEntities;
-using Brarovo.Front.Main.MVC.Views.Dialogs;
 using Brarovo.Front.Views;
 
 namespace Brarovo.Front.Main.MVC.States

@@ -22,6 +22,11 @@ namespace Brarovo.Front.Main.MVC.States
         {
         }
 
+        protected override bool CheckDeliveryStatus(IDeliveryOrder order)
+        {
+            return !order.Delivery.Status.In(DeliveryStatus.New, DeliveryStatus.InProcess);
+        }
+
         /// <summary>
         /// Войти в состояние.
         /// </summary>

@@ -8,6 +8,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.LoyaltyActionsMenu;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
@@ -15,7 +16,7 @@ namespace Brarovo.Front.Main.MVC.States
     /// Popup that edits the discounts of an order; its result is true only when the dialog closes
     /// with OK, and any other close gives false.
     /// </summary>
-    internal sealed class DiscountScreenState : Core.PopupState<bool>
+    internal sealed class DiscountScreenState : PopupState<bool>
     {
         private readonly IOrderModel order;
         private readonly IDeliveryModel delivery;

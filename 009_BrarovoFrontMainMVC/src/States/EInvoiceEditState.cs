@@ -1,8 +1,8 @@
 using Brarovo.CashServer.Services.Data;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
-using Brarovo.Front.Main.Common;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
@@ -10,7 +10,7 @@ namespace Brarovo.Front.Main.MVC.States
     /// Popup for editing electronic invoice company details. OK returns the filled-in details,
     /// Ignore returns an empty result and any other close returns null.
     /// </summary>
-    internal sealed class EInvoiceEditState : Core.PopupState<EInvoicePopupResult>
+    internal sealed class EInvoiceEditState : PopupState<EInvoicePopupResult>
     {
         private readonly ICustomerModel customerModel;
         /// <summary>

@@ -7,8 +7,8 @@ using Brarovo.Front.Common.Ui.Core.Collections;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput;
 using Brarovo.Front.Controllers.Core.Interfaces;
-using Brarovo.Front.Main.Common;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
@@ -16,7 +16,7 @@ namespace Brarovo.Front.Main.MVC.States
     /// Popup for correcting the payments of a closed order; on OK it returns (payment type, sum)
     /// pairs, and on any other result it returns null.
     /// </summary>
-    internal sealed class EditClosedOrderPaymentsPopupState : Core.PopupState<IReadOnlyCollection<(IPaymentType, decimal)>>
+    internal sealed class EditClosedOrderPaymentsPopupState : PopupState<IReadOnlyCollection<(IPaymentType, decimal)>>
     {
         private readonly IReadOnlyCollection<IPaymentType> paymentTypes;
         private readonly IEditClosedOrderPaymentsModel model;

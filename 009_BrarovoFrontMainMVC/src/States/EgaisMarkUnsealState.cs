@@ -4,6 +4,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
@@ -12,7 +13,7 @@ namespace Brarovo.Front.Main.MVC.States
     /// passed in, its product filter and scope are borrowed while the popup is open and put back in
     /// Exit.
     /// </summary>
-    internal sealed class EgaisMarkUnsealState : Core.PopupState
+    internal sealed class EgaisMarkUnsealState : PopupState
     {
         private readonly IEgaisMarkUnsealModel model;
         private readonly IBarcodeProductSearchController barcodeProductSearchController;

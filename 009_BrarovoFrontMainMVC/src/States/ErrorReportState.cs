@@ -3,13 +3,14 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Main.ErrorReport;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
     /// <summary>
     /// Error report popup; it may be shown while the application is shutting down.
     /// </summary>
-    internal sealed class ErrorReportState : Core.PopupState
+    internal sealed class ErrorReportState : PopupState
     {
         private readonly IErrorReportFormModel errorFormModel;
 

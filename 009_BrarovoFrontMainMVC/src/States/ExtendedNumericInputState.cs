@@ -6,6 +6,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
@@ -13,7 +14,7 @@ namespace Brarovo.Front.Main.MVC.States
     /// Numeric input popup with several input types; the result is whatever the controller closed
     /// it with, cast to IInputResult.
     /// </summary>
-    internal sealed class ExtendedNumericInputState : Core.PopupState<IInputResult>
+    internal sealed class ExtendedNumericInputState : PopupState<IInputResult>
     {
         private IExtendedNumericInputModel model;
         private readonly string title;

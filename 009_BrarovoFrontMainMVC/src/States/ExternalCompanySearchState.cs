@@ -2,6 +2,7 @@ using Brarovo.CashServer.Services.Data;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
@@ -9,7 +10,7 @@ namespace Brarovo.Front.Main.MVC.States
     /// Company lookup popup for the given e-invoice country type; the result is the company that
     /// was picked, or null.
     /// </summary>
-    internal sealed class ExternalCompanySearchState : Core.PopupState<ExternalCompanyInfo>
+    internal sealed class ExternalCompanySearchState : PopupState<ExternalCompanyInfo>
     {
         private EInvoiceCountryType countryType;
 

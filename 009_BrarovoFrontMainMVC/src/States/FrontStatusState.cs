@@ -2,13 +2,14 @@ using Brarovo.CashServer.Services;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
     /// <summary>
     /// Read-only status popup without a result value.
     /// </summary>
-    internal sealed class FrontStatusState : Core.PopupState
+    internal sealed class FrontStatusState : PopupState
     {
         public override View Enter(IPopup popup)
         {

@@ -2,6 +2,7 @@ using Brarovo.Front.Common.Ui.AttachedServices;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
@@ -9,7 +10,7 @@ namespace Brarovo.Front.Main.MVC.States
     /// Numpad popup over a model the caller owns; the entered value is read from that model, and
     /// the result only reports whether OK was pressed.
     /// </summary>
-    internal sealed class GenericNumpadState : Core.PopupState<bool>
+    internal sealed class GenericNumpadState : PopupState<bool>
     {
         private readonly string title;
         private readonly IGenericNumpadModel model;

@@ -4,6 +4,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
@@ -11,7 +12,7 @@ namespace Brarovo.Front.Main.MVC.States
     /// Popup for editing a group modifier of an order item; its result is the DialogResult that
     /// closed it.
     /// </summary>
-    internal sealed class GroupModifierEditorState : Core.PopupState<DialogResult> 
+    internal sealed class GroupModifierEditorState : PopupState<DialogResult> 
     {
         private readonly IOrderItemGroupModifierProxy model;
 

@@ -2,6 +2,7 @@ using Brarovo.Front.Common.Ui.AttachedServices;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
 
 namespace Brarovo.Front.Main.MVC.States
 {
@@ -9,7 +10,7 @@ namespace Brarovo.Front.Main.MVC.States
     /// Guest count numpad; the count is read from the model the caller passed in, and the result
     /// only reports whether OK was pressed.
     /// </summary>
-    internal sealed class GuestCountScreenState : Core.PopupState<bool>
+    internal sealed class GuestCountScreenState : PopupState<bool>
     {
         private readonly string title;
         private readonly bool additionalGuestPossible;

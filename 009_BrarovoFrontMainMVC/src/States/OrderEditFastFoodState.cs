@@ -15,6 +15,8 @@ using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Controllers.Interfaces.VoIP;
 using Brarovo.Front.Views;
+using Brarovo.Front.Common.Ui.MvcFramework;
+using Brarovo.Data;
 
 namespace Brarovo.Front.Main.MVC.States
 {

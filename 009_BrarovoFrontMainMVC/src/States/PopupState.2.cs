@@ -13,7 +13,7 @@ namespace Brarovo.Front.Main.MVC.States
 		/// </summary>
 		protected static bool IsDialogResultOk(object result)
 		{
-			return result is DialogResult && (DialogResult)result == DialogResult.Ok;
+			return result is DialogResult && (DialogResult)result == DialogResult.OK;
 		}
 
 		protected static bool IsDialogResultIgnore(object result)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Brarovo.CashServer.Services.Search;
 using Brarovo.Data;
 using Brarovo.Framework.Common.Search;
-using Brarovo.Front.Common.Ui.MVCFramework.ModelInterfaces.Search;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search;
 using Brarovo.Front.Controllers.Core.Interfaces;
