@@ -1,0 +1,9 @@
+// Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
+using System;
+
+namespace Brarovo.Front.Controllers
+{
+    public class CardProcessor { }
+    public class ExtendedNumericInputController { }
+    public class KeyboardInputController { }
+}

@@ -1,0 +1,80 @@
+// Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
+using System;
+using System.Collections.Generic;
+
+namespace Brarovo.Front.Controllers.Interfaces
+{
+    public enum BarcodeProductSearchScope
+    {
+        Alcohol,
+        CookingPlaceDocumentEdit,
+        Default,
+        EMarkChecking,
+        EgaisDocumentEdit,
+        FicalizatedBelarusian,
+        FicalizatedUkrainian,
+        MarkMoneybox,
+        Menu,
+        ProductSearch,
+        Products,
+        ProductsWithAlcoholProperty,
+        ProductsWithEMarkChecking,
+        SearchBadMarkedCode,
+        Stopped,
+        Sugessted,
+        UseMenuProducts,
+    }
+    public interface IAttendancesViewController
+    {
+        void InitLoadData(IAttendancesTimeIntervalModel timeInterval);
+    }
+    public interface IBarcodeProductSearchController
+    {
+        Func<IEnumerable<IProductModel>> GetFilteredProducts { get; set; }
+        BarcodeProductSearchScope SearchScope { get; set; }
+    }
+    public interface ICafeSessionController
+    {
+        void Init();
+    }
+    public interface ICompoundOrderItemEditController
+    {
+        object Model { get; }
+    }
+    public interface IDeliveriesScreenController { }
+    public interface IDeliveryEditController
+    {
+        void DeliveryCloseFast();
+        void FastCancelDeliveryWithOpenedOrder(OrderCancelInfo orderCancelInfo);
+        void Init();
+    }
+    public interface IEgaisIncomingInvoicesScreenController
+    {
+        void LoadData();
+    }
+    public interface IOpenCafeSessionController
+    {
+        void Init();
+        bool OpenFiscalRegisterSession();
+    }
+    public interface IPaymentScreenController
+    {
+        void ButtonPayClick();
+        bool CanNavigateFrom();
+        void NotifyPaymentScreenUpdated();
+    }
+    public interface ISubstitutionCardController
+    {
+        void AfterInitialize();
+        void Reset();
+    }
+    public interface ITapiAllowedScreenState { }
+    public interface IUpdatableSearchController { }
+    public interface IUserPersonalPageController
+    {
+        void InitialLoadData();
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
+{
+    public class CafeSessionRelatedEntities { }
+    public class CashRegistersWithOpenCafeSessionsInfo { }
+    public class ForceCloseCafeSessionMode { }
+    public class FrontConnectionException : Exception
+    {
+        public FrontConnectionException() { }
+        public FrontConnectionException(string message) : base(message) { }
+    }
+    public interface ICafeSessionInfoModel { }
+    public interface ICloseCafeSessionModel { }
+    public interface ICloseCafeSessionWizardModel { }
+    public interface IOpenCafeSessionWizardModel
+    {
+        bool GoBackOnFinish { get; set; }
+    }
+    public class SessionStepCanceledException : Exception
+    {
+        public SessionStepCanceledException() { }
+        public SessionStepCanceledException(string message) : base(message) { }
+    }
+}

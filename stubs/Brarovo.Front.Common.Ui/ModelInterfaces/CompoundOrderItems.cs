@@ -1,0 +1,14 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CompoundOrderItems
+{
+    public class ComboGroupResrictions { }
+    public class CompoundItemCreateParams { }
+    public class Either<T1, T2> { }
+    public interface IComboCompoundProductEditModel { }
+    public interface ICompoundOrderItem { }
+    public interface IOrderItemComboModel { }
+    public interface IOrderItemCompoundModel { }
+}

@@ -1,0 +1,23 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
+{
+    public class CourierSearchModel { }
+    public interface ICourier { }
+    public interface IDeliveryModel
+    {
+        bool CanViewOrderData { get; }
+        bool IsNew { get; set; }
+        string OrderInfo { get; }
+        bool OrderIsDirty { get; set; }
+        void SetDirty(bool arg1);
+    }
+    public interface IDeliveryOrderTypeChooserModel { }
+    public interface IDeliveryZoneAddressBindingModel { }
+    public interface IWaitingForCourierDeliveriesListModel
+    {
+        string WaitingForCourierDeliveriesFilterSearchString { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation
+{
+    public interface IConfigurablePaymentType { }
+    public interface IDocumentEntity { }
+    public interface IDocumentModel { }
+}

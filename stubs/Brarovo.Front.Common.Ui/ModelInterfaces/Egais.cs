@@ -1,0 +1,18 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais
+{
+    public class EgaisIncomingInvoice { }
+    public class EgaisIncomingInvoiceItem { }
+    public class EgaisMarkConfirmItem { }
+    public interface IEgaisIncomingInvoiceEditModel { }
+    public interface IEgaisIncomingInvoiceInfoModel
+    {
+        Guid Id { get; }
+    }
+    public interface IEgaisIncomingInvoiceItemInfoModel { }
+    public interface IEgaisInvoiceStatusInfo { }
+    public class OperationInfo { }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus
+{
+    public interface IErrorReportFormModel
+    {
+        bool CanExit { get; }
+    }
+    public interface IFrontStatus { }
+    public interface IFrontStatusModel { }
+}

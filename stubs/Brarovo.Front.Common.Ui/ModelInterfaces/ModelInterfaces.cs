@@ -1,0 +1,350 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ClientCardBinding;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CompoundOrderItems;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CurrentOrders;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Discount;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegisters;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Keyboard;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Kitchen;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.LoyaltyActionsMenu;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ProductStocks;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Reserves;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Sections;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings.CustomReports;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput;
+using System;
+using System.Collections.Generic;
+using System.Windows.Controls.Primitives;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
+{
+    public interface IActiveSessionModel : IDisposable { }
+    public interface IAdditionalOperationsModel : IDisposable { }
+    public interface IAddressModel
+    {
+        string AdditionalInfo { get; }
+        string CityName { get; }
+        Guid ExternalCartographyId { get; }
+        string HintTitle { get; }
+        int Index { get; }
+        bool IsMain { get; }
+        string StreetName { get; }
+    }
+    public interface IAddressSearchRuDaDataModel : IDisposable { }
+    public interface IAllKitchenProductsWrapperModel : IDisposable { }
+    public interface IAllOrdersModel : IDisposable { }
+    public interface IAllProductsModel : IDisposable { }
+    public interface IAllWaiterOrdersModel : IDisposable { }
+    public interface IAllWaitersModel : IDisposable { }
+    public interface IAmountEditModel { }
+    public interface IBarcodeMessageBoxModel { }
+    public interface IBarcodeModel : IDisposable { }
+    public interface IBraratroCard51UserWalletsInfoModel : IDisposable { }
+    public interface IBraratroCard5CertificateActivationModel : IDisposable { }
+    public interface IBraratroCard5VerificationModel : IDisposable { }
+    public interface IBraratroCardCertificateInfoModel : IDisposable { }
+    public interface IButtonItemModel<T> { }
+    public interface ICafeSetupModel : IDisposable { }
+    public interface ICancelCauseChooseModel { }
+    public interface ICardReaderConfigurationModel : IDisposable { }
+    public interface IChangeModel : IDisposable { }
+    public interface IChequeAdditionalInfoViewModel
+    {
+        string Email { get; }
+        bool IsValidInput { get; }
+        bool NeedEmail { get; }
+        bool NeedReceipt { get; }
+        bool NeedSMS { get; }
+    }
+    public interface IChooserModel : IDisposable { }
+    public interface IClosedOrderBaseModel
+    {
+        Guid Id { get; }
+    }
+    public interface IClosedOrderDetailsViewModel : IDisposable { }
+    public interface IClosedOrderInfoModel
+    {
+        bool HasFiscalPayments { get; }
+        bool IsFastFoodOrder { get; }
+        string Number { get; }
+        string SectionName { get; }
+        string Sum { get; }
+        string TableNumber { get; }
+        string WaiterName { get; }
+    }
+    public interface ICookedProductsModel { }
+    public interface ICorrectionChequeFfd10Model : IDisposable { }
+    public interface ICorrectionChequeModel : IDisposable { }
+    public interface ICouponEditModel : IDisposable { }
+    public interface ICurrentCafeSessionOrderDetailsModel : IDisposable { }
+    public interface ICurrentCafeSessionOrdersModel : IDisposable { }
+    public interface ICustomReportSettingsWizardModel : IDisposable { }
+    public interface ICustomerAdditionalInfoModel
+    {
+        string Email { get; set; }
+    }
+    public interface ICustomerBlackListInfoEditModel { }
+    public interface ICustomerEditModel { }
+    public interface ICustomerInBlackListWarningModel { }
+    public interface ICustomerModel { }
+    public interface ICustomerReadOnlyInfoModel : IDisposable { }
+    public interface ICustomerReferrerEditModel : IDisposable { }
+    public interface IDateNumpadModel { }
+    public interface IDeliveriesModel : IDisposable { }
+    public interface IDeliveryProblemDataEditModel : IDisposable { }
+    public interface IDeliveryWithClosedOrderModel : IDisposable { }
+    public interface IDeliveryWithOpenedOrderEditModel : IDisposable { }
+    public interface IDiscountsEditModel : IDisposable { }
+    public interface IDisposeModel : IDisposable { }
+    public interface IDocumentEditModel : IDisposable { }
+    public interface IDonationModel : IDisposable { }
+    public interface IEInvoiceEditModel
+    {
+        bool IsPA { get; }
+        bool IsSplitVat { get; }
+        int PaDocumentNumber { get; }
+    }
+    public interface IEgaisIncomingInvoiceItemEditModel : IDisposable { }
+    public interface IEgaisIncomingInvoicesModel : IDisposable { }
+    public interface IEmergencyOperationsModel : IDisposable { }
+    public interface IEmployeesAttendancesModel : IDisposable { }
+    public interface IEnvironmentInfoModel : IDisposable { }
+    public interface IExtendedNumericInputModel : IDisposable { }
+    public interface IExternalCompanySearchModel : IDisposable { }
+    public interface IFutureDeliveriesModel : IDisposable { }
+    public interface IGenericNumpadModel { }
+    public interface IGroupSettingsModel : IDisposable { }
+    public interface IHardwareCashRegisterEditModel : IDisposable { }
+    public interface IHardwareExternalScalesEditModel : IDisposable { }
+    public interface IHardwareListModel : IDisposable { }
+    public interface IHardwareNullCashRegisterEditModel : IDisposable { }
+    public interface IHardwareNullPrinterEditModel : IDisposable { }
+    public interface IHardwareNullScalesEditModel : IDisposable { }
+    public interface IHardwarePrinterEditModel : IDisposable { }
+    public interface IHardwareScalesEditModel : IDisposable { }
+    public interface IHardwareVirtualCashRegisterEditModel : IDisposable { }
+    public interface IInventoryAmountEditModel : IDisposable { }
+    public interface IKitchenProductsFilterEditModel : IDisposable { }
+    public interface IKzRefundChequeInfoModel { }
+    public interface IListInfoModel : IDisposable { }
+    public interface ILoadingScreenModel : IDisposable { }
+    public interface ILoginModel
+    {
+        int BlockPage { get; }
+    }
+    public interface IManualLinkCashDrawersModel : IDisposable { }
+    public interface IManualResetLocksModel : IDisposable { }
+    public interface IMessageBoxModel { }
+    public interface IMessageBoxModel<T> : IMessageBoxModel { }
+    public interface IMessageBoxState { }
+    public interface IMessagesModel : IDisposable { }
+    public interface IModelFactory
+    {
+        IActiveSessionModel ActiveSession { get; }
+        IAllOrdersModel AllOrders { get; }
+        IAllProductsModel AllProducts { get; }
+        IAllWaitersModel AllWaiters { get; }
+        ICafeSetupModel CafeSetup { get; }
+        ICookedProductsModel CookedProducts { get; }
+        IDeliveriesModel Deliveries { get; }
+        IDisposeModel Dispose();
+        IEnvironmentInfoModel EnvironmentInfo { get; }
+        IFutureDeliveriesModel FutureDeliveries { get; }
+        IAdditionalOperationsModel GetAdditionalOperations(Func<bool> hasOldPluginsConfigPagesEvaluator);
+        IAddressModel GetAddressModel(IAddressModel address, string title);
+        IAllKitchenProductsWrapperModel GetAllKitchenProductsWrapper();
+        IAllWaiterOrdersModel GetAllWaiterOrders(IWaiterModel waiter);
+        IDisposable GetAmountEdit(IOrderItemComboModel combo);
+        IBarcodeModel GetBarcode(ISectionModel section);
+        IBraratroCard51AuthModel GetBraratroCard51Auth();
+        IBraratroCard51AuthByPhotoModel GetBraratroCard51AuthByPhoto(bool createGuestIfNotFound);
+        IBraratroCard51PaymentModel GetBraratroCard51Payment(decimal maxPaymentSum, decimal initialSum, decimal? bonusesSum, bool setExactSum);
+        IBraratroCardCertificateAuthModel GetBraratroCardCertificateAuth();
+        IDisposable GetButtons(IEnumerable<ButtonBase> buttons);
+        ICardReaderConfigurationModel GetCardReaderConfiguration();
+        IDisposable GetChooser<T>();
+        IDisposable GetChooser(IEnumerable<IButtonItemModel<bool?>> arg1);
+        IClientCardInputModel GetClientCardInput(string requiredCardTrack);
+        ICloseCafeSessionModel GetCloseCafeSession(ICloseCafeSessionWizardModel closeCafeSessionWizardModel, ICafeSessionInfoModel cafeSessionInfoModel);
+        ICommodityMarkEditModel GetCommodityMarkEditModel(ICorrectionChequeItemModel correctionChequeItemModel, IReadOnlyList<ICorrectionChequeItemModel> correctionChequeItems, bool isDeleteMark, int minMarksCount, int maxMarksCount);
+        ICouponEditModel GetCouponEditModel(IOrderModel order, ILoyaltyModel loyalty);
+        IAttendancesTimeIntervalModel GetCurrentAttendancesTimeInterval();
+        ICurrentCafeSessionOrderDetailsModel GetCurrentCafeSessionOrderDetailsModel(Guid orderId);
+        ICurrentCafeSessionOrdersModel GetCurrentCafeSessionOrders();
+        ICurrentClosedOrdersModel GetCurrentClosedOrders();
+        ICurrentDocumentsModel GetCurrentDocuments();
+        ICurrentOpenOrdersModel GetCurrentOpenOrders();
+        ICurrentPreliminaryOrdersModel GetCurrentPreliminaryOrders();
+        DateTime GetDateNumpadEdit(DateTime selectedDate, string title, string okBtnText, string cancelBtnText);
+        DateTime GetDateTimeEdit(DateTime selectedDate);
+        IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate);
+        IDateTimeEditModel GetDateTimeEdit(DateTime time, DateTime minDate, string errMsg);
+        IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate, DateTime maxDate, string okBtnText, string cancelBtnText);
+        IDeliveryProblemDataEditModel GetDeliveryProblemDataEdit(bool hasProblem, string problemComment, string rideStatusProblemComment);
+        IDeliveryWithOpenedOrderEditModel GetDeliveryWithOpenedOrderEdit(IDeliveryModel model);
+        IDigitStringValueInputModel GetDigitStringValueInput();
+        IDigitStringValueInputModel GetDigitStringValueInput(int maxLength, bool arg2);
+        IDiscountsEditModel GetDiscountsEdit(IOrderModel order, IDeliveryModel delivery, ILoyaltyModel loyalty, DiscountsEditType discountsEditType, ISplitByDishInfo splitByDishInfo, Guid? guestId, PaymentSplitMode paymentSplitMode);
+        IDocumentModel GetDocument(IDocumentEntity document);
+        IDocumentEditModel GetDocumentEdit(IDocumentModel document);
+        IEgaisIncomingInvoicesModel GetEgaisIncomingInvoices();
+        IEgaisMarkUnsealModel GetEgaisMarkUnsealModel();
+        ISettingsStepModelBase GetEmployeeAttendancesSettingsStep();
+        IEmployeesAttendancesModel GetEmployeesAttendances();
+        IErrorReportFormModel GetErrorReportForm(string exception, string previousSteps, int hResult);
+        IFrontStatusModel GetFrontStatus(IFrontStatus frontStatus);
+        IDisposable GetGenericNumpad(int? minValue, int? maxValue, string minValueValidationContentTemplate, string maxValueValidationContentTemplate, string title);
+        IHardwareListModel GetHardwareListModel();
+        IKeyboardModel GetKeyboard(string text, bool acceptsReturn, int maxLength, bool capitalize, bool isPassword, string title, bool enableCardSlider, bool enableBarcode, string okBtnText, string cancelBtnText);
+        IKitchenProductsByColumnsModel GetKitchenProductsByOrder(IAllKitchenProductsModel allKitchenProductsModel);
+        IKitchenProductsByProductsModel GetKitchenProductsByProducts(IAllKitchenProductsModel allKitchenProductsModel);
+        IKitchenProductsByColumnsModel GetKitchenProductsByServe(IAllKitchenProductsModel allKitchenProductsModel);
+        IKitchenProductsByStatusModel GetKitchenProductsByStatus(IAllKitchenProductsModel allKitchenProductsModel);
+        IKitchenProductsFilterEditModel GetKitchenProductsFilterEdit(IAllKitchenProductsModel allKitchenProducts);
+        IKzRefundChequeInfoModel GetKzRefundChequeInfoModel();
+        IListInfoModel GetListInfo(string title, string text, IList<string> items);
+        ILoadingScreenModel GetLoadingScreen();
+        ILoginModel GetLogin();
+        IMagnetCardListenerModel GetMagnetCardListener();
+        IManualLinkCashDrawersModel GetManualLinkCashDrawers();
+        IMessagesModel GetMessages();
+        IMoneyValueInputModel GetMoneyValueInput(decimal maxValue, decimal minValue, decimal defaultValue, bool isRoundingDisabled);
+        INumberReportSettingsPropertyEditModel GetNumberReportSettingsPropertyEdit(INumberReportSettingsPropertyModel property);
+        IOpenOrderSelectModel GetOpenOrderSelect(IEnumerable<IOpenedOrderInfoModel> boundOrders);
+        IOperationalDayWizardModel GetOperationalDayWizard();
+        ICancelCauseChooseModel GetOrderCancelCauseChoose();
+        IOrderEditFastFoodViewModel GetOrderEditFastFoodView(IOrderModel order);
+        IDisposable GetOrderItemProductCommentEdit(string comment, bool isReadonly);
+        IOrderItemProductOpenPriceEditModel GetOrderItemProductOpenPriceEdit(IOrderItemProductModel product, string comment, bool isReadOnlyComment, bool isForPurchase, DateTime? orderPricingTime);
+        IDisposable GetOrderItemsRemovalTypeChoose(bool anyItemsForPurchase, bool isFastCancel, bool isWriteOffAvailable);
+        IDisposable GetOrderItemsWriteoffTypeChoose(IRemovalTypeChooseModel removalTypeChooseModel, IReadOnlyCollection<IOrderItemModel> itemsForDelete, string userName);
+        IOrganizationDetailsEditModel GetOrganizationDetailsView(ICustomerModel customerModel, bool canShowCustomersButton);
+        IPastOrdersModel GetPastOrders(int searchNumber, IEnumerable<IClosedOrderInfoModel> closedOrders, IEnumerable<IPastOrderModel> pastOrders, bool selectionMode);
+        IPhoneKeyboardModel GetPhoneKeyboard(string title, string phone, string countryPhoneCode, string cityPhoneCode, int maxLength, bool isCanSaveWithoutChanges);
+        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenOrderItemModel productModel);
+        IProductFullInfoModel GetProductFullInfoModel(IOrderItemModel orderItemModel);
+        IProductPriceProviderModel GetProductPriceProvider();
+        IProductSearchModel GetProductSearch(IReadOnlyCollection<IProductModel> products, IProductPriceProvider productPriceProvider, bool arg3, Func<IProductModel, bool> selectProductFunc);
+        IProductStockActionsModel GetProductStockActions(IProductStockModel productStockModel);
+        IProductStocksModel GetProductStocks();
+        IProgressBarModel GetProgressBar();
+        IDisposable GetQuantityChanger(string title, string text, int minimalQuantity, int maximalQuantity, IReadOnlyCollection<(string Title, int MinimalQuantity, int MaximalQuantity, int Quantity)> items, string okBtnText, string cancelBtnText);
+        IReturnProductsAdditionalOperationsModel GetReturnProductsAdditionalOperations(IReturnProductsModel returnProductsModel);
+        IDisposable GetServerConnectionSettings(string serverUrl, string userName, string userPassword, string code, string errorMessage);
+        IShutdownScreenModel GetShutdownScreen();
+        ISplitProductModel GetSplitProduct(decimal productAmount, int guestCount, bool displayGuests, bool fractionAmountForbidden);
+        IStopListEditModel GetStopListEdit();
+        IStopListSettingsModel GetStopListSettings();
+        ISubstitutionCardModel GetSubstitutionCard();
+        ITechSupportModel GetTechSupport();
+        ISettingsStepModelBase GetTimeIntervalSettingsStep(bool needTimeEditor);
+        ITimePayServiceTimeLimitEditModel GetTimePayServiceTimeLimitEdit(IOrderItemTimePayServiceModel timePayService);
+        IUpdateProgressModel GetUpdateProgressModel();
+        IUpgradeLockModel GetUpgradeLock();
+        IWaiterDebtsModel GetWaiterDebts();
+        IWaiterSelectedSlotGroupOrdersModel GetWaiterSelectedSlotGroupOrders();
+        IWaitingForCourierDeliveriesListModel GetWaitingToCourierDeliveriesList();
+        IGroupSettingsModel GroupSettings { get; }
+        IMessageBoxModel MessageBox<T>();
+        INewMessagesModel NewMessages { get; }
+        IReservesSectionSchemaModel ReservesSectionSchema { get; }
+        ISectionSchemaModel SectionSchema { get; }
+        ISelectedDateReservesModel SelectedDateReserves { get; }
+        IStatusBarModel StatusBar { get; }
+        IUpdateAllWaitersModel UpdateAllWaiters();
+        IUpdateDeliveriesModel UpdateDeliveries();
+        IUpdateOrdersModel UpdateOrders();
+    }
+    public interface IMoveDishesToAnotherGuestModel : IDisposable { }
+    public interface INewDocumentCreationModel : IDisposable { }
+    public interface INewMessagesModel : IDisposable { }
+    public interface IOpenedOrderInfoModel
+    {
+        Guid Id { get; }
+    }
+    public interface IOrderItemModel
+    {
+        bool IsTimePayService { get; }
+    }
+    public interface IOrderItemProductCommentEditModel { }
+    public interface IOrderItemProductModel { }
+    public interface IOrderItemProductOpenPriceEditModel : IDisposable { }
+    public interface IOrderItemTimePayServiceModel { }
+    public interface IOrderModel
+    {
+        Guid Id { get; }
+        bool IgnoreServicePrintOnOrderExit { get; }
+        bool IsFastFoodOrder { get; }
+        int TotalSum { get; }
+        bool UseBasePriceListDocument { get; set; }
+    }
+    public interface IOrganizationDetailsEditModel { }
+    public interface IPastOrderModel { }
+    public interface IPastOrdersModel { }
+    public interface IPayOnWaiterModel : IDisposable { }
+    public interface IPermissionsModel { }
+    public interface IPersonalInformationModel : IDisposable { }
+    public interface IPreliminaryOrderDetailsModel : IDisposable { }
+    public interface IPreliminaryPaymentModel : IDisposable { }
+    public interface IPrepaymentModel : IDisposable { }
+    public interface IPrintDeliveryStickersForRegularOrderModel : IDisposable { }
+    public interface IProductFullInfoModel : IDisposable { }
+    public interface IProductPriceProviderModel : IDisposable { }
+    public interface IProductStockActionsModel : IDisposable { }
+    public interface IProductStocksModel : IDisposable { }
+    public interface IProgressBarModel : IDisposable { }
+    public interface IReaderDeviceEditModel : IDisposable { }
+    public interface IRecalculateCashDrawerModel : IDisposable { }
+    public interface IRemovalTypeChooseModel { }
+    public interface IReportsModel { }
+    public interface IReturnProductItem { }
+    public interface IReturnProductsAdditionalOperationsModel : IDisposable { }
+    public interface IReturnProductsModel { }
+    public interface ISearchResultItemModel : IDisposable { }
+    public interface ISettingsWizardModel : IDisposable { }
+    public interface IShutdownScreenModel : IDisposable { }
+    public interface ISplitProductModel { }
+    public interface IStatusBarModel : IDisposable { }
+    public interface IStopListEditModel { }
+    public interface IStopListProductAmountEditModel { }
+    public interface IStopListSettingsModel { }
+    public interface IStreetModel
+    {
+        string Name { get; }
+    }
+    public interface IStringSearchModel : IDisposable { }
+    public interface ISubstitutionCardModel : IDisposable { }
+    public interface ITableModel { }
+    public interface ITechSupportModel { }
+    public interface ITimePayServiceTimeLimitEditModel
+    {
+        bool Ok { get; }
+    }
+    public interface IUpdateAllWaitersModel : IDisposable { }
+    public interface IUpdateDeliveriesModel : IDisposable { }
+    public interface IUpdateOrdersModel : IDisposable { }
+    public interface IUpdateProgressModel : IDisposable { }
+    public interface IUpgradeLockModel : IDisposable { }
+    public interface IVatInvoiceViewModel
+    {
+        int ChequeNumber { get; }
+    }
+    public interface IWaiterDebtsModel : IDisposable { }
+    public interface IWaiterModel { }
+    public interface IWaiterSelectedSlotGroupOrdersModel : IDisposable { }
+    public interface IWriteoffTypeChooseModel { }
+    public class StringInputResult { }
+    public class TableModelsList { }
+}

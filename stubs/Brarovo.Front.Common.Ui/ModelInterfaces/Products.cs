@@ -1,0 +1,16 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
+{
+    public interface IEgaisMarkUnsealModel
+    {
+        bool HasCodes { get; }
+    }
+    public interface IProductModel { }
+    public interface IProductPriceProvider { }
+    public interface IProductSearchModel { }
+    public interface IProductSizeModel { }
+    public class ProductSearchResult { }
+}

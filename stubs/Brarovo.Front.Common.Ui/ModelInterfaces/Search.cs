@@ -1,0 +1,14 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
+{
+    public class ChooserSearchResult<T> { }
+    public class ChooserStringSearchModel<T> { }
+    public interface ICardDiscountType { }
+    public interface IStringSearchModel<T1, T2> { }
+    public class LazyObject<T> { }
+    public class SearchAlgorithm<T> { }
+    public class StringSearchModel<T> { }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings
+{
+    public interface IBaseValueInputModel
+    {
+        string StringValue { get; }
+    }
+    public interface IServerConnectionSettingsModel
+    {
+        string Code { get; }
+        IBaseValueInputModel PinpadNumpadState { get; }
+    }
+    public interface ISettingsStepModelBase { }
+}

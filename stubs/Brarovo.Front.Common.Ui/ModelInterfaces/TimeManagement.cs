@@ -1,0 +1,28 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement
+{
+    public class DateTimeEditDialogResult { }
+    public class DeliveryDateTimeEditDialogResult { }
+    public interface IAttendanceEditModel { }
+    public interface IAttendanceModel { }
+    public interface IAttendancesTimeIntervalModel { }
+    public interface IDateTimeEditModel
+    {
+        DateTime? Date { get; }
+        string Title { get; set; }
+    }
+    public interface IDeliveryIntervalsDateTimeEditModel
+    {
+        string Title { get; set; }
+    }
+    public interface IEmployeeModel { }
+    public interface IOperationalDayWizardModel { }
+    public interface ITimeIntervalModel { }
+    public interface ITimeSpanEditModel
+    {
+        DateTime Time { get; }
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
+// only the members the front-end calls, typed as its callers use them.
+using System;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput
+{
+    public interface IDigitStringValueInputModel
+    {
+        void SetValue(string defaultValue);
+        string StringValue { get; }
+    }
+    public interface IMagnetCardListenerModel { }
+    public interface IMoneyValueInputModel
+    {
+        decimal? DecimalValue { get; }
+    }
+    public interface INumberValueInputModel
+    {
+        int DecimalValue { get; }
+        int Precision { get; set; }
+    }
+    public interface IPayInOutModel { }
+}
