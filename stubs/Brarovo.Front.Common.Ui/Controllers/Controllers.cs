@@ -3,7 +3,6 @@ using System;
 
 namespace Brarovo.Front.Controllers
 {
-    public class CardProcessor { }
     public class ExtendedNumericInputController { }
     public class KeyboardInputController { }
 }

@@ -150,7 +150,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IMessageBoxModel<T> : IMessageBoxModel { }
     public interface IMessageBoxState { }
     public interface IMessagesModel : IDisposable { }
-    public interface IModelFactory
+    public interface IModelFactory : IDisposable
     {
         IActiveSessionModel ActiveSession { get; }
         IAllOrdersModel AllOrders { get; }
@@ -159,7 +159,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ICafeSetupModel CafeSetup { get; }
         ICookedProductsModel CookedProducts { get; }
         IDeliveriesModel Deliveries { get; }
-        IDisposeModel Dispose();
         IEnvironmentInfoModel EnvironmentInfo { get; }
         IFutureDeliveriesModel FutureDeliveries { get; }
         IAdditionalOperationsModel GetAdditionalOperations(Func<bool> hasOldPluginsConfigPagesEvaluator);
