@@ -1,46 +1,63 @@
 // Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Combos;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CurrentOrders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Kitchen;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Reserves;
 using Brarovo.Front.Controllers.CurrentOrders;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Controllers.Interfaces.Delivery;
 using Brarovo.Front.Controllers.Interfaces.Kitchen;
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
     public class ErrorReportFormController { }
-    public interface IControllerFactory
+    public interface IControllerFactory : IDisposable
     {
+        IAttendancesViewController GetAttendancesView(IEmployeesAttendancesModel model);
+        IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> filter, BarcodeProductSearchScope scope);
         ICafeSessionController GetCloseCafeSession(ICloseCafeSessionModel closeCafeSessionModel, ForceCloseCafeSessionMode forceCloseCafeSessionMode, bool arg3);
+        IDisposable GetComboSimpleProductEdit(IComboSimpleProductEditModel model);
         IDisposable GetCurrentCafeSessionOrderDetails();
         IDisposable GetCurrentCafeSessionOrders();
         CurrentClosedOrdersController GetCurrentClosedOrders(ICurrentClosedOrdersModel model);
         IDisposable GetCurrentDocuments(ICurrentDocumentsModel model);
         IDisposable GetCurrentOpenOrders(ICurrentOpenOrdersModel model);
         IDisposable GetCurrentPreliminaryOrders(ICurrentPreliminaryOrdersModel model);
+        IDisposable GetCurrentTerminalOrderStornoObserve(Guid id);
         IDisposable GetCustomerAdditionalInfoEdit(ICustomerAdditionalInfoModel model);
-        IDisposable GetCustomerHostEdit(ICustomerEditModel model);
+        IDisposable GetCustomerHostEdit(IReserveModel model);
         IDisposable GetCustomersOperations();
+        IDeliveriesScreenController GetDeliveriesList(IDeliveriesModel model);
         IDisposable GetDeliveryOperations();
         IDisposable GetDeliveryOrderTypeChooser(IDeliveryOrderTypeChooserModel model);
         IDisposable GetEgaisIncomingInvoiceEdit(IEgaisIncomingInvoiceEditModel invoiceEditModel);
+        IEgaisIncomingInvoicesScreenController GetEgaisIncomingInvoices(IEgaisIncomingInvoicesModel model);
         IDisposable GetFastFoodOrdersNavigation();
+        IDisposable GetHardwareSetupController(IHardwareListModel hardwareListModel);
         IDisposable GetKitchenBeepNotification(IAllKitchenProductsModel allKitchenProducts);
         IKitchenScreenController GetKitchenProductsByColumns(IKitchenProductsByColumnsModel model);
         IKitchenScreenController GetKitchenProductsByProducts(IKitchenProductsByProductsModel model);
         IKitchenScreenController GetKitchenProductsByStatus(IKitchenProductsByStatusModel model);
+        IDisposable GetLoadingScreen(ILoadingScreenModel loadingScreenModel);
+        IDisposable GetManualLinkCashDrawers(IManualLinkCashDrawersModel manualLinkCashDrawersModel);
         IOpenCafeSessionController GetOpenCafeSession(IOpenCafeSessionWizardModel model, bool arg2);
         IDisposable GetOrderOperations();
         IDisposable GetOrdersBySection();
+        IDisposable GetProcessedDocument(IDocumentModel documentModel);
+        IDisposable GetProductAssemblyChart(IProductPriceProviderModel productPriceProvider);
         IDisposable GetProductAssemblyChartOperations();
         IDisposable GetReports(IReportsModel model);
         IReservesScreenController GetReservesScreen(ISelectedDateReservesModel model);
+        IDisposable GetShutdownScreen(IShutdownScreenModel model);
         IDisposable GetSplitProduct();
         IDisposable GetStreetEditController(IStreetModel model);
         IDisposable GetTables();

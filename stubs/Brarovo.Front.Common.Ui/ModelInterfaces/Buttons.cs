@@ -1,10 +1,29 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons
 {
     public interface IButtonsModel { }
-    public interface IChooserModel<T> { }
-    public interface IMultipleChooserModel<T> { }
+    public interface IChooserModel<T> : IDisposable
+    {
+        string Title { get; set; }
+        object HelpMessage { get; set; }
+        string CloseButtonText { get; set; }
+        int ColumnsCount { get; set; }
+        IList<IButtonItemModel<T>> Items { get; }
+        IButtonItemModel<T> SelectedItem { get; set; }
+        void AddItem(T item, string description = null, bool isEnabled = true, string text = null);
+        void AddItem(T item, string caption);
+    }
+    public interface IMultipleChooserModel<T> : IDisposable
+    {
+        string Title { get; set; }
+        object HelpMessage { get; set; }
+        string CloseButtonText { get; set; }
+        int ColumnsCount { get; set; }
+        IList<IButtonItemModel<T>> Items { get; }
+    }
 }

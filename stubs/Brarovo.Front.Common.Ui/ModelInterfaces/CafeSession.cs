@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
@@ -14,10 +15,14 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
     }
     public interface ICafeSessionInfoModel { }
     public interface ICloseCafeSessionModel { }
-    public interface ICloseCafeSessionWizardModel { }
+    public interface ICloseCafeSessionWizardModel
+    {
+        IOperationalDayWizardModel OperationalDayWizardModel { get; set; }
+    }
     public interface IOpenCafeSessionWizardModel
     {
         bool GoBackOnFinish { get; set; }
+        IOperationalDayWizardModel OperationalDayWizardModel { get; set; }
     }
     public class SessionStepCanceledException : Exception
     {

@@ -1,10 +1,14 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ClientCardBinding
 {
     public interface IClientCardInputModel { }
     public interface IGuestUser { }
-    public interface IOpenOrderSelectModel { }
+    public interface IOpenOrderSelectModel
+    {
+        IOpenedOrderInfoModel Result { get; }
+    }
 }

@@ -8,5 +8,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions
     {
         bool IsNew { get; }
     }
-    public interface IReservesSectionSchemaModel { }
+    public interface IReservesSectionSchemaModel
+    {
+        DateTime Date { get; set; }
+        DateTime MinDate { get; set; }
+        void UpdateNearestReserves();
+    }
 }

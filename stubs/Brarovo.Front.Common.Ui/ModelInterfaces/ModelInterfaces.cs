@@ -1,6 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ClientCardBinding;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CompoundOrderItems;
@@ -30,7 +31,10 @@ using System.Windows.Controls.Primitives;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
 {
-    public interface IActiveSessionModel : IDisposable { }
+    public interface IActiveSessionModel : IDisposable
+    {
+        bool IsPersonalSessionOpened { get; }
+    }
     public interface IAdditionalOperationsModel : IDisposable { }
     public interface IAddressModel
     {
@@ -43,11 +47,29 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         string StreetName { get; }
     }
     public interface IAddressSearchRuDaDataModel : IDisposable { }
-    public interface IAllKitchenProductsWrapperModel : IDisposable { }
-    public interface IAllOrdersModel : IDisposable { }
-    public interface IAllProductsModel : IDisposable { }
+    public interface IAllKitchenProductsWrapperModel : IDisposable
+    {
+        IAllKitchenProductsModel GetModel();
+        void ReleaseModel();
+    }
+    public interface IAllOrdersModel : IDisposable
+    {
+        bool ClosedOrdersContainsId(Guid closedOrderId);
+        IClosedOrderBaseModel GetClosedOrderById(Guid closedOrderId);
+        string SelectedOrderInfo { get; set; }
+        void TryGetOpenedOrderInfoById(Guid id);
+    }
+    public interface IAllProductsModel : IDisposable
+    {
+        IEnumerable<object> GetAllProducts();
+        void TrackProductBatchesExpirationInfo();
+    }
     public interface IAllWaiterOrdersModel : IDisposable { }
-    public interface IAllWaitersModel : IDisposable { }
+    public interface IAllWaitersModel : IDisposable
+    {
+        bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
+        bool IsTabsByWaiterActive { get; set; }
+    }
     public interface IAmountEditModel { }
     public interface IBarcodeMessageBoxModel { }
     public interface IBarcodeModel : IDisposable { }
@@ -55,9 +77,18 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IBraratroCard5CertificateActivationModel : IDisposable { }
     public interface IBraratroCard5VerificationModel : IDisposable { }
     public interface IBraratroCardCertificateInfoModel : IDisposable { }
-    public interface IButtonItemModel<T> { }
+    public interface IButtonItemModel<T>
+    {
+        T Object { get; }
+        string Name { get; }
+        bool Selected { get; }
+        string GetInfoForLog();
+    }
     public interface ICafeSetupModel : IDisposable { }
-    public interface ICancelCauseChooseModel { }
+    public interface ICancelCauseChooseModel
+    {
+        bool Result { get; }
+    }
     public interface ICardReaderConfigurationModel : IDisposable { }
     public interface IChangeModel : IDisposable { }
     public interface IChequeAdditionalInfoViewModel
@@ -102,7 +133,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ICustomerReadOnlyInfoModel : IDisposable { }
     public interface ICustomerReferrerEditModel : IDisposable { }
     public interface IDateNumpadModel { }
-    public interface IDeliveriesModel : IDisposable { }
+    public interface IDeliveriesModel : IDisposable
+    {
+        bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
+    }
     public interface IDeliveryProblemDataEditModel : IDisposable { }
     public interface IDeliveryWithClosedOrderModel : IDisposable { }
     public interface IDeliveryWithOpenedOrderEditModel : IDisposable { }
@@ -119,13 +153,26 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IEgaisIncomingInvoiceItemEditModel : IDisposable { }
     public interface IEgaisIncomingInvoicesModel : IDisposable { }
     public interface IEmergencyOperationsModel : IDisposable { }
-    public interface IEmployeesAttendancesModel : IDisposable { }
-    public interface IEnvironmentInfoModel : IDisposable { }
+    public interface IEmployeesAttendancesModel : IDisposable
+    {
+        IAttendancesTimeIntervalModel TimeInterval { get; }
+    }
+    public interface IEnvironmentInfoModel : IDisposable
+    {
+        bool IsServerAvailable { get; }
+    }
     public interface IExtendedNumericInputModel : IDisposable { }
     public interface IExternalCompanySearchModel : IDisposable { }
-    public interface IFutureDeliveriesModel : IDisposable { }
+    public interface IFutureDeliveriesModel : IDisposable
+    {
+        bool IsHasNewFutureOrdersItems { get; set; }
+    }
     public interface IGenericNumpadModel { }
-    public interface IGroupSettingsModel : IDisposable { }
+    public interface IGroupSettingsModel : IDisposable
+    {
+        bool EntryCardEnabled { get; }
+        bool IsTabMode { get; }
+    }
     public interface IHardwareCashRegisterEditModel : IDisposable { }
     public interface IHardwareExternalScalesEditModel : IDisposable { }
     public interface IHardwareListModel : IDisposable { }
@@ -146,16 +193,39 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IManualLinkCashDrawersModel : IDisposable { }
     public interface IManualResetLocksModel : IDisposable { }
-    public interface IMessageBoxModel { }
-    public interface IMessageBoxModel<T> : IMessageBoxModel { }
+    public interface IMessageBoxModel
+    {
+        string Title { get; set; }
+        string Message { get; set; }
+        string LeftButtonContent { get; set; }
+        string MiddleButtonContent { get; set; }
+        string RightButtonContent { get; set; }
+        string MiddleButtonAutoId { get; set; }
+        string RightButtonAutoId { get; set; }
+        TimeSpan? AutoCloseTimeout { get; set; }
+    }
+    public interface IMessageBoxModel<T> : IMessageBoxModel
+    {
+        T LeftButtonResult { get; set; }
+        T MiddleButtonResult { get; set; }
+        T RightButtonResult { get; set; }
+        T DefaultResult { get; set; }
+        string AutoCloseReason { get; set; }
+        string LeftButtonAutoId { get; set; }
+    }
     public interface IMessageBoxState { }
     public interface IMessagesModel : IDisposable { }
     public interface IModelFactory : IDisposable
     {
+        IChooserModel<T> GetChooser<T>();
+        IChooserModel<T> GetChooser<T>(IEnumerable<IButtonItemModel<T>> items);
+        IChooserModel<T> GetChooser<T>(IEnumerable<T> items, Func<T, string> nameFunc, int maxColumns = 0);
+        IMessageBoxModel<T> MessageBox<T>();
         IActiveSessionModel ActiveSession { get; }
         IAllOrdersModel AllOrders { get; }
         IAllProductsModel AllProducts { get; }
         IAllWaitersModel AllWaiters { get; }
+        IBarcodeMessageBoxModel BarcodeMessageBox();
         ICafeSetupModel CafeSetup { get; }
         ICookedProductsModel CookedProducts { get; }
         IDeliveriesModel Deliveries { get; }
@@ -165,7 +235,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IAddressModel GetAddressModel(IAddressModel address, string title);
         IAllKitchenProductsWrapperModel GetAllKitchenProductsWrapper();
         IAllWaiterOrdersModel GetAllWaiterOrders(IWaiterModel waiter);
-        IDisposable GetAmountEdit(IOrderItemComboModel combo);
+        IDisposable GetAmountEdit(IOrderItemProductModel product);
         IBarcodeModel GetBarcode(ISectionModel section);
         IBraratroCard51AuthModel GetBraratroCard51Auth();
         IBraratroCard51AuthByPhotoModel GetBraratroCard51AuthByPhoto(bool createGuestIfNotFound);
@@ -173,8 +243,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IBraratroCardCertificateAuthModel GetBraratroCardCertificateAuth();
         IDisposable GetButtons(IEnumerable<ButtonBase> buttons);
         ICardReaderConfigurationModel GetCardReaderConfiguration();
-        IDisposable GetChooser<T>();
-        IDisposable GetChooser(IEnumerable<IButtonItemModel<bool?>> arg1);
         IClientCardInputModel GetClientCardInput(string requiredCardTrack);
         ICloseCafeSessionModel GetCloseCafeSession(ICloseCafeSessionWizardModel closeCafeSessionWizardModel, ICafeSessionInfoModel cafeSessionInfoModel);
         ICommodityMarkEditModel GetCommodityMarkEditModel(ICorrectionChequeItemModel correctionChequeItemModel, IReadOnlyList<ICorrectionChequeItemModel> correctionChequeItems, bool isDeleteMark, int minMarksCount, int maxMarksCount);
@@ -232,14 +300,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IOrganizationDetailsEditModel GetOrganizationDetailsView(ICustomerModel customerModel, bool canShowCustomersButton);
         IPastOrdersModel GetPastOrders(int searchNumber, IEnumerable<IClosedOrderInfoModel> closedOrders, IEnumerable<IPastOrderModel> pastOrders, bool selectionMode);
         IPhoneKeyboardModel GetPhoneKeyboard(string title, string phone, string countryPhoneCode, string cityPhoneCode, int maxLength, bool isCanSaveWithoutChanges);
-        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenOrderItemModel productModel);
+        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenItemsGroupModel serveModel);
         IProductFullInfoModel GetProductFullInfoModel(IOrderItemModel orderItemModel);
         IProductPriceProviderModel GetProductPriceProvider();
         IProductSearchModel GetProductSearch(IReadOnlyCollection<IProductModel> products, IProductPriceProvider productPriceProvider, bool arg3, Func<IProductModel, bool> selectProductFunc);
         IProductStockActionsModel GetProductStockActions(IProductStockModel productStockModel);
         IProductStocksModel GetProductStocks();
         IProgressBarModel GetProgressBar();
-        IDisposable GetQuantityChanger(string title, string text, int minimalQuantity, int maximalQuantity, IReadOnlyCollection<(string Title, int MinimalQuantity, int MaximalQuantity, int Quantity)> items, string okBtnText, string cancelBtnText);
         IReturnProductsAdditionalOperationsModel GetReturnProductsAdditionalOperations(IReturnProductsModel returnProductsModel);
         IDisposable GetServerConnectionSettings(string serverUrl, string userName, string userPassword, string code, string errorMessage);
         IShutdownScreenModel GetShutdownScreen();
@@ -256,7 +323,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IWaiterSelectedSlotGroupOrdersModel GetWaiterSelectedSlotGroupOrders();
         IWaitingForCourierDeliveriesListModel GetWaitingToCourierDeliveriesList();
         IGroupSettingsModel GroupSettings { get; }
-        IMessageBoxModel MessageBox<T>();
+        IDisposable GetQuantityChanger(string title, string text, int minimalQuantity, int maximalQuantity, IReadOnlyCollection<(string Title, int MinimalQuantity, int MaximalQuantity, int Quantity)> items, string okBtnText, string cancelBtnText);
         INewMessagesModel NewMessages { get; }
         IReservesSectionSchemaModel ReservesSectionSchema { get; }
         ISectionSchemaModel SectionSchema { get; }
@@ -268,7 +335,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IMoveDishesToAnotherGuestModel : IDisposable { }
     public interface INewDocumentCreationModel : IDisposable { }
-    public interface INewMessagesModel : IDisposable { }
+    public interface INewMessagesModel : IDisposable
+    {
+        void SuspendNotifications();
+    }
     public interface IOpenedOrderInfoModel
     {
         Guid Id { get; }
@@ -303,7 +373,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IProductPriceProviderModel : IDisposable { }
     public interface IProductStockActionsModel : IDisposable { }
     public interface IProductStocksModel : IDisposable { }
-    public interface IProgressBarModel : IDisposable { }
+    public interface IProgressBarModel : IDisposable
+    {
+        string Text { get; set; }
+    }
     public interface IReaderDeviceEditModel : IDisposable { }
     public interface IRecalculateCashDrawerModel : IDisposable { }
     public interface IRemovalTypeChooseModel { }
@@ -334,13 +407,19 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IUpdateAllWaitersModel : IDisposable { }
     public interface IUpdateDeliveriesModel : IDisposable { }
     public interface IUpdateOrdersModel : IDisposable { }
-    public interface IUpdateProgressModel : IDisposable { }
+    public interface IUpdateProgressModel : IDisposable
+    {
+        bool IsCancelButtonVisible { get; set; }
+    }
     public interface IUpgradeLockModel : IDisposable { }
     public interface IVatInvoiceViewModel
     {
         int ChequeNumber { get; }
     }
-    public interface IWaiterDebtsModel : IDisposable { }
+    public interface IWaiterDebtsModel : IDisposable
+    {
+        void Update();
+    }
     public interface IWaiterModel { }
     public interface IWaiterSelectedSlotGroupOrdersModel : IDisposable { }
     public interface IWriteoffTypeChooseModel { }

@@ -6,6 +6,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings
 {
     public interface IBaseValueInputModel
     {
+        void SetValue(string code);
         string StringValue { get; }
     }
     public interface IServerConnectionSettingsModel
