@@ -60,6 +60,8 @@ namespace Brarovo.VideoSecurity.Notification
 				{
 					SendMessageByEMail(true, messageBody.ToString());
 				}
+
+				NotificationHistory.UpdateDate(true);
 			}
 			catch (Exception ex)
 			{
@@ -198,7 +200,7 @@ namespace Brarovo.VideoSecurity.Notification
 			messageBody.AppendLine();
 			messageBody.Append(driver != null ? CreateCommentForCamera(driver.GetId()) : CreateComment());
 
-			SendMessageByEMail(isError, messageBody.ToString());
+			NotificationHelper.SendMessageByEMail(cfg, isError, messageBody.ToString());
 		}
 
 		public static void SendMessageByEMail(bool error, string body)
