@@ -22,7 +22,10 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     public class ErrorReportFormController { }
     public interface IControllerFactory : IDisposable
     {
+        ICookedProductsController CookedProducts { get; }
+        ICookingTimeModeNotificationsController CookingTimeModeNotifications { get; }
         IAttendancesViewController GetAttendancesView(IEmployeesAttendancesModel model);
+        IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> filter);
         IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> filter, BarcodeProductSearchScope scope);
         ICafeSessionController GetCloseCafeSession(ICloseCafeSessionModel closeCafeSessionModel, ForceCloseCafeSessionMode forceCloseCafeSessionMode, bool arg3);
         IDisposable GetComboSimpleProductEdit(IComboSimpleProductEditModel model);
@@ -39,6 +42,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDeliveriesScreenController GetDeliveriesList(IDeliveriesModel model);
         IDisposable GetDeliveryOperations();
         IDisposable GetDeliveryOrderTypeChooser(IDeliveryOrderTypeChooserModel model);
+        IDisposable GetDynamicRegion(IDynamicRegionModel dynamicRegion);
         IDisposable GetEgaisIncomingInvoiceEdit(IEgaisIncomingInvoiceEditModel invoiceEditModel);
         IEgaisIncomingInvoicesScreenController GetEgaisIncomingInvoices(IEgaisIncomingInvoicesModel model);
         IDisposable GetFastFoodOrdersNavigation();
@@ -63,4 +67,11 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetTables();
         IDisposable GetWaitingToCourierDeliveriesList(ILoginModel model);
     }
+    public interface ICookedProductsController
+    {
+        bool CanShowPopup { get; }
+        void NotifyPopupClosed();
+        void NotifyPopupOpened();
+    }
+    public interface ICookingTimeModeNotificationsController { }
 }

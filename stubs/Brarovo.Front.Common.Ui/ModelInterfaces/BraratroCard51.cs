@@ -6,6 +6,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51
 {
     public interface IBraratroCard51AuthByPhotoModel { }
     public interface IBraratroCard51AuthModel { }
-    public interface IBraratroCard51PaymentModel { }
+    public interface IBraratroCard51PaymentModel
+    {
+        ISumNumpadStateModel SumNumpadState { get; }
+    }
     public interface IBraratroCardCertificateAuthModel { }
+    public interface ISumNumpadStateModel
+    {
+        decimal? DecimalValue { get; }
+    }
 }

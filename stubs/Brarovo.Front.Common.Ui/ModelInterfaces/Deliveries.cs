@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
@@ -10,6 +11,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
     {
         bool CanViewOrderData { get; }
         bool IsNew { get; set; }
+        IOrderModel Order { get; }
         string OrderInfo { get; }
         bool OrderIsDirty { get; set; }
         void SetDirty(bool arg1);

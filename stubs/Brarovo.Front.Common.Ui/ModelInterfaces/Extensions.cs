@@ -4,14 +4,25 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions
 {
+    public interface IBaseReserveModel
+    {
+        bool IsBanquet { get; }
+        Guid OrderId { get; }
+    }
     public interface IReserveModel
     {
+        IBaseReserveModel BaseReserve { get; }
         bool IsNew { get; }
+        ITablesModel Tables { get; }
     }
     public interface IReservesSectionSchemaModel
     {
         DateTime Date { get; set; }
         DateTime MinDate { get; set; }
         void UpdateNearestReserves();
+    }
+    public interface ITablesModel
+    {
+        void ToDebugStringSafe();
     }
 }

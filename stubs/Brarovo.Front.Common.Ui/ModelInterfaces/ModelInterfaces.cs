@@ -33,6 +33,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
 {
     public interface IActiveSessionModel : IDisposable
     {
+        ICurrentUserModel CurrentUser { get; }
+        ICurrentUserPermissionsModel CurrentUserPermissions { get; }
         bool IsPersonalSessionOpened { get; }
     }
     public interface IAdditionalOperationsModel : IDisposable { }
@@ -55,14 +57,16 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IAllOrdersModel : IDisposable
     {
         bool ClosedOrdersContainsId(Guid closedOrderId);
+        ICurrentClosedOrdersModel CurrentClosedOrders { get; }
+        ICurrentOpenedOrdersModel CurrentOpenedOrders { get; }
+        ICurrentUserVisibleDocumentsModel CurrentUserVisibleDocuments { get; }
         IClosedOrderBaseModel GetClosedOrderById(Guid closedOrderId);
         string SelectedOrderInfo { get; set; }
-        void TryGetOpenedOrderInfoById(Guid id);
+        string TryGetOpenedOrderInfoById(Guid id);
     }
     public interface IAllProductsModel : IDisposable
     {
         IEnumerable<object> GetAllProducts();
-        void TrackProductBatchesExpirationInfo();
     }
     public interface IAllWaiterOrdersModel : IDisposable { }
     public interface IAllWaitersModel : IDisposable
@@ -71,8 +75,17 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IsTabsByWaiterActive { get; set; }
     }
     public interface IAmountEditModel { }
-    public interface IBarcodeMessageBoxModel { }
-    public interface IBarcodeModel : IDisposable { }
+    public interface IAmountSelectedModel { }
+    public interface IBarcodeMessageBoxModel
+    {
+        string LeftButtonContent { get; set; }
+        string Message { get; set; }
+        string Title { get; set; }
+    }
+    public interface IBarcodeModel : IDisposable
+    {
+        IMenuModel Menu { get; }
+    }
     public interface IBraratroCard51UserWalletsInfoModel : IDisposable { }
     public interface IBraratroCard5CertificateActivationModel : IDisposable { }
     public interface IBraratroCard5VerificationModel : IDisposable { }
@@ -98,8 +111,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool NeedEmail { get; }
         bool NeedReceipt { get; }
         bool NeedSMS { get; }
+        IPhoneModel Phone { get; }
     }
     public interface IChooserModel : IDisposable { }
+    public interface ICloseTimeModel
+    {
+        string ToString(string arg1);
+    }
     public interface IClosedOrderBaseModel
     {
         Guid Id { get; }
@@ -107,6 +125,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IClosedOrderDetailsViewModel : IDisposable { }
     public interface IClosedOrderInfoModel
     {
+        ICloseTimeModel CloseTime { get; }
         bool HasFiscalPayments { get; }
         bool IsFastFoodOrder { get; }
         string Number { get; }
@@ -115,12 +134,34 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         string TableNumber { get; }
         string WaiterName { get; }
     }
-    public interface ICookedProductsModel { }
+    public interface ICommentModel
+    {
+        string Comment { get; }
+    }
+    public interface ICookedProductsModel
+    {
+        bool CanShowPopup { get; }
+        void NotifyPopupClosed();
+        void NotifyPopupOpened();
+        IVisibleCookedProductsModel VisibleCookedProducts { get; }
+    }
+    public interface ICookingItemModel { }
     public interface ICorrectionChequeFfd10Model : IDisposable { }
     public interface ICorrectionChequeModel : IDisposable { }
+    public interface ICountModel { }
     public interface ICouponEditModel : IDisposable { }
     public interface ICurrentCafeSessionOrderDetailsModel : IDisposable { }
     public interface ICurrentCafeSessionOrdersModel : IDisposable { }
+    public interface ICurrentOpenedOrdersModel { }
+    public interface ICurrentUserModel { }
+    public interface ICurrentUserPermissionsModel
+    {
+        int Count { get; }
+    }
+    public interface ICurrentUserVisibleDocumentsModel
+    {
+        ICountModel Count { get; }
+    }
     public interface ICustomReportSettingsWizardModel : IDisposable { }
     public interface ICustomerAdditionalInfoModel
     {
@@ -132,18 +173,37 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ICustomerModel { }
     public interface ICustomerReadOnlyInfoModel : IDisposable { }
     public interface ICustomerReferrerEditModel : IDisposable { }
-    public interface IDateNumpadModel { }
+    public interface IDateNumpadModel
+    {
+        IValueInputModel ValueInput { get; }
+    }
     public interface IDeliveriesModel : IDisposable
     {
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
     }
     public interface IDeliveryProblemDataEditModel : IDisposable { }
     public interface IDeliveryWithClosedOrderModel : IDisposable { }
-    public interface IDeliveryWithOpenedOrderEditModel : IDisposable { }
+    public interface IDeliveryWithOpenedOrderEditModel : IDisposable
+    {
+        IMenuModel Menu { get; }
+    }
     public interface IDiscountsEditModel : IDisposable { }
+    public interface IDishModel
+    {
+        bool CanSetMark();
+        bool IsForPurchase { get; }
+        bool UseBalanceForSell { get; }
+    }
     public interface IDisposeModel : IDisposable { }
-    public interface IDocumentEditModel : IDisposable { }
+    public interface IDocumentEditModel : IDisposable
+    {
+        IMenuModel Menu { get; }
+    }
     public interface IDonationModel : IDisposable { }
+    public interface IDynamicRegionModel
+    {
+        IReadOnlyCollection<IProductModel> Filter { get; }
+    }
     public interface IEInvoiceEditModel
     {
         bool IsPA { get; }
@@ -167,7 +227,11 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         bool IsHasNewFutureOrdersItems { get; set; }
     }
-    public interface IGenericNumpadModel { }
+    public interface IGenericNumpadModel
+    {
+        IAmountSelectedModel AmountSelected { get; }
+        INumberValueInputModel NumberValueInput { get; }
+    }
     public interface IGroupSettingsModel : IDisposable
     {
         bool EntryCardEnabled { get; }
@@ -193,6 +257,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IManualLinkCashDrawersModel : IDisposable { }
     public interface IManualResetLocksModel : IDisposable { }
+    public interface IMenuModel
+    {
+        IDynamicRegionModel DynamicRegion { get; }
+    }
     public interface IMessageBoxModel
     {
         string Title { get; set; }
@@ -335,10 +403,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IMoveDishesToAnotherGuestModel : IDisposable { }
     public interface INewDocumentCreationModel : IDisposable { }
-    public interface INewMessagesModel : IDisposable
-    {
-        void SuspendNotifications();
-    }
+    public interface INewMessagesModel : IDisposable { }
     public interface IOpenedOrderInfoModel
     {
         Guid Id { get; }
@@ -348,7 +413,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IsTimePayService { get; }
     }
     public interface IOrderItemProductCommentEditModel { }
-    public interface IOrderItemProductModel { }
+    public interface IOrderItemProductModel
+    {
+        ICommentModel Comment { get; }
+        ICookingItemModel CookingItem { get; }
+        IDishModel Dish { get; }
+    }
     public interface IOrderItemProductOpenPriceEditModel : IDisposable { }
     public interface IOrderItemTimePayServiceModel { }
     public interface IOrderModel
@@ -356,6 +426,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         Guid Id { get; }
         bool IgnoreServicePrintOnOrderExit { get; }
         bool IsFastFoodOrder { get; }
+        bool IsReserveOrder { get; }
         int TotalSum { get; }
         bool UseBasePriceListDocument { get; set; }
     }
@@ -365,6 +436,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IPayOnWaiterModel : IDisposable { }
     public interface IPermissionsModel { }
     public interface IPersonalInformationModel : IDisposable { }
+    public interface IPhoneModel { }
     public interface IPreliminaryOrderDetailsModel : IDisposable { }
     public interface IPreliminaryPaymentModel : IDisposable { }
     public interface IPrepaymentModel : IDisposable { }
@@ -383,13 +455,19 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IReportsModel { }
     public interface IReturnProductItem { }
     public interface IReturnProductsAdditionalOperationsModel : IDisposable { }
-    public interface IReturnProductsModel { }
+    public interface IReturnProductsModel
+    {
+        IMenuModel Menu { get; }
+    }
     public interface ISearchResultItemModel : IDisposable { }
     public interface ISettingsWizardModel : IDisposable { }
     public interface IShutdownScreenModel : IDisposable { }
     public interface ISplitProductModel { }
     public interface IStatusBarModel : IDisposable { }
-    public interface IStopListEditModel { }
+    public interface IStopListEditModel
+    {
+        IDynamicRegionModel DynamicRegion { get; }
+    }
     public interface IStopListProductAmountEditModel { }
     public interface IStopListSettingsModel { }
     public interface IStreetModel
@@ -412,9 +490,18 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IsCancelButtonVisible { get; set; }
     }
     public interface IUpgradeLockModel : IDisposable { }
+    public interface IValueInputModel
+    {
+        DateTime? DateValue { get; }
+        decimal? DecimalValue { get; }
+    }
     public interface IVatInvoiceViewModel
     {
         int ChequeNumber { get; }
+    }
+    public interface IVisibleCookedProductsModel
+    {
+        int Count { get; }
     }
     public interface IWaiterDebtsModel : IDisposable
     {

@@ -1,9 +1,17 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.MultiProps
 {
     public interface ICustomerMultiPropertyValueEditModel { }
-    public interface IStringListEditModel { }
+    public interface IStringListEditModel
+    {
+        IValuesModel Values { get; }
+    }
+    public interface IValuesModel
+    {
+        IList<ICustomerMultiPropertyValueEditModel> ToList();
+    }
 }

@@ -1,10 +1,18 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders
 {
-    public interface IOrderEditFastFoodViewModel { }
-    public interface IOrderEditViewModel { }
+    public interface IOrderEditFastFoodViewModel
+    {
+        IMenuModel Menu { get; }
+    }
+    public interface IOrderEditViewModel
+    {
+        IMenuModel Menu { get; }
+        IOrderModel Order { get; }
+    }
     public class OrderCancelInfo { }
 }

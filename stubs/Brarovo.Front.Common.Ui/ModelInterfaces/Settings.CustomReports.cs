@@ -1,9 +1,13 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings.CustomReports
 {
-    public interface INumberReportSettingsPropertyEditModel { }
+    public interface INumberReportSettingsPropertyEditModel
+    {
+        IValueInputModel ValueInput { get; }
+    }
     public interface INumberReportSettingsPropertyModel { }
 }

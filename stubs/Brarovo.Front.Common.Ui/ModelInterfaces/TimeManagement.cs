@@ -19,8 +19,15 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement
         string Title { get; set; }
     }
     public interface IEmployeeModel { }
-    public interface IOperationalDayWizardModel { }
-    public interface ITimeIntervalModel { }
+    public interface IOperationalDayWizardModel
+    {
+        ITimeIntervalModel TimeInterval { get; }
+    }
+    public interface ITimeIntervalModel
+    {
+        DateTime Begin { get; }
+        DateTime End { get; }
+    }
     public interface ITimeSpanEditModel
     {
         DateTime Time { get; }

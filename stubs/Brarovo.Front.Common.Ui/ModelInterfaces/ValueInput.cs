@@ -10,6 +10,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput
         string StringValue { get; }
     }
     public interface IMagnetCardListenerModel { }
+    public interface IMoneyNumpadStateModel
+    {
+        decimal? DecimalValue { get; }
+    }
     public interface IMoneyValueInputModel
     {
         decimal? DecimalValue { get; }
@@ -18,6 +22,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput
     {
         int DecimalValue { get; }
         int Precision { get; set; }
+        void SetValue(int value);
     }
-    public interface IPayInOutModel { }
+    public interface IPayInOutModel
+    {
+        IMoneyNumpadStateModel MoneyNumpadState { get; }
+    }
 }
