@@ -811,6 +811,26 @@ namespace Brarovo.Front.Api.FiscalPrecheque
             return result.Get(targetOrderNew);
         }
 
+        /// <summary>
+        /// Maps onto the overload above: a pickup has no address, and the guest is named by the first entry of
+        /// customerNameAndAdditionalInfo (a random name if it is null). The preorder and cooking times, prepaid and
+        /// callCenterPickup have no counterpart there and are not used.
+        /// </summary>
+        public static IDeliveryOrder CreateDelivery(ICredentials adminCredentials,
+                                                    bool isPickUp,
+                                                    int? preorderedTaminutes,
+                                                    bool prepaid,
+                                                    bool callCenterPickup,
+                                                    IClientStub personalClient,
+                                                    int cookingTimeOffsetMinutes,
+                                                    IList<string> customerNameAndAdditionalInfo,
+                                                    OrderServiceTypes orderServiceTypes)
+            => CreateDelivery(adminCredentials,
+                              hasAddress: !isPickUp,
+                              client: personalClient,
+                              guestsNames: customerNameAndAdditionalInfo?.FirstOrDefault() is { } name ? new List<string> { name } : null,
+                              orderType: orderServiceTypes);
+
         public static IClient CreateClient(ICredentials credentials)
         {
             var phoneDto = new PhoneDto
@@ -1012,7 +1032,7 @@ namespace Brarovo.Front.Api.FiscalPrecheque
             });
         }
 
-        public static List<PrintTextTask> WaitForNonFiscalDocuments(SampleCashRegister cashRegister, int? documentsCount = null)
+        public static List<PrintTextTask> WaitForNonFiscalDocuments(SampleCashRegister cashRegister, int? countTasks = null)
         {
             var timeout = TimeSpan.FromSeconds(10);
             var startTime = DateTime.UtcNow;
@@ -1024,9 +1044,9 @@ namespace Brarovo.Front.Api.FiscalPrecheque
                 var docs = cashRegister.GetNonFiscalDocuments();
 
                 // Если ждем конкретное количество документов
-                if (documentsCount.HasValue)
+                if (countTasks.HasValue)
                 {
-                    if (docs.Count >= documentsCount.Value)
+                    if (docs.Count >= countTasks.Value)
                     {
                         return docs;
                     }

@@ -1,0 +1,65 @@
+// Stand-in for the Front plugin API: payment types and the payment items of an order.
+using System;
+
+namespace Brarovo.Front.Api.Data.Payments
+{
+    public enum PaymentTypeKind
+    {
+        Cash,
+        Card,
+        /// <summary>Not registered by the fiscal register.</summary>
+        NonFiscal
+    }
+
+    public interface IPaymentType
+    {
+        Guid Id { get; }
+        string Name { get; }
+    }
+
+    public interface IPaymentItem
+    {
+        Guid Id { get; }
+        decimal Sum { get; }
+        bool IsPrepay { get; }
+        IPaymentType Type { get; }
+    }
+
+    public interface IPaymentItemAdditionalData
+    {
+    }
+
+    [Serializable]
+    public sealed class CardPaymentItemAdditionalData : IPaymentItemAdditionalData
+    {
+        public CardPaymentItemAdditionalData(string additionalData, string cardNumber, string cardTypeName)
+        {
+            AdditionalData = additionalData;
+            CardNumber = cardNumber;
+            CardTypeName = cardTypeName;
+        }
+
+        public string AdditionalData { get; }
+        public string CardNumber { get; }
+        public string CardTypeName { get; }
+    }
+
+    [Serializable]
+    public sealed class PaymentType : Entity, IPaymentType
+    {
+        public string Name { get; set; }
+        public PaymentTypeKind Kind { get; set; }
+    }
+
+    [Serializable]
+    public sealed class PaymentItem : Entity, IPaymentItem
+    {
+        public decimal Sum { get; set; }
+        public bool IsPrepay { get; set; }
+        public bool IsProcessed { get; set; }
+        /// <summary>Added by the caller outside the Front (external or preliminary payment).</summary>
+        public bool IsExternal { get; set; }
+        public IPaymentType Type { get; set; }
+        public IPaymentItemAdditionalData AdditionalData { get; set; }
+    }
+}
