@@ -6,8 +6,8 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CurrentOrders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais;
-using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Kitchen;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Reserves;
 using Brarovo.Front.Controllers.CurrentOrders;
@@ -19,7 +19,16 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
+    public class ChooserSearchResult<T> { }
+    public class Either<T1, T2> { }
     public class ErrorReportFormController { }
+    public enum ForceCloseCafeSessionMode
+    {
+        CloseEmployeeAttendances,
+        CloseSession,
+        CloseStepReports,
+        None,
+    }
     public interface IControllerFactory : IDisposable
     {
         ICookedProductsController CookedProducts { get; }
@@ -37,7 +46,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetCurrentPreliminaryOrders(ICurrentPreliminaryOrdersModel model);
         IDisposable GetCurrentTerminalOrderStornoObserve(Guid id);
         IDisposable GetCustomerAdditionalInfoEdit(ICustomerAdditionalInfoModel model);
-        IDisposable GetCustomerHostEdit(IReserveModel model);
+        IDisposable GetCustomerHostEdit(ICustomerEditModel model);
         IDisposable GetCustomersOperations();
         IDeliveriesScreenController GetDeliveriesList(IDeliveriesModel model);
         IDisposable GetDeliveryOperations();
@@ -74,4 +83,18 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         void NotifyPopupOpened();
     }
     public interface ICookingTimeModeNotificationsController { }
+    public interface IPaymentItem
+    {
+        Guid Id { get; }
+    }
+    public enum OrdersViewMode
+    {
+        AllTables,
+        ByWaiter,
+        OperatedByWaiter,
+        Sections,
+        Tables,
+        Tabs,
+        TabsByWaiter,
+    }
 }

@@ -2,6 +2,7 @@
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
+using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 using System.Collections.Generic;
 

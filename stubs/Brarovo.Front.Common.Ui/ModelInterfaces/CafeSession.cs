@@ -1,13 +1,17 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
+using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
 {
     public class CafeSessionRelatedEntities { }
-    public class CashRegistersWithOpenCafeSessionsInfo { }
-    public class ForceCloseCafeSessionMode { }
+    public class CashRegistersWithOpenCafeSessionsInfo
+    {
+        public int VerifyAttendanceResult { get; set; }
+    }
     public class FrontConnectionException : Exception
     {
         public FrontConnectionException() { }
@@ -28,5 +32,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
     {
         public SessionStepCanceledException() { }
         public SessionStepCanceledException(string message) : base(message) { }
+    }
+    public enum VerifyAttendanceResult
+    {
+        ERROR,
+        NULL,
+        OnlyClosingCafeSessions,
+        SUCCESS,
+        Undefined,
     }
 }

@@ -6,7 +6,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CompoundOrderItem
 {
     public class ComboGroupResrictions { }
     public class CompoundItemCreateParams { }
-    public class Either<T1, T2> { }
     public interface IComboCompoundProductEditModel { }
     public interface ICompoundOrderItem { }
     public interface IOrderItemComboModel { }

@@ -4,6 +4,10 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Discount
 {
-    public class DiscountsEditType { }
+    public enum DiscountsEditType
+    {
+        CashDiscount,
+        Discount,
+    }
     public interface ISplitByDishInfo { }
 }

@@ -4,6 +4,10 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation
 {
+    public enum DocumentAction
+    {
+        APPROVE,
+    }
     public interface IConfigurablePaymentType { }
     public interface IDocumentEntity { }
     public interface IDocumentModel { }

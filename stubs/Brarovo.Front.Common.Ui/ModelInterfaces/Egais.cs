@@ -1,12 +1,24 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
+using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais
 {
-    public class EgaisIncomingInvoice { }
+    public class EgaisIncomingInvoice
+    {
+        public Guid Id { get; set; }
+        public Guid SourceRarId { get; set; }
+        public DateTime WbDate { get; set; }
+        public int WbNumber { get; set; }
+    }
     public class EgaisIncomingInvoiceItem { }
     public class EgaisMarkConfirmItem { }
+    public enum EgaisMarkConfirmStatus
+    {
+        UPDATING,
+    }
     public interface IEgaisIncomingInvoiceEditModel { }
     public interface IEgaisIncomingInvoiceInfoModel
     {

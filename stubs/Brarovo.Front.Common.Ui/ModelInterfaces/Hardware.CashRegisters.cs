@@ -1,13 +1,21 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
+using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegisters
 {
-    public class CashDrawerOptions { }
-    public class CashRegisterCloseEncashmentSetup { }
-    public class CashRegisterModelInfo { }
+    public class CashDrawerOptions
+    {
+        public string Name { get; set; }
+    }
+    public enum CashRegisterCloseEncashmentSetup { }
+    public class CashRegisterModelInfo
+    {
+        public string Name { get; set; }
+    }
     public interface ICommodityMarkEditModel
     {
         List<string> Codes { get; }

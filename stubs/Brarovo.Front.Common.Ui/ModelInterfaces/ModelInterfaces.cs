@@ -25,6 +25,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings.CustomReports;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput;
+using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls.Primitives;
@@ -181,7 +182,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
     }
-    public interface IDeliveryProblemDataEditModel : IDisposable { }
     public interface IDeliveryWithClosedOrderModel : IDisposable { }
     public interface IDeliveryWithOpenedOrderEditModel : IDisposable
     {
@@ -303,7 +303,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IAddressModel GetAddressModel(IAddressModel address, string title);
         IAllKitchenProductsWrapperModel GetAllKitchenProductsWrapper();
         IAllWaiterOrdersModel GetAllWaiterOrders(IWaiterModel waiter);
-        IDisposable GetAmountEdit(IOrderItemProductModel product);
+        IDisposable GetAmountEdit(IOrderItemComboModel combo);
         IBarcodeModel GetBarcode(ISectionModel section);
         IBraratroCard51AuthModel GetBraratroCard51Auth();
         IBraratroCard51AuthByPhotoModel GetBraratroCard51AuthByPhoto(bool createGuestIfNotFound);
@@ -357,6 +357,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IMessagesModel GetMessages();
         IMoneyValueInputModel GetMoneyValueInput(decimal maxValue, decimal minValue, decimal defaultValue, bool isRoundingDisabled);
         INumberReportSettingsPropertyEditModel GetNumberReportSettingsPropertyEdit(INumberReportSettingsPropertyModel property);
+        INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode integer, decimal maxValue);
+        INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode @int, decimal mAX_COUNT, int arg3, int defaultCount);
         IOpenOrderSelectModel GetOpenOrderSelect(IEnumerable<IOpenedOrderInfoModel> boundOrders);
         IOperationalDayWizardModel GetOperationalDayWizard();
         ICancelCauseChooseModel GetOrderCancelCauseChoose();
@@ -368,7 +370,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IOrganizationDetailsEditModel GetOrganizationDetailsView(ICustomerModel customerModel, bool canShowCustomersButton);
         IPastOrdersModel GetPastOrders(int searchNumber, IEnumerable<IClosedOrderInfoModel> closedOrders, IEnumerable<IPastOrderModel> pastOrders, bool selectionMode);
         IPhoneKeyboardModel GetPhoneKeyboard(string title, string phone, string countryPhoneCode, string cityPhoneCode, int maxLength, bool isCanSaveWithoutChanges);
-        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenItemsGroupModel serveModel);
+        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenOrderItemModel productModel);
         IProductFullInfoModel GetProductFullInfoModel(IOrderItemModel orderItemModel);
         IProductPriceProviderModel GetProductPriceProvider();
         IProductSearchModel GetProductSearch(IReadOnlyCollection<IProductModel> products, IProductPriceProvider productPriceProvider, bool arg3, Func<IProductModel, bool> selectProductFunc);

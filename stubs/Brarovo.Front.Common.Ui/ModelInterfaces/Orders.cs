@@ -1,10 +1,12 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
+using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders
 {
+    public interface IDeliveryProblemDataEditModel : IDisposable { }
     public interface IOrderEditFastFoodViewModel
     {
         IMenuModel Menu { get; }

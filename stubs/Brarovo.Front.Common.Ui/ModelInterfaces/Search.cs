@@ -4,11 +4,24 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
 {
-    public class ChooserSearchResult<T> { }
     public class ChooserStringSearchModel<T> { }
     public interface ICardDiscountType { }
     public interface IStringSearchModel<T1, T2> { }
     public class LazyObject<T> { }
+    public enum ProductSearchDialogResult
+    {
+        Advanced,
+        Cancel,
+        Ok,
+        Simple,
+        Tree,
+    }
+    public enum PropertySearchMode
+    {
+        Exactly,
+        IgnoreCase,
+        StartsWith,
+    }
     public class SearchAlgorithm<T> { }
     public class StringSearchModel<T> { }
 }
