@@ -17,7 +17,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
         bool CanViewOrderData { get; }
         bool IsNew { get; set; }
         IOrderModel Order { get; }
-        string OrderInfo { get; }
         bool OrderIsDirty { get; set; }
         void SetDirty(bool arg1);
     }

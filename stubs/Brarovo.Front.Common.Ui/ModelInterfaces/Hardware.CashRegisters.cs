@@ -19,7 +19,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegi
     public interface ICommodityMarkEditModel
     {
         List<string> Codes { get; }
-        string CommodityMarkInfo { get; }
     }
     public interface ICorrectionChequeItemModel { }
 }

@@ -41,7 +41,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IAdditionalOperationsModel : IDisposable { }
     public interface IAddressModel
     {
-        string AdditionalInfo { get; }
         string CityName { get; }
         Guid ExternalCartographyId { get; }
         string HintTitle { get; }

@@ -7,20 +7,14 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen
 {
-    public interface IItemsWithOpenPriceConflictModel
-    {
-        bool Any();
-        int Count();
-        IEnumerable<object> OfType<T>();
-    }
     public interface IPaymentScreenModel
     {
         bool IsPaymentEnabled { get; }
-        IItemsWithOpenPriceConflictModel ItemsWithOpenPriceConflict { get; }
+        IEnumerable<OrderEntryInfo> ItemsWithOpenPriceConflict { get; }
     }
-    public class OrderEntryInfo { }
-    public class PaymentScreenContext
+    public class OrderEntryInfo
     {
-        public string ChequeAdditionalInfo { get; set; }
+        public string Name { get; set; }
     }
+    public class PaymentScreenContext { }
 }
