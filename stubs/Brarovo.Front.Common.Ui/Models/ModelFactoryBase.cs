@@ -9,7 +9,7 @@ namespace Brarovo.Front.Model
 
         public static IModelFactory Instance
         {
-            get { return instance ?? (instance = PropertyBag.Create<IModelFactory>()); }
+            get { return instance ?? (instance = PropertyBag.Create<IModelFactory>(new ModelFactoryMethods())); }
         }
     }
 }

@@ -1,9 +1,12 @@
 // Stand-in for the product's model and controller classes: one plain implementation of any interface of this library.
 // Property setters store the value; getters return what was stored, else (and kept from then on) a new plain object for
 // an interface of this library, an empty array for a sequence, else the default. Methods return a new plain object
-// where they return an interface of this library, else the default; Dispose and event accessors do nothing.
+// where they return an interface of this library, else the default; Dispose and event accessors do nothing. A generic
+// interface with a plain class of its own (Implementations) gets that class; a method that the handler object given at
+// creation declares (same name and parameter count) runs there.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
@@ -13,13 +16,23 @@ namespace Brarovo.Front.Model
 {
     public sealed class PropertyBag : RealProxy
     {
+        private static readonly Dictionary<Type, Type> Implementations = new Dictionary<Type, Type>
+        {
+            { typeof(Common.Ui.MvcFramework.ModelInterfaces.Buttons.IChooserModel<>), typeof(ChooserModel<>) },
+            { typeof(Common.Ui.MvcFramework.ModelInterfaces.IButtonItemModel<>), typeof(ButtonItemModel<>) },
+        };
+
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        private readonly object handler;
 
-        private PropertyBag(Type type) : base(type) { }
+        private PropertyBag(Type type, object handler) : base(type)
+        {
+            this.handler = handler;
+        }
 
-        public static T Create<T>() where T : class => (T)Create(typeof(T));
+        public static T Create<T>(object handler = null) where T : class => (T)Create(typeof(T), handler);
 
-        public static object Create(Type type) => new PropertyBag(type).GetTransparentProxy();
+        public static object Create(Type type, object handler = null) => new PropertyBag(type, handler).GetTransparentProxy();
 
         public override IMessage Invoke(IMessage msg)
         {
@@ -41,6 +54,13 @@ namespace Brarovo.Front.Model
                     default: return GetProxiedType();
                 }
             }
+            var handled = handler?.GetType().GetMethods().FirstOrDefault(m => m.Name == name
+                && m.GetParameters().Length == args.Length && m.GetGenericArguments().Length == method.GetGenericArguments().Length);
+            if (handled != null)
+            {
+                if (handled.IsGenericMethodDefinition) handled = handled.MakeGenericMethod(method.GetGenericArguments());
+                return handled.Invoke(handler, args);
+            }
             if (method.IsSpecialName && name.StartsWith("set_") && args.Length == 1)
             {
                 lock (values) values[name.Substring(4)] = args[0];
@@ -61,6 +81,8 @@ namespace Brarovo.Front.Model
         private static object NewValue(Type type, bool property)
         {
             if (type == typeof(void)) return null;
+            if (type.IsGenericType && Implementations.TryGetValue(type.GetGenericTypeDefinition(), out var implementation))
+                return Activator.CreateInstance(implementation.MakeGenericType(type.GetGenericArguments()));
             if (type.IsInterface && type.Assembly == typeof(PropertyBag).Assembly) return Create(type);
             if (type.IsValueType) return Activator.CreateInstance(type);
             if (property && type.IsGenericType && type.GetGenericArguments().Length == 1)
