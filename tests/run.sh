@@ -7,5 +7,18 @@ if ! grep -q '\.Tests\.csproj' Program.sln; then
   echo "no test project yet"
   exit 0
 fi
+# The plugin host end-to-end tests start their own stand-in Front on the fixed IPC port, so they run first, alone.
+dotnet test tests/Brarovo.Front.Api.Host.Tests/Brarovo.Front.Api.Host.Tests.csproj --no-build -nologo --filter "TestCategory=StartsOwnFront"
+rc=$?
+# The stand-in Front serves the other tests that need a Front; it runs in the background and is stopped by its PID.
+front_log=$(mktemp)
+mono stubs/Brarovo.Front.StandIn/bin/Debug/net48/Brarovo.Front.StandIn.exe </dev/null >"$front_log" 2>&1 &
+front_pid=$!
+for _ in $(seq 100); do grep -q "^Ready:" "$front_log" && break; sleep 0.3; done
+cat "$front_log"
 # 001 (namespace Brarovo.Front.Api.FiscalPrecheque) is left out until the stand-in Front serves its operations.
-dotnet test Program.sln --no-build -m:1 -nologo --filter "FullyQualifiedName!~Brarovo.Front.Api.FiscalPrecheque."
+dotnet test Program.sln --no-build -m:1 -nologo --filter "FullyQualifiedName!~Brarovo.Front.Api.FiscalPrecheque.&TestCategory!=StartsOwnFront" || rc=1
+kill "$front_pid" 2>/dev/null
+wait "$front_pid" 2>/dev/null
+rm -f "$front_log"
+exit $rc
