@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Brarovo.VideoSecurity.Notification;
+using Brarovo.VideoSecurity.Properties;
 using Brarovo.VideoSecurity.VideoProtocol.VideoInfo;
 using Brarovo.VideoUtils;
 using Brarovo.VideoUtils.Protocol;
@@ -18,6 +19,8 @@ namespace Brarovo.VideoSecurity
 		public static readonly VideoManager Instance = new VideoManager();
 
 		readonly Dictionary<Guid, IVideoDriver> drivers = new Dictionary<Guid, IVideoDriver>();
+
+		System.Threading.Timer watchdog;
 
 		public VersionInfo VersionInfo { get; } = new VersionInfo { VideoVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString() };
 
@@ -57,8 +60,21 @@ namespace Brarovo.VideoSecurity
 				catch(Exception ex)
 				{
 					Log.Error("Failed to start camera " + settings.Id, ex);
-					VideoNotificationHelper.SendError("Failed to start camera " + settings.friendlyName + ": " + ex.Message);
+					VideoNotificationHelper.SendError(string.Format(Resources.VideoManager_FailedToStartCamera, settings.friendlyName, ex.Message));
 				}
+			}
+			if(watchdog == null)
+			{
+				watchdog = new System.Threading.Timer(state => CheckDrivers(), null, 60000, 60000);
+			}
+		}
+
+		/// <summary>Reports each camera whose driver has stopped or has had no watchdog tick for 10 minutes.</summary>
+		internal void CheckDrivers()
+		{
+			foreach(var driver in GetDrivers().Where(d => !d.IsDriverWorked()))
+			{
+				VideoNotificationHelper.SendCameraNotConnected(driver.GetId(), Resources.VideoManager_CameraIsNotRecording);
 			}
 		}
 
@@ -74,6 +90,8 @@ namespace Brarovo.VideoSecurity
 
 		public void Stop()
 		{
+			watchdog?.Dispose();
+			watchdog = null;
 			foreach(var driver in GetDrivers())
 			{
 				driver.Stop();

@@ -104,6 +104,10 @@ namespace Brarovo.VideoSecurity.Tests
 			Assert.That(Smtp.ReceivedEmailCount, Is.EqualTo(1));
 			Assert.That(Smtp.ReceivedEmail[0].MessageParts[0].BodyData, Does.Contain("The storage path is not available"));
 			WaitFor(() => !driver.IsDriverWorked());
+
+			VideoManager.Instance.CheckDrivers();
+			Assert.That(Smtp.ReceivedEmailCount, Is.EqualTo(2));
+			Assert.That(Smtp.ReceivedEmail.Select(m => m.MessageParts[0].BodyData), Has.One.Contains("The camera is not recording"));
 		}
 	}
 }

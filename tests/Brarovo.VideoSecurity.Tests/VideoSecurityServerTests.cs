@@ -15,6 +15,8 @@ namespace Brarovo.VideoSecurity.Tests
 			{
 				WaitFor(() => FileCount() == 1);
 				Assert.That(VideoManager.Instance.GetDriver(new Guid(camera.Id)).IsDriverWorked(), Is.True);
+				VideoManager.Instance.CheckDrivers();
+				Assert.That(Smtp.ReceivedEmailCount, Is.EqualTo(0));
 				using(var client = new WebClient())
 				{
 					Assert.That(client.DownloadString("http://127.0.0.1:" + cfg.Port + "/deviceinfo-0-0-0-0-" + camera.Id),

@@ -27,5 +27,7 @@ namespace Brarovo.VideoSecurity.Properties
 		internal static string VideoNotificationHelperBraratroInfo { get { return Manager.GetString("VideoNotificationHelperBraratroInfo"); } }
 		internal static string VideoNotificationHelperInfoEndFormat { get { return Manager.GetString("VideoNotificationHelperInfoEndFormat"); } }
 		internal static string VideoNotificationHelperAnalogCamera { get { return Manager.GetString("VideoNotificationHelperAnalogCamera"); } }
+		internal static string VideoManager_FailedToStartCamera { get { return Manager.GetString("VideoManager_FailedToStartCamera"); } }
+		internal static string VideoManager_CameraIsNotRecording { get { return Manager.GetString("VideoManager_CameraIsNotRecording"); } }
 	}
 }
