@@ -22,7 +22,7 @@ namespace Brarovo.Front.StandIn
         {
             lock (observers)
                 observers.Add(observer);
-            return new Subscription(() => { lock (observers) observers.Remove(observer); });
+            return new Subscription(() => Remove(observer));
         }
 
         /// <summary>Calls each observer in turn; an observer whose process is gone (or that fails) is dropped.</summary>
@@ -40,10 +40,16 @@ namespace Brarovo.Front.StandIn
                 catch (Exception e)
                 {
                     Console.WriteLine($"BeforeDoCheque observer dropped: {e.Message}");
-                    lock (observers)
-                        observers.Remove(observer);
+                    Remove(observer);
                 }
             }
+        }
+
+        /// <summary>By reference: Equals on the proxy of a gone observer would call its process.</summary>
+        private void Remove(IBeforeDoChequeObserver observer)
+        {
+            lock (observers)
+                observers.RemoveAll(o => ReferenceEquals(o, observer));
         }
 
         private sealed class Subscription : MarshalByRefObject, IDisposable
