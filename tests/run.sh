@@ -16,8 +16,7 @@ mono stubs/Brarovo.Front.StandIn/bin/Debug/net48/Brarovo.Front.StandIn.exe </dev
 front_pid=$!
 for _ in $(seq 100); do grep -q "^Ready:" "$front_log" && break; sleep 0.3; done
 cat "$front_log"
-# 001 (namespace Brarovo.Front.Api.FiscalPrecheque) is left out until the stand-in Front serves its operations.
-dotnet test Program.sln --no-build -m:1 -nologo --filter "FullyQualifiedName!~Brarovo.Front.Api.FiscalPrecheque.&TestCategory!=StartsOwnFront" || rc=1
+dotnet test Program.sln --no-build -m:1 -nologo --filter "TestCategory!=StartsOwnFront" || rc=1
 kill "$front_pid" 2>/dev/null
 wait "$front_pid" 2>/dev/null
 rm -f "$front_log"
