@@ -1,0 +1,13 @@
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Api.Input, only the members the front-end calls.
+using System;
+
+namespace Brarovo.CashServer.Services.Api.Input
+{
+    public class CardInputResult
+    {
+    }
+
+    public class NumberInputResult
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.Customers, only the members the front-end calls.
+using System;
+
+namespace Brarovo.CashServer.Services.Data.Customers
+{
+    public class CreationType
+    {
+    }
+}

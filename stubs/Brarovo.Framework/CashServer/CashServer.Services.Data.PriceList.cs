@@ -1,0 +1,13 @@
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.PriceList, only the members the front-end calls.
+using System;
+
+namespace Brarovo.CashServer.Services.Data.PriceList
+{
+    public interface IBasePriceListDocument
+    {
+    }
+
+    public interface IPriceListDocument
+    {
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Upgrade, only the members the front-end calls.
+using System;
+
+namespace Brarovo.CashServer.Services.Upgrade
+{
+    public enum ServerUpgradeStatus
+    {
+        DownloadFinished,
+        ReadyToUpgrade,
+        UpgradeAllowed,
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the product's shared framework library (Brarovo.Framework.*, Brarovo.Common.*): namespace Brarovo.Framework.Common.Currency, only the members the front-end calls.
+using System;
+
+namespace Brarovo.Framework.Common.Currency
+{
+    public class CurrencyHelper
+    {
+    }
+}
