@@ -129,10 +129,7 @@ namespace Brarovo.Front.StandIn
         }
 
         public void DeletePrintedOrderItems(string reason, WriteoffOptions writeoffOptions, IOrder order, IReadOnlyList<IOrderRootItem> items, ICredentials credentials)
-        {
-            GetEmployee(credentials);
-            DeleteItems(GetOpenOrder(order.Id, credentials), writeoffOptions, items);
-        }
+            => DeleteItems(GetOpenOrder(order.Id, credentials), writeoffOptions, items);
 
         /// <summary>Deleted items stay in the order, marked deleted, and no longer count in its sums.</summary>
         private void DeleteItems(Order order, WriteoffOptions writeoffOptions, IReadOnlyList<IOrderRootItem> items)
