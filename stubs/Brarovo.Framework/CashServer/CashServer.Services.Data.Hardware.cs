@@ -32,5 +32,4 @@ namespace Brarovo.CashServer.Services.Data.Hardware
     public class QueryInfoTask
     {
     }
-
 }

@@ -14,8 +14,4 @@ namespace Brarovo.CashServer.Services.Data.Kitchen
     public interface IKitchenOrderModifierItem
     {
     }
-
-    public class KitchenProductsScreen
-    {
-    }
 }

@@ -3,6 +3,9 @@ using System;
 
 namespace Brarovo.CashServer.Services.Data.LockInfo
 {
+    public interface ILockHolder
+    {
+    }
 
     public interface ILockable
     {

@@ -105,6 +105,10 @@ namespace Brarovo.CashServer.Services.Data
     {
     }
 
+    public interface IMarketingSource
+    {
+    }
+
     public interface IOrderType
     {
     }

@@ -11,6 +11,10 @@ namespace Brarovo.Data
     {
     }
 
+    public class EgaisMarkConfirm
+    {
+    }
+
     public class Permission
     {
     }
