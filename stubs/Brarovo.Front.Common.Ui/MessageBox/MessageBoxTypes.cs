@@ -1,0 +1,40 @@
+// Stand-in for the product's message-box enums (Brarovo.Front.Common.MessageBox).
+namespace Brarovo.Front.Common.MessageBox
+{
+    public enum DialogResult
+    {
+        None,
+        OK,
+        Cancel,
+        Yes,
+        No,
+        Retry,
+        Ignore
+    }
+
+    public enum MessageBoxButtons
+    {
+        OK,
+        OKCancel,
+        Cancel,
+        Close,
+        YesNo,
+        YesNoCancel,
+        CancelRetry,
+        RetryIgnore,
+        AbortRetryIgnore
+    }
+
+    public enum MessageBoxVariants
+    {
+        Variant1,
+        Variant2,
+        Variant3
+    }
+
+    public enum BarcodeMessageBoxVariants
+    {
+        Cancel,
+        WithoutBarcode
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the product's MVC view base (Brarovo.Front.Common.Ui.MvcFramework.View): a UserControl whose exit command closes the popup it is shown in.
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace Brarovo.Front.Common.Ui.MvcFramework
+{
+    public class View : UserControl
+    {
+        public static readonly RoutedCommand ExitCommand = new RoutedCommand("Exit", typeof(View));
+
+        public View()
+        {
+            ExitCommandBinding = new CommandBinding(ExitCommand);
+            CommandBindings.Add(ExitCommandBinding);
+        }
+
+        public CommandBinding ExitCommandBinding { get; }
+    }
+}
