@@ -1,4 +1,5 @@
 // Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
+using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Combos;
@@ -6,16 +7,17 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CurrentOrders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Kitchen;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
-using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Reserves;
 using Brarovo.Front.Controllers.CurrentOrders;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Controllers.Interfaces.Delivery;
 using Brarovo.Front.Controllers.Interfaces.Kitchen;
+using Brarovo.Front.Controllers.Interfaces.VoIP;
 using System;
-using System.Collections.Generic;
 
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
@@ -34,10 +36,12 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         ICookedProductsController CookedProducts { get; }
         ICookingTimeModeNotificationsController CookingTimeModeNotifications { get; }
         IAttendancesViewController GetAttendancesView(IEmployeesAttendancesModel model);
-        IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> filter);
-        IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> filter, BarcodeProductSearchScope scope);
+        IDisposable GetBarcodeProductSearch(IProductTreeFilter filter);
+        IDisposable GetBarcodeProductSearch(IProductTreeFilter filter, BarcodeProductSearchScope scope);
         ICafeSessionController GetCloseCafeSession(ICloseCafeSessionModel closeCafeSessionModel, ForceCloseCafeSessionMode forceCloseCafeSessionMode, bool arg3);
         IDisposable GetComboSimpleProductEdit(IComboSimpleProductEditModel model);
+        IDisposable GetCorrectionChequeController(ICorrectionChequeModel model);
+        IDisposable GetCorrectionChequeFfd10Controller(ICorrectionChequeFfd10Model model);
         IDisposable GetCurrentCafeSessionOrderDetails();
         IDisposable GetCurrentCafeSessionOrders();
         CurrentClosedOrdersController GetCurrentClosedOrders(ICurrentClosedOrdersModel model);
@@ -49,6 +53,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetCustomerHostEdit(ICustomerEditModel model);
         IDisposable GetCustomersOperations();
         IDeliveriesScreenController GetDeliveriesList(IDeliveriesModel model);
+        IDeliveryEditController GetDeliveryEdit(IDeliveryModel model, ILockedObjectsToken lockedObjectsToken);
         IDisposable GetDeliveryOperations();
         IDisposable GetDeliveryOrderTypeChooser(IDeliveryOrderTypeChooserModel model);
         IDisposable GetDynamicRegion(IDynamicRegionModel dynamicRegion);
@@ -64,11 +69,13 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetManualLinkCashDrawers(IManualLinkCashDrawersModel manualLinkCashDrawersModel);
         IOpenCafeSessionController GetOpenCafeSession(IOpenCafeSessionWizardModel model, bool arg2);
         IDisposable GetOrderOperations();
+        IDisposable GetOrderToClientCardBinding(IOrderModel order, ILockedObjectsToken lockedObjectsToken);
         IDisposable GetOrdersBySection();
         IDisposable GetProcessedDocument(IDocumentModel documentModel);
         IDisposable GetProductAssemblyChart(IProductPriceProviderModel productPriceProvider);
         IDisposable GetProductAssemblyChartOperations();
         IDisposable GetReports(IReportsModel model);
+        IReserveEditController GetReserveEdit(IReserveModel model, ILockedObjectsToken lockedObjectsToken);
         IReservesScreenController GetReservesScreen(ISelectedDateReservesModel model);
         IDisposable GetShutdownScreen(IShutdownScreenModel model);
         IDisposable GetSplitProduct();

@@ -1,4 +1,5 @@
 // Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
+using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
@@ -59,6 +60,8 @@ namespace Brarovo.Front.Controllers.Interfaces
     public interface IOpenCafeSessionController
     {
         void Init();
+        void NavigateAfterSessionOpen(ILockedObjectsToken lockedObjectsToken);
+        bool OpenCafeSession(ILockedObjectsToken lockedObjectsToken);
         bool OpenFiscalRegisterSession();
     }
     public interface IPaymentScreenController

@@ -18,6 +18,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons
         void AddItem(T item, string description = null, bool isEnabled = true, string text = null);
         void AddItem(T item, string caption);
     }
+    public interface IChooserScreenState { }
     public interface IMultipleChooserModel<T> : IDisposable
     {
         string Title { get; set; }

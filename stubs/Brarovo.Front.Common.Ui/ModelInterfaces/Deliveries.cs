@@ -1,9 +1,11 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
 {
@@ -15,8 +17,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
     public interface IDeliveryModel
     {
         bool CanViewOrderData { get; }
+        DeliveryEditMode CurrentEditMode { get; set; }
         bool IsNew { get; set; }
         IOrderModel Order { get; }
+        IOpenedOrderInfoModel OrderInfo { get; }
         bool OrderIsDirty { get; set; }
         void SetDirty(bool arg1);
     }

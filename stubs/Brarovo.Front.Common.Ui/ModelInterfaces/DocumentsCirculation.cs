@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data.LockInfo;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation
@@ -10,5 +11,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculat
     }
     public interface IConfigurablePaymentType { }
     public interface IDocumentEntity { }
-    public interface IDocumentModel { }
+    public interface IDocumentModel
+    {
+        ILockHolder GetLock(ILockedObjectsToken lockedObjectsToken, bool arg2);
+    }
 }

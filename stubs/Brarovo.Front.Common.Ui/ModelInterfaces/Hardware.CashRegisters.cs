@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
@@ -19,6 +20,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegi
     public interface ICommodityMarkEditModel
     {
         List<string> Codes { get; }
+        ICommodityMarkInfo CommodityMarkInfo { get; }
     }
     public interface ICorrectionChequeItemModel { }
 }

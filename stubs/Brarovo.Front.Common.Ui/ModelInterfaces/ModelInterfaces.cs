@@ -1,5 +1,19 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Core;
+using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.Data.BraratroCard51;
+using Brarovo.CashServer.Services.Data.BraratroCard51.Contracts;
+using Brarovo.CashServer.Services.Data.Deliveries;
+using Brarovo.CashServer.Services.Data.Documents;
+using Brarovo.CashServer.Services.Data.Hardware;
+using Brarovo.CashServer.Services.Data.LockInfo;
+using Brarovo.CashServer.Services.Data.Orders;
+using Brarovo.CashServer.Services.Data.PreliminaryOrders;
+using Brarovo.CashServer.Services.Data.ReportSettings.CustomReports;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
+using Brarovo.Data;
+using Brarovo.Framework.Common.CardProcessor;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
@@ -9,34 +23,42 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CurrentOrders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Discount;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegisters;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Keyboard;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Kitchen;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.LoyaltyActionsMenu;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.MoveDishesToAnotherGuest;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ProductStocks;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Reserves;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Sections;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings.CustomReports;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
 {
+    public class CreateNewStreetModel { }
     public interface IActiveSessionModel : IDisposable
     {
-        ICurrentUserModel CurrentUser { get; }
+        IUser CurrentUser { get; }
         ICurrentUserPermissionsModel CurrentUserPermissions { get; }
         bool IsPersonalSessionOpened { get; }
+        IUser LastUser { get; }
     }
     public interface IAdditionalOperationsModel : IDisposable { }
     public interface IAddressModel
@@ -61,12 +83,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ICurrentOpenedOrdersModel CurrentOpenedOrders { get; }
         ICurrentUserVisibleDocumentsModel CurrentUserVisibleDocuments { get; }
         IClosedOrderBaseModel GetClosedOrderById(Guid closedOrderId);
-        string SelectedOrderInfo { get; set; }
-        string TryGetOpenedOrderInfoById(Guid id);
+        IOpenedOrderInfoModel SelectedOrderInfo { get; set; }
+        IOpenedOrderInfoModel TryGetOpenedOrderInfoById(Guid id);
     }
     public interface IAllProductsModel : IDisposable
     {
-        IEnumerable<object> GetAllProducts();
+        IEnumerable<IProductModel> GetAllProducts();
     }
     public interface IAllWaiterOrdersModel : IDisposable { }
     public interface IAllWaitersModel : IDisposable
@@ -147,13 +169,15 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface ICookingItemModel { }
     public interface ICorrectionChequeFfd10Model : IDisposable { }
-    public interface ICorrectionChequeModel : IDisposable { }
+    public interface ICorrectionChequeModel : IDisposable
+    {
+        IDynamicRegionModel DynamicRegion { get; }
+    }
     public interface ICountModel { }
     public interface ICouponEditModel : IDisposable { }
     public interface ICurrentCafeSessionOrderDetailsModel : IDisposable { }
     public interface ICurrentCafeSessionOrdersModel : IDisposable { }
     public interface ICurrentOpenedOrdersModel { }
-    public interface ICurrentUserModel { }
     public interface ICurrentUserPermissionsModel
     {
         int Count { get; }
@@ -181,6 +205,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
     }
+    public interface IDeliveryProblemDataEditModel : IDisposable { }
     public interface IDeliveryWithClosedOrderModel : IDisposable { }
     public interface IDeliveryWithOpenedOrderEditModel : IDisposable
     {
@@ -201,7 +226,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IDonationModel : IDisposable { }
     public interface IDynamicRegionModel
     {
-        IReadOnlyCollection<IProductModel> Filter { get; }
+        IProductTreeFilter Filter { get; }
     }
     public interface IEInvoiceEditModel
     {
@@ -209,7 +234,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IsSplitVat { get; }
         int PaDocumentNumber { get; }
     }
-    public interface IEgaisIncomingInvoiceItemEditModel : IDisposable { }
+    public interface IEgaisIncomingInvoiceItemEditModel : IDisposable
+    {
+        IReadOnlyCollection<IProductModel> Filter { get; }
+    }
     public interface IEgaisIncomingInvoicesModel : IDisposable { }
     public interface IEmergencyOperationsModel : IDisposable { }
     public interface IEmployeesAttendancesModel : IDisposable
@@ -235,6 +263,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         bool EntryCardEnabled { get; }
         bool IsTabMode { get; }
+        CashServerRoutine Routine { get; }
     }
     public interface IHardwareCashRegisterEditModel : IDisposable { }
     public interface IHardwareExternalScalesEditModel : IDisposable { }
@@ -246,6 +275,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IHardwareScalesEditModel : IDisposable { }
     public interface IHardwareVirtualCashRegisterEditModel : IDisposable { }
     public interface IInventoryAmountEditModel : IDisposable { }
+    public interface IItemsModel
+    {
+        void FirstOrDefault();
+    }
     public interface IKitchenProductsFilterEditModel : IDisposable { }
     public interface IKzRefundChequeInfoModel { }
     public interface IListInfoModel : IDisposable { }
@@ -295,6 +328,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IBarcodeMessageBoxModel BarcodeMessageBox();
         ICafeSetupModel CafeSetup { get; }
         ICookedProductsModel CookedProducts { get; }
+        IDeliveryModel CreateDelivery(IDeliveryOrderEntity order, ICustomerEntity customer);
         IDeliveriesModel Deliveries { get; }
         IEnvironmentInfoModel EnvironmentInfo { get; }
         IFutureDeliveriesModel FutureDeliveries { get; }
@@ -303,16 +337,26 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IAllKitchenProductsWrapperModel GetAllKitchenProductsWrapper();
         IAllWaiterOrdersModel GetAllWaiterOrders(IWaiterModel waiter);
         IDisposable GetAmountEdit(IOrderItemComboModel combo);
+        IDisposable GetAmountEdit(IProduct product, decimal amount, bool canDisablePrintBarcodeLabel);
+        IDisposable GetAmountEdit(IProduct dish, decimal currentAmount, decimal minimumAmount, decimal maximumAmount, bool isInteger);
+        IAttendanceEditModel GetAttendanceEdit(IAttendanceModel attendanceModel, ITimeIntervalModel timeIntervalModel, IUser user);
         IBarcodeModel GetBarcode(ISectionModel section);
         IBraratroCard51AuthModel GetBraratroCard51Auth();
         IBraratroCard51AuthByPhotoModel GetBraratroCard51AuthByPhoto(bool createGuestIfNotFound);
         IBraratroCard51PaymentModel GetBraratroCard51Payment(decimal maxPaymentSum, decimal initialSum, decimal? bonusesSum, bool setExactSum);
+        IBraratroCard51UserWalletsInfoModel GetBraratroCard51UserWalletsInfo(UserWalletsInfo userWalletsInfo);
+        IBraratroCard5CertificateActivationModel GetBraratroCard5CertificateActivation(IBaseOrder order, AuthorizationData authData);
+        IBraratroCard5VerificationModel GetBraratroCard5Verification(IBaseOrder order, string phoneNumber, string currentVerificationCode, int initialTimeoutSec);
         IBraratroCardCertificateAuthModel GetBraratroCardCertificateAuth();
+        IBraratroCardCertificateInfoModel GetBraratroCardCertificateInfo(CertificateInfo certificateInfo);
         IDisposable GetButtons(IEnumerable<ButtonBase> buttons);
         ICardReaderConfigurationModel GetCardReaderConfiguration();
         IClientCardInputModel GetClientCardInput(string requiredCardTrack);
         ICloseCafeSessionModel GetCloseCafeSession(ICloseCafeSessionWizardModel closeCafeSessionWizardModel, ICafeSessionInfoModel cafeSessionInfoModel);
+        ICommodityMarkEditModel GetCommodityMarkEditModel(IClosedOrderBaseModel order, IProduct returnProduct);
         ICommodityMarkEditModel GetCommodityMarkEditModel(ICorrectionChequeItemModel correctionChequeItemModel, IReadOnlyList<ICorrectionChequeItemModel> correctionChequeItems, bool isDeleteMark, int minMarksCount, int maxMarksCount);
+        ICorrectionChequeFfd10Model GetCorrectionChequeFfd10Model(ICashRegister cashRegister);
+        ICorrectionChequeModel GetCorrectionChequeModel(ICashRegister cashRegister);
         ICouponEditModel GetCouponEditModel(IOrderModel order, ILoyaltyModel loyalty);
         IAttendancesTimeIntervalModel GetCurrentAttendancesTimeInterval();
         ICurrentCafeSessionOrderDetailsModel GetCurrentCafeSessionOrderDetailsModel(Guid orderId);
@@ -321,11 +365,17 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ICurrentDocumentsModel GetCurrentDocuments();
         ICurrentOpenOrdersModel GetCurrentOpenOrders();
         ICurrentPreliminaryOrdersModel GetCurrentPreliminaryOrders();
+        ICustomReportSettingsWizardModel GetCustomReportSettingsWizard(string title, CustomReportSettings settings, bool canCancelSettings, bool canSelectPeriod);
+        ICustomerAdditionalInfoModel GetCustomerAdditionalInfoModel(ICustomerModel customerModel, PersonalDataProcessingSettings settings);
+        ICustomerEditModel GetCustomerEdit(ICustomerEntity customer, PersonalDataProcessingSettings settings);
+        ICustomerReadOnlyInfoModel GetCustomerReadOnlyInfo(ICustomerEntity customer, IBaseOrderBuilder orderBuilder, bool canUnbindCustomer, UserWalletsInfo userWalletsInfo, PersonalDataProcessingSettings settings);
+        ICustomerReferrerEditModel GetCustomerReferrerEditModel(ILoyaltyModel loyalty, AuthorizationData customerAuthData);
         DateTime GetDateNumpadEdit(DateTime selectedDate, string title, string okBtnText, string cancelBtnText);
         DateTime GetDateTimeEdit(DateTime selectedDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime time, DateTime minDate, string errMsg);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate, DateTime maxDate, string okBtnText, string cancelBtnText);
+        IDeliveryOrderTypeChooserModel GetDeliveryOrderTypeChooser(IOrderType[] availableOrderTypes, IOrderType[] preSelectedOrderTypes);
         IDeliveryProblemDataEditModel GetDeliveryProblemDataEdit(bool hasProblem, string problemComment, string rideStatusProblemComment);
         IDeliveryWithOpenedOrderEditModel GetDeliveryWithOpenedOrderEdit(IDeliveryModel model);
         IDigitStringValueInputModel GetDigitStringValueInput();
@@ -333,14 +383,28 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IDiscountsEditModel GetDiscountsEdit(IOrderModel order, IDeliveryModel delivery, ILoyaltyModel loyalty, DiscountsEditType discountsEditType, ISplitByDishInfo splitByDishInfo, Guid? guestId, PaymentSplitMode paymentSplitMode);
         IDocumentModel GetDocument(IDocumentEntity document);
         IDocumentEditModel GetDocumentEdit(IDocumentModel document);
+        IDonationModel GetDonation(IBaseOrderBuilder order);
+        IEInvoiceEditModel GetEInvoiceEditModel(ICustomerModel customerModel, bool canShowCustomersButton, bool canShowCancelEinvoiceButton, bool defaultPrintReceiptCheque, bool isExistingCompany, bool isPrintReceiptChequeVisible, bool isSplitVat, bool isPaVisible, PaCompanyDetails paCompanyDetails, bool isSplitVatVisible);
+        IEditClosedOrderPaymentsModel GetEditClosedOrderPaymentsModel(IBaseOrder baseOrder, IMoneyValueInputModel moneyValueInputModel);
+        IEgaisIncomingInvoiceItemEditModel GetEgaisIncomingInvoiceItemEdit(IEgaisIncomingInvoiceItemInfoModel item, EgaisMarkConfirm markConfirm);
         IEgaisIncomingInvoicesModel GetEgaisIncomingInvoices();
         IEgaisMarkUnsealModel GetEgaisMarkUnsealModel();
         ISettingsStepModelBase GetEmployeeAttendancesSettingsStep();
         IEmployeesAttendancesModel GetEmployeesAttendances();
         IErrorReportFormModel GetErrorReportForm(string exception, string previousSteps, int hResult);
+        IExternalCompanySearchModel GetExternalCompanySearch(EInvoiceCountryType countryType);
         IFrontStatusModel GetFrontStatus(IFrontStatus frontStatus);
         IDisposable GetGenericNumpad(int? minValue, int? maxValue, string minValueValidationContentTemplate, string maxValueValidationContentTemplate, string title);
+        IHardwareCashRegisterEditModel GetHardwareCashRegisterEditModel(IHardwareInfo hardwareInfo, AgentPostResult settings);
+        IHardwareExternalScalesEditModel GetHardwareExternalScalesEditModel(IHardwareInfo hardwareInfo);
         IHardwareListModel GetHardwareListModel();
+        IHardwareNullCashRegisterEditModel GetHardwareNullCashRegisterEditModel(IHardwareInfo hardwareInfo);
+        IHardwareNullPrinterEditModel GetHardwareNullPrinterEditModel(IHardwareInfo hardwareInfo);
+        IHardwareNullScalesEditModel GetHardwareNullScalesEditModel(IHardwareInfo hardwareInfo);
+        IHardwarePrinterEditModel GetHardwarePrinterEditModel(IHardwareInfo hardwareInfo);
+        IHardwareScalesEditModel GetHardwareScalesEditModel(IHardwareInfo hardwareInfo);
+        IHardwareVirtualCashRegisterEditModel GetHardwareVirtualCashRegisterEditModel(IHardwareInfo hardwareInfo);
+        IInventoryAmountEditModel GetInventoryAmountEdit(IProduct product, ContainerMeasurementInfo measurementInfo);
         IKeyboardModel GetKeyboard(string text, bool acceptsReturn, int maxLength, bool capitalize, bool isPassword, string title, bool enableCardSlider, bool enableBarcode, string okBtnText, string cancelBtnText);
         IKitchenProductsByColumnsModel GetKitchenProductsByOrder(IAllKitchenProductsModel allKitchenProductsModel);
         IKitchenProductsByProductsModel GetKitchenProductsByProducts(IAllKitchenProductsModel allKitchenProductsModel);
@@ -352,9 +416,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ILoadingScreenModel GetLoadingScreen();
         ILoginModel GetLogin();
         IMagnetCardListenerModel GetMagnetCardListener();
+        IManageCashDrawersModel GetManageCashDrawersModel(CashRegister cashRegister, ObservableCollection<CashDrawerHolder> cashDrawers);
         IManualLinkCashDrawersModel GetManualLinkCashDrawers();
         IMessagesModel GetMessages();
         IMoneyValueInputModel GetMoneyValueInput(decimal maxValue, decimal minValue, decimal defaultValue, bool isRoundingDisabled);
+        IMoveDishesToAnotherGuestModel GetMoveDishesToAnotherGuestModel(IBaseOrderEntity order, bool canMoveGuestToNewOrder, IBaseOrderGuest selectedGuest, IReadOnlyCollection<IBaseOrderGuest> excludedGuests);
+        INewDocumentCreationModel GetNewDocumentCreation(IEnumerable<IConfigurablePaymentType> configurablePaymentTypes, IProduct product, decimal amount);
         INumberReportSettingsPropertyEditModel GetNumberReportSettingsPropertyEdit(INumberReportSettingsPropertyModel property);
         INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode integer, decimal maxValue);
         INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode @int, decimal mAX_COUNT, int arg3, int defaultCount);
@@ -368,7 +435,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IDisposable GetOrderItemsWriteoffTypeChoose(IRemovalTypeChooseModel removalTypeChooseModel, IReadOnlyCollection<IOrderItemModel> itemsForDelete, string userName);
         IOrganizationDetailsEditModel GetOrganizationDetailsView(ICustomerModel customerModel, bool canShowCustomersButton);
         IPastOrdersModel GetPastOrders(int searchNumber, IEnumerable<IClosedOrderInfoModel> closedOrders, IEnumerable<IPastOrderModel> pastOrders, bool selectionMode);
+        IPayOnWaiterModel GetPayOnWaiter(IBaseOrderBuilder order);
+        IPaymentScreenModel GetPaymentScreen(OrdersPaymentInfo ordersPaymentInfo, IMoneyValueInputModel moneyValueInputModel, DeliveryAdditionalPaymentData deliveryAdditionalPaymentData, OrganizationDetailsInfo organizationDetailsInfo, IReadOnlyDictionary<Guid, OrganizationDetailsInfo> detailedOrganizationDetailsInfo);
+        IPermissionsModel GetPermissions(IEnumerable<Permission> permissions, PermissionsCheckMode singleUser, string empty, UserType employee, IUser allowedUser, string action, string empty7, string cancelBtnText);
+        IPersonalInformationModel GetPersonalInformation(IUser user, bool mustLogoutOnBack);
         IPhoneKeyboardModel GetPhoneKeyboard(string title, string phone, string countryPhoneCode, string cityPhoneCode, int maxLength, bool isCanSaveWithoutChanges);
+        IPreliminaryOrderDetailsModel GetPreliminaryOrderDetails(IPreliminaryOrder preliminaryOrder);
+        IPrepaymentModel GetPrepayment(IBaseOrderBuilder order, bool showGuestPrepays);
         IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenOrderItemModel productModel);
         IProductFullInfoModel GetProductFullInfoModel(IOrderItemModel orderItemModel);
         IProductPriceProviderModel GetProductPriceProvider();
@@ -376,11 +449,16 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IProductStockActionsModel GetProductStockActions(IProductStockModel productStockModel);
         IProductStocksModel GetProductStocks();
         IProgressBarModel GetProgressBar();
+        IReaderDeviceEditModel GetReaderDeviceEditModel(ReaderDevice readerDevice);
+        IRecalculateCashDrawerModel GetRecalculateCashDrawer(ICafeSession cafeSession, ICashDrawerHolder cashDrawerHolder, IUser selectedWaiter, IList<IUser> waiters);
+        IReportsModel GetReports(List<IReport> reports, IReport selectedReport, ICashRegister cashRegister);
+        IReturnProductsModel GetReturnProducts(ICashRegister cashRegister, IClosedOrderBaseModel order, bool isBuyChequeMode);
         IReturnProductsAdditionalOperationsModel GetReturnProductsAdditionalOperations(IReturnProductsModel returnProductsModel);
         IDisposable GetServerConnectionSettings(string serverUrl, string userName, string userPassword, string code, string errorMessage);
         IShutdownScreenModel GetShutdownScreen();
         ISplitProductModel GetSplitProduct(decimal productAmount, int guestCount, bool displayGuests, bool fractionAmountForbidden);
         IStopListEditModel GetStopListEdit();
+        IStopListProductAmountEditModel GetStopListProductAmountEdit(IProduct product);
         IStopListSettingsModel GetStopListSettings();
         ISubstitutionCardModel GetSubstitutionCard();
         ITechSupportModel GetTechSupport();
@@ -388,6 +466,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ITimePayServiceTimeLimitEditModel GetTimePayServiceTimeLimitEdit(IOrderItemTimePayServiceModel timePayService);
         IUpdateProgressModel GetUpdateProgressModel();
         IUpgradeLockModel GetUpgradeLock();
+        IVatInvoiceViewModel GetVatInvoiceView(ICustomerEntity customer, string chequeNumber);
         IWaiterDebtsModel GetWaiterDebts();
         IWaiterSelectedSlotGroupOrdersModel GetWaiterSelectedSlotGroupOrders();
         IWaitingForCourierDeliveriesListModel GetWaitingToCourierDeliveriesList();
@@ -424,10 +503,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IOrderItemTimePayServiceModel { }
     public interface IOrderModel
     {
+        ILockHolder GetLock(ILockedObjectsToken lockedObjectsToken, bool arg2);
         Guid Id { get; }
         bool IgnoreServicePrintOnOrderExit { get; }
         bool IsFastFoodOrder { get; }
         bool IsReserveOrder { get; }
+        void SetMode(OrderEditMode edit);
         int TotalSum { get; }
         bool UseBasePriceListDocument { get; set; }
     }
@@ -440,7 +521,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IPhoneModel { }
     public interface IPreliminaryOrderDetailsModel : IDisposable { }
     public interface IPreliminaryPaymentModel : IDisposable { }
-    public interface IPrepaymentModel : IDisposable { }
+    public interface IPrepaymentModel : IDisposable
+    {
+        IItemsModel Items { get; }
+    }
     public interface IPrintDeliveryStickersForRegularOrderModel : IDisposable { }
     public interface IProductFullInfoModel : IDisposable { }
     public interface IProductPriceProviderModel : IDisposable { }

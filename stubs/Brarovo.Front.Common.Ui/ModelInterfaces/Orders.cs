@@ -6,7 +6,6 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders
 {
-    public interface IDeliveryProblemDataEditModel : IDisposable { }
     public interface IOrderEditFastFoodViewModel
     {
         IMenuModel Menu { get; }

@@ -1,8 +1,15 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus
 {
     public interface IKitchenProductsBaseModel { }
+    public interface IProductTreeFilter
+    {
+        Func<object, bool> Check { get; }
+        IEnumerable<IProductModel> FilteredNestedProductsWithoutDishGroup { get; }
+    }
 }

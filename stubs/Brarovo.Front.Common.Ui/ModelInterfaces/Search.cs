@@ -1,12 +1,16 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
 {
     public class ChooserStringSearchModel<T> { }
     public interface ICardDiscountType { }
-    public interface IStringSearchModel<T1, T2> { }
+    public interface IStringSearchModel<T1, T2>
+    {
+        void SelectIfMatched(ICity selectedCity);
+    }
     public class LazyObject<T> { }
     public enum ProductSearchDialogResult
     {
