@@ -1,18 +1,26 @@
-// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.Deliveries, only the members the front-end calls.
-using System;
-
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.Deliveries.
 namespace Brarovo.CashServer.Services.Data.Deliveries
 {
-    public class DeliveryEditMode
+    public enum DeliveryEditMode
     {
+        Order,
+        Client,
     }
 
+    /// <summary>
+    /// Delivery states. New and InProcess are the names the navigation uses for the states the opened-order delivery
+    /// editor accepts (not confirmed yet, confirmed), so they are the same values.
+    /// </summary>
     public enum DeliveryStatus
     {
-        Confirmed,
-        InProcess,
-        New,
         NotConfirmed,
+        Confirmed,
+        OnTheWay,
+        Delivered,
+        Closed,
+        Cancelled,
+        New = NotConfirmed,
+        InProcess = Confirmed,
     }
 
     public enum OrderEditMode

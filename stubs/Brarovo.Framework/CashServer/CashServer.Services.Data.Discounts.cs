@@ -6,4 +6,8 @@ namespace Brarovo.CashServer.Services.Data.Discounts
     public class CustomerDiscountCard
     {
     }
+
+    public class CustomerWithDiscountCardInfo
+    {
+    }
 }

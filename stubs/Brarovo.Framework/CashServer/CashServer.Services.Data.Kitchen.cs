@@ -1,17 +1,38 @@
-// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.Kitchen, only the members the front-end calls.
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.Kitchen,
+// kitchen orders as the kitchen screens and stickers read them.
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.CashServer.Services.Data.Kitchen
 {
-    public interface IKitchenOrder
+    public enum KitchenProductsScreen
     {
+        KitchenProductsByOrder,
+        KitchenProductsByServe,
+        KitchenProductsByStatus,
+        ByOrders,
+        ByProducts,
+        ByServes,
     }
 
-    public interface IKitchenOrderCookingItem
+    public interface IKitchenOrder : IEntity
     {
+        IReadOnlyList<IKitchenOrderCookingItem> Items { get; }
     }
 
-    public interface IKitchenOrderModifierItem
+    public interface IKitchenOrderItem : IEntity
+    {
+        bool Deleted { get; }
+        IRestaurantSection Kitchen { get; }
+        int GetCopiesCount();
+    }
+
+    public interface IKitchenOrderCookingItem : IKitchenOrderItem
+    {
+        IEnumerable<IKitchenOrderItem> WithIncludedSeparateChildren();
+    }
+
+    public interface IKitchenOrderModifierItem : IKitchenOrderItem
     {
     }
 }

@@ -18,4 +18,16 @@ namespace Brarovo.CashServer.Services.Data.Orders
     public class VatInvoiceParameters
     {
     }
+
+    public interface ICookingOrderItem
+    {
+    }
+
+    public interface IDishOrderEntry
+    {
+    }
+
+    public interface IProductOrderItem
+    {
+    }
 }

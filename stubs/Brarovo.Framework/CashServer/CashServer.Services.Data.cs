@@ -1,55 +1,126 @@
-// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data, only the members the front-end calls.
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data,
+// the entities and values the front-end reads, with only the members it calls.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Brarovo.CashServer.Services.Data.Deliveries;
+using Brarovo.CashServer.Services.Data.Orders;
+using Brarovo.Data;
 
 namespace Brarovo.CashServer.Services.Data
 {
     public enum AuthType
     {
+        Card,
+        KeyLock,
         Barcode,
         ExternalKey,
-        KeyLock,
         WorkplaceAccount,
+    }
+
+    public enum ChequeReceiveType
+    {
+        Print,
+        Email,
+        Sms,
+    }
+
+    public enum CommodityMarkState
+    {
+        None,
+        Scanned,
+        Verified,
+    }
+
+    public enum CourierSettlementType
+    {
+        Cash,
+        Card,
+        Mixed,
+    }
+
+    public enum DocumentType
+    {
+        NotDefined,
+        WriteOff,
+        IncomingInvoice,
+        OutgoingInvoice,
+    }
+
+    public enum EInvoiceCountryType
+    {
+        None,
+        Italy,
+    }
+
+    public enum OfdVersion
+    {
+        Ffd100,
+        Ffd105,
+        Ffd11,
+        Ffd12,
+    }
+
+    public enum RestaurantPrintOption
+    {
+        PrintAll,
+        PrintBillOnly,
+        PrintNothing,
+    }
+
+    public enum TaxationSystem
+    {
+        Common,
+        Simplified,
+        SimplifiedIncomeMinusExpense,
+        Patent,
+    }
+
+    public enum UploadScheme
+    {
+        Immediately,
+        OnCloseSession,
+    }
+
+    public enum OrderStatus
+    {
+        New,
+        Bill,
+        Paid,
+        Closed,
+        Deleted,
+        CLOSED = Closed,
     }
 
     public class CashRegisterOperationException : Exception
     {
-        public CashRegisterOperationException() { }
-
         public CashRegisterOperationException(string message) : base(message) { }
     }
 
     public class CashRegisterResult
     {
+        public bool Success { get; set; }
+
+        public string Message { get; set; }
     }
 
     public class ChequeAdditionalInfo
     {
-    }
+        public bool NeedReceipt { get; set; }
 
-    public enum CommodityMarkState
-    {
-        IntermediateMark,
-        Marked,
-        NotSet,
+        public string Phone { get; set; }
+
+        public string Email { get; set; }
     }
 
     public class Container
     {
-    }
+        public Guid Id { get; set; }
 
-    public class CourierSettlementType
-    {
+        public string Name { get; set; }
     }
 
     public class DeliveryAdditionalPaymentData
-    {
-    }
-
-    public class DocumentType
-    {
-    }
-
-    public class EInvoiceCountryType
     {
     }
 
@@ -59,90 +130,30 @@ namespace Brarovo.CashServer.Services.Data
 
     public class ExternalCompanyInfo
     {
-    }
+        public string Name { get; set; }
 
-    public interface IAuthData
-    {
-    }
-
-    public interface IBaseOrderEntity
-    {
-    }
-
-    public interface ICafeSession
-    {
-    }
-
-    public interface ICashDrawerHolder
-    {
-    }
-
-    public interface ICashRegister
-    {
-    }
-
-    public interface ICashRegisterService
-    {
-    }
-
-    public interface ICity
-    {
-    }
-
-    public interface ICommodityMarkInfo
-    {
-    }
-
-    public interface ICustomerEntity
-    {
-    }
-
-    public interface IDeliveryOrder
-    {
-    }
-
-    public interface IDeliveryOrderEntity
-    {
-    }
-
-    public interface IMarketingSource
-    {
-    }
-
-    public interface IOrderType
-    {
-    }
-
-    public interface IPaymentType
-    {
-    }
-
-    public interface IProduct
-    {
-    }
-
-    public interface IReport
-    {
-    }
-
-    public interface ITaxCategory
-    {
-    }
-
-    public interface IUser
-    {
+        public string TaxpayerId { get; set; }
     }
 
     public class MagnetTrackData
     {
+        public string Track1 { get; set; }
+
+        public string Track2 { get; set; }
+
+        public string Track3 { get; set; }
+
+        public override string ToString() => Track2 ?? Track1 ?? Track3;
     }
 
     public class MainCashConnectionStatusChangedEventArgs : EventArgs
     {
-    }
+        public MainCashConnectionStatusChangedEventArgs(bool isConnected)
+        {
+            IsConnected = isConnected;
+        }
 
-    public class OfdVersion
-    {
+        public bool IsConnected { get; }
     }
 
     public class OrganizationDetailsInfo
@@ -151,17 +162,282 @@ namespace Brarovo.CashServer.Services.Data
 
     public class PaCompanyDetails
     {
+        public string DocumentNumber { get; set; }
+
+        public string CupCode { get; set; }
+
+        public string CigCode { get; set; }
+
+        public PaCompanyDocumentType DocumentType { get; set; }
     }
 
-    public class RestaurantPrintOption
+    public enum PaCompanyDocumentType
+    {
+        None,
+        Contract,
+        Order,
+    }
+
+    public interface IEntity
+    {
+        Guid Id { get; }
+    }
+
+    public interface IAuthData
+    {
+        IAuthCard Card { get; }
+        string InfoText { get; }
+        IUser User { get; }
+    }
+
+    public interface IAuthCard
+    {
+        string Slip { get; }
+    }
+
+    public interface IUser : IEntity
+    {
+        string Name { get; }
+        string Code { get; }
+        bool Deleted { get; }
+        bool IsEmployee { get; }
+        bool Allowed(Permission permission);
+        bool AllowedAny(params Permission[] permissions);
+        bool AllowedAny(IEnumerable<Permission> permissions);
+        IEnumerable<IRole> GetActiveRoles();
+    }
+
+    public interface IRole : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IUserSession
+    {
+        AuthType AuthType { get; }
+        IUser User { get; }
+    }
+
+    public interface ISynchronizedFrontEntity : IEntity
+    {
+        int SyncRevision { get; }
+    }
+
+    public interface IBaseOrderEntity : IBaseOrder, ISynchronizedFrontEntity
+    {
+        OrderStatus Status { get; }
+        Guid CashRegisterIdPrepayFailed { get; }
+        IReadOnlyList<ICookingOrderItem> Items { get; }
+    }
+
+    public interface IDeliveryOrder : IBaseOrder
+    {
+        IDelivery Delivery { get; }
+    }
+
+    public interface IDeliveryOrderEntity : IBaseOrderEntity, IDeliveryOrder
     {
     }
 
-    public class TaxationSystem
+    public interface IDelivery
+    {
+        DeliveryStatus Status { get; }
+        Guid? CustomerId { get; }
+        int RepeatDeliveryBillNumber { get; set; }
+        ICustomerEntity GetCustomer();
+    }
+
+    public interface IReserveEntity : ISynchronizedFrontEntity
+    {
+        int Number { get; }
+        Guid CustomerId { get; }
+        Guid OrderId { get; }
+    }
+
+    public interface ICafeSession : IEntity
+    {
+        int Number { get; }
+        ICashRegister CashRegister { get; }
+    }
+
+    public interface ICashDrawerHolder : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface ICashRegister : IEntity
+    {
+        string Name { get; }
+        string FriendlyName { get; }
+        bool CheckCashDrawer { get; }
+        bool IsOfdSupported { get; }
+        bool IsOfdVersion11OrHigher { get; }
+        void TryInitStartBookCash();
+    }
+
+    public interface IPointOfSale : IEntity
+    {
+        ICashRegister CashRegister { get; }
+        IEntity ReceiptPrinter { get; }
+    }
+
+    public interface ICashRegisterService
+    {
+        bool IsStornoSupported { get; }
+        IPointOfSale GetPointOfSaleByCashRegister(ICashRegister cashRegister);
+        void PrintBillOnCashRegisterAsync(IBaseOrder order, IUser user, bool reprint);
+        void StartPoll();
+        void StopPoll();
+    }
+
+    public interface ICustomerDisplay
+    {
+        void ClearText();
+        void ClearTextDelayed();
+        void ShowLoginViewText();
+    }
+
+    public interface ILocalTerminal : IEntity
+    {
+        bool IsKdsTerminal { get; }
+        IUser KdsUser { get; }
+    }
+
+    public interface ICity : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IRegion : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IClientPriceCategory : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IPriceCategory : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface ICommodityMarkInfo
+    {
+        string Mark { get; }
+    }
+
+    public interface ICustomerEntity : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IMarketingSource : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IOrderType : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IPaymentType : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IProduct : IEntity
+    {
+        string Name { get; }
+        string Num { get; }
+        bool IsService { get; }
+        bool IsValidForBarcode { get; }
+        bool UseBalanceForSell { get; }
+        bool CanSetMark();
+    }
+
+    public interface IProductSize : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IEgaisProductInfo
+    {
+        string AlcCode { get; }
+    }
+
+    public interface IMeasuringUnit : IEntity
+    {
+        string Name { get; }
+    }
+
+    public interface IGroup : IEntity
+    {
+        bool IsMultiTaxationSystemsConfiguration();
+    }
+
+    public interface IReport
     {
     }
 
-    public class UploadScheme
+    public interface ITaxCategory : IEntity
     {
+        string Name { get; }
+    }
+
+    public class RemotePaymentCheckResult
+    {
+        public string ErrorMessage { get; set; }
+
+        public string GetErrorMessage() => ErrorMessage;
+    }
+
+    public class PersonalSessionsChange
+    {
+        public bool ChangedByOtherTerminal { get; set; }
+    }
+
+    public class AttendanceInfo
+    {
+        public IReadOnlyList<string> CashRegistersNamesWithOpenCafeSessions { get; set; } = new string[0];
+    }
+
+    public class AutoAdditionSettings
+    {
+    }
+
+    public class PluginMenuButton
+    {
+        public string Caption { get; set; }
+    }
+
+    public interface IApiNotifications
+    {
+    }
+
+    public enum UserStartPage
+    {
+        Orders,
+        OrdersLastView,
+        FastFood,
+        AdditionalOperations,
+    }
+}
+
+namespace Brarovo.CashServer.Services.Data
+{
+    public interface IRestaurantSection : IEntity
+    {
+        string Name { get; }
+        bool Deleted { get; }
+        bool FiscalChequeBeforePayment { get; }
+        IRestaurantSectionGroup Group { get; }
+    }
+
+    public interface IRestaurantSectionGroup : IEntity
+    {
+        bool Deleted { get; }
     }
 }

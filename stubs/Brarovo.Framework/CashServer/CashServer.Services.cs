@@ -1,39 +1,333 @@
-// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services, only the members the front-end calls.
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services,
+// the service factory the front-end reaches the cash server through, and the services with the members it calls.
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading.Tasks;
+using Brarovo.CashServer.Services.Config;
+using Brarovo.CashServer.Services.Core;
+using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.Data.BraratroCard51;
+using Brarovo.CashServer.Services.Data.BraratroCard51.Contracts;
+using Brarovo.CashServer.Services.Data.Deliveries;
+using Brarovo.CashServer.Services.Data.Documents;
+using Brarovo.CashServer.Services.Data.LockInfo;
+using Brarovo.CashServer.Services.Data.Orders;
+using Brarovo.CashServer.Services.Data.PriceList;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
+using Brarovo.CashServer.Services.Licensing;
+using Brarovo.CashServer.Services.Upgrade;
+using Brarovo.Common.Services.DeliveryServices.Restrictions;
+using Brarovo.Data;
+using Brarovo.Framework.Common;
+using Brarovo.Framework.Data;
 
 namespace Brarovo.CashServer.Services
 {
-    public interface IReportCashChequeService
+    /// <summary>
+    /// The front-end's way to the cash-server services. This stand-in hands out plain implementations (see
+    /// <see cref="ServiceBag"/>): properties keep what is set, service and entity interfaces come back as plain objects.
+    /// </summary>
+    public class ServiceFactory
     {
+        public static IServiceFactory Instance { get; set; } = ServiceBag.Create<IServiceFactory>();
     }
 
     public interface IServiceFactory
     {
+        IApiExtensionsService ApiExtensions { get; }
+        IAttendancesVerificationService AttendancesVerification { get; }
+        IAutoAdditionSettingsService AutoAdditionSettings { get; }
+        IBackgroundImageService BackgroundImage { get; }
+        IBraratroCard51Service BraratroCard51 { get; }
+        IBraratroCard51DiscountsCachingService BraratroCard51DiscountsCaching { get; }
+        ICafeSessionsService CafeSessions { get; }
+        ICashRegisterService CashRegister { get; }
+        ICashServer CashServer { get; }
+        ICheckMainCashService CheckMainCash { get; }
+        IEntitiesService CommonEntities { get; }
+        IConfigService Config { get; }
+        ICurrentUserService CurrentUser { get; }
+        IDataFactory DataFactory { get; }
+        IDeliveriesService Deliveries { get; }
+        IDocumentsService Documents { get; }
+        IEgaisFrontDocumentsService EgaisFrontDocuments { get; }
+        IEntitiesService FrontEntities { get; }
+        IKeyLockProcessor KeyLockProcessor { get; }
+        ILicensingService License { get; }
+        ILocalDevicesService LocalDevices { get; }
+        ILockService Locks { get; }
+        IMainCashService MainCash { get; }
+        IMainCashOrderPaymentService MainCashOrderPayment { get; }
+        IMessagesService Messages { get; }
+        IOrdersService Orders { get; }
+        IPayInOutService PayInOut { get; }
+        IPaymentService Payment { get; }
+        IPaymentActionsService PaymentActions { get; }
+        IPluginsService Plugins { get; }
+        IPreliminaryOrdersService PreliminaryOrders { get; }
+        IPriceListService PriceList { get; }
+        IRmsConnectionService RmsConnection { get; }
+        IEntitiesService ServerEntities { get; }
+        IUpgradeService Upgrade { get; }
+        IUserInteractionService UserInteraction { get; }
+        IUsersService Users { get; }
+        IVatInvoiceService VatInvoice { get; }
+
+        List<Pair<IProduct, IEgaisProductInfo>> GetAlcoholAndProductsByEMarks(IEnumerable<string> marks, bool searchInStopList, bool allowNotFound, bool withAlcohol);
     }
 
-    public enum PaymentPageLocalResources
+    public interface IApiExtensionsService
     {
-        CashDrawerPermissionWarning,
-        ConfirmSignature,
-        OrderInfoUpdating,
-        OrderItemOpenPricePurchaseConflict,
-        OrderItemsOpenPricePurchaseConflict,
-        PaymentFailedDuringShutdownFormat,
-        PaymentTypesNotConfigured,
-        UnableToAddAutomaticPayment,
+        IApiNotifications Notifications { get; }
+        IReadOnlyList<KeyValuePair<string, PluginMenuButton>> PluginsMenuButtons { get; }
     }
 
-    public class ReportCashChequeService
+    public interface IAttendancesVerificationService
+    {
+        AttendanceInfo Open(Guid cashRegisterId);
+        AttendanceInfo BeginClosing(Guid cashRegisterId);
+    }
+
+    public interface IAutoAdditionSettingsService
+    {
+        AutoAdditionSettings TryGetAdditionSettings();
+    }
+
+    public interface IBackgroundImageService
+    {
+        Bitmap Image { get; }
+    }
+
+    public interface IBraratroCard51Service
+    {
+        bool IsAvailable { get; }
+        IDisposable CheckLicenseConnectionOrGetNew();
+        Task<UserWalletsInfo> GetWalletsBalances(AuthorizationData authorizationData);
+    }
+
+    public interface IBraratroCard51DiscountsCachingService
+    {
+        void UpdateOrderSilent(IBaseOrder order);
+    }
+
+    public interface ICafeSessionsService
+    {
+        bool IsAllCafeSessionsClosed { get; }
+        bool IsAllCafeSessionsOpen { get; }
+        string GetCafeSessionInfo(IReadOnlyList<string> cashRegistersNames);
+        IReadOnlyList<ICafeSession> GetNotClosedSessions();
+        bool HasAnyOrderOnProcessing();
+        bool IsCafeSessionOpen(ICashRegister cashRegister);
+        IReadOnlyList<IBaseOrder> ListOfOrdersInProcessingStatusBeforeSessionClose();
+        IReadOnlyList<IBaseOrder> ListOfOrdersWithWrongPaymentStatusBeforeSessionClose(ICashRegister cashRegister);
+        IDisposable TryManageCafeSession(ICashRegister cashRegister, bool closing = false);
+        IDisposable TryUseCafeSession(ICashRegister cashRegister);
+    }
+
+    public interface ICheckMainCashService
+    {
+        event EventHandler<EventArgs<string>> OnIncompatibleWithMainCashPlugins;
+        event EventHandler<EventArgs<string>> OnIncompatibleWithMainCashRoutine;
+    }
+
+    /// <summary>Entities the front-end keeps (orders, reserves), the server sends (catalogs) or shares (customers).</summary>
+    public interface IEntitiesService
+    {
+        T Get<T>(Guid id) where T : class;
+        T TryGet<T>(Guid id) where T : class;
+        IReadOnlyList<T> GetAll<T>() where T : class;
+        IReadOnlyList<T> GetAllNotDeleted<T>(Func<T, bool> filter = null) where T : class;
+    }
+
+    public interface ICurrentUserService
+    {
+        IUserSession ActiveSession { get; }
+    }
+
+    public interface IDataFactory
+    {
+        IAuthData CreateAuthData(IUser user);
+    }
+
+    public interface IDeliveriesService
+    {
+        IEnumerable<IDeliveryOrderEntity> GetSplitDeliveryOrders(IDeliveryOrderEntity order);
+    }
+
+    public interface IDocumentsService
+    {
+        IReadOnlyList<Permission> GetAllDocumentActionPermissions();
+        Guid GetPointOfDocumentCreationForLocalTerminal();
+    }
+
+    public interface IEgaisFrontDocumentsService
+    {
+        Guid? CurrentInvoice { get; set; }
+        Pair<bool, IReadOnlyList<EgaisMarkConfirm>> GetEgaisDocumentById(Guid id, EgaisDocumentTypes documentType);
+        Pair<bool, string> Lock(EgaisMarkConfirm document);
+        void ReleaseLock(EgaisMarkConfirm document);
+    }
+
+    public interface IKeyLockProcessor
+    {
+        bool IsActive { get; }
+        IDisposable SuspendEvents();
+        IDisposable SuspendKeyRemovedEvents();
+        void TrySubscribeToWaiterLockProcessorEvents();
+    }
+
+    public interface ILocalDevicesService
+    {
+        IReadOnlyList<ICashRegister> CashRegisters { get; }
+        ICustomerDisplay CustomerDisplay { get; }
+        ICashRegister DefaultCashRegister { get; }
+        ILocalTerminal LocalTerminal { get; }
+    }
+
+    public interface ILockService
+    {
+        ILockHolder GetLock(ILockedObjectsToken token, IEnumerable<ILockable> lockables);
+    }
+
+    public interface ILockServiceDebugInfoProvider
+    {
+        IReadOnlyDictionary<Guid, int> GetCurrentLocksCounts();
+        IReadOnlyDictionary<Guid, IReadOnlyList<Guid>> GetCurrentLockGroups();
+    }
+
+    public interface IMainCashService
+    {
+        bool IsMainCash { get; }
+        bool IsConnected { get; }
+        event EventHandler<MainCashConnectionStatusChangedEventArgs> OnMainCashConnectionStatusChanged;
+    }
+
+    public interface IMainCashOrderPaymentService
+    {
+        bool NeedToSplit(Guid orderId);
+    }
+
+    public interface IMessagesService
+    {
+        void AddWarningMessage(string message, string source, TimeSpan lifetime, bool showPopup);
+        void MarkRead();
+    }
+
+    public interface IOrdersService
+    {
+        bool CanEditOrderWithFiscalizationError(IBaseOrderEntity order);
+        IBaseOrderEntity GetFirstOpenedProblemPaymentOrder(IEnumerable<Guid> cashRegisterIds, IEnumerable<IBaseOrderEntity> orders);
+        IBaseOrderEntity GetFirstOpenedProblemPrepayOrder(IEnumerable<Guid> cashRegisterIds, IEnumerable<IBaseOrderEntity> orders);
+        IReadOnlyCollection<OrderPaymentInfo> GetOrdersList(IBaseOrderBuilder order, IUser user, ICashRegister cashRegister, bool forPayment, ILockedObjectsToken token,
+            string callerDeterminator = null, ICashRegister cashRegisterForReturnCheque = null);
+        decimal GetResultSum(IBaseOrder order);
+        bool HasEditPermissions(IBaseOrder order, IUser user);
+        bool NeedToSplitOrderBySettings(IGroup group);
+        void PrintDelayedItems(IBaseOrderBuilder order, ILockedObjectsToken token, IEnumerable<Guid> itemIds = null);
+        void RecalculatePrepayAndDeposit(IEnumerable<IBaseOrderBuilder> orders, ILockedObjectsToken token);
+    }
+
+    public interface IPayInOutService
+    {
+        RemotePaymentCheckResult IsRemotePaymentPossible();
+    }
+
+    public interface IPaymentService
+    {
+        IReadOnlyList<IPaymentType> GetAvailablePayments(IBaseOrder order, IReadOnlyDictionary<string, decimal> currencyRates);
+        IReadOnlyList<IPaymentType> GetConfigurablePaymentTypes();
+    }
+
+    public interface IPaymentActionsService
+    {
+        void OnNavigatingToPaymentScreen(Guid orderId, ILockedObjectsToken token);
+    }
+
+    public interface IPluginsService : IDisposable
     {
     }
 
-    public class ServiceFactory
+    public interface IPreliminaryOrdersService
+    {
+        bool IsPreliminaryOrdersScreenEnabled { get; }
+    }
+
+    public interface IPriceListService
+    {
+        decimal GetPrice(IProduct product, IProductSize productSize, IPriceCategory priceCategory, Guid? priceListDocumentId);
+    }
+
+    public interface IRmsConnectionService
+    {
+        IObservable<Tuple<ServiceProviders.ConnectionScanner.ConnectionStatus, ServiceProviders.ConnectionScanner.ConnectionResult>> CurrentState { get; }
+    }
+
+    public interface IUpgradeService
+    {
+        ServerUpgradeStatus ServerStatus { get; }
+    }
+
+    public interface IUserInteractionService
+    {
+        bool SendYesNoRequest(string caption, string question);
+    }
+
+    public interface IUsersService
+    {
+        UserStartPage StartPage { get; }
+        IObservable<PersonalSessionsChange> PersonalSessionsChanged { get; }
+        string AuthForKDSScreen(IUser user);
+        bool HasPersonalSession(IUser user);
+        void Logout();
+        void OpenPersonalSession(IUser user, DateTime dateTime, IRole role);
+    }
+
+    public interface IVatInvoiceService
+    {
+        bool IsEInvoiceEnabled { get; }
+        Pair<string, DateTime> GetDocumentNumberAndTime(int orderNumber, ICafeSession cafeSession, DateTime? documentTime);
+    }
+
+    public interface IReportCashChequeService
     {
     }
 
-    public enum WaiterDebtLocalResources
+    public class ReportCashChequeService : IReportCashChequeService
     {
-        OrderWillNotSplited,
-        WarningFormat,
+    }
+}
+
+namespace Brarovo.CashServer.Services.Licensing
+{
+    /// <summary>The licence of the terminal. The stand-in licence server refuses every module.</summary>
+    public interface ILicensingService
+    {
+        bool IsMultiQtyMarksActive { get; }
+        Guid? GetCrmOrganizationId();
+        DateTime? GetModuleExpireDate(LicensingModule module);
+        Task<IDisposable> GetSingularConnections(int[] moduleIds);
+        bool IsModulePresent(int moduleId);
+        bool IsRegionalFeatureAllowed(RegionalFeatureId featureId);
+        bool IsServerLockedByDemoRestrictions();
+        bool IsSplitBillBetweenGuestsActive();
+    }
+
+    public enum LicensingModule
+    {
+        Front,
+    }
+
+    public class InsufficientLicenseException : Exception
+    {
+        public InsufficientLicenseException(string message) : base(message) { }
+    }
+}
+
+namespace Brarovo.CashServer.Services.Licensing.Core
+{
+    public static class ModuleId
+    {
+        public static string GetName(int moduleId) => "Module " + moduleId;
     }
 }

@@ -1,10 +1,5 @@
 // Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespaces the front-end imports but takes no type from.
 
-namespace Brarovo.CashServer.Agent.Print
-{
-    internal static class NamespaceMarker { }
-}
-
 namespace Brarovo.CashServer.Cheques
 {
     internal static class NamespaceMarker { }
@@ -121,11 +116,6 @@ namespace Brarovo.CashServer.Services.Telemetry
 }
 
 namespace Brarovo.CashServer.Services.VatInvoice
-{
-    internal static class NamespaceMarker { }
-}
-
-namespace Brarovo.CashServer.SqlServerCompact.Services
 {
     internal static class NamespaceMarker { }
 }

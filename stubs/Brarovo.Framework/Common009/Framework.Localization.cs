@@ -1,10 +1,11 @@
-// Stand-in for the product's shared framework library (Brarovo.Framework.*, Brarovo.Common.*): namespace Brarovo.Framework.Localization, only the members the front-end calls.
-using System;
+// Stand-in for the product's shared framework library (Brarovo.Framework.*): namespace Brarovo.Framework.Localization.
+using System.Globalization;
 
 namespace Brarovo.Framework.Localization
 {
-    public enum Localizer
+    public static class Localizer
     {
-        Culture,
+        /// <summary>The culture the front-end is localized to.</summary>
+        public static CultureInfo Culture => CultureInfo.CurrentUICulture;
     }
 }

@@ -70,11 +70,6 @@ namespace Brarovo.Framework.Common.Extensions
     internal static class NamespaceMarker { }
 }
 
-namespace Brarovo.Framework.Common.Log
-{
-    internal static class NamespaceMarker { }
-}
-
 namespace Brarovo.Framework.Common.Objects.Data
 {
     internal static class NamespaceMarker { }

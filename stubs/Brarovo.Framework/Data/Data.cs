@@ -3,10 +3,6 @@ using System;
 
 namespace Brarovo.Data
 {
-    public class BrarovoMetrics
-    {
-    }
-
     public class CashRegister
     {
     }

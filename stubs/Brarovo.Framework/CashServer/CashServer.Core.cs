@@ -1,0 +1,257 @@
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): the cash server's state, its
+// configuration, its connection and upgrade status, and the helpers the front-end's start and stop call.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.Data.Kitchen;
+using Brarovo.Common.Services.DeliveryServices.Restrictions;
+using Brarovo.Deployment;
+using Brarovo.Framework.Common;
+
+namespace Brarovo.CashServer.Services.Core
+{
+    public enum CashServerRoutine
+    {
+        Restaurant,
+        FastFood,
+        TableOrder,
+        F7,
+        BrarovoClient,
+    }
+
+    public enum ServerState
+    {
+        Stopped,
+        Starting,
+        Started,
+        Stopping,
+    }
+
+    public delegate void ServerStateChangedHandler(string description, ServerState state, int timeout);
+
+    public interface ICashServer
+    {
+        ServerState ServerState { get; }
+        IServerInfo ServerInfo { get; }
+        IUpdateTasksQueueManager UpdateTasksQueueManager { get; }
+        event ServerStateChangedHandler OnServerStateChanged;
+        void FlushVersionsToLog();
+        void SaveServerInfo();
+    }
+
+    public interface IServerInfo
+    {
+        IList<StartBookCashSums> StartBookCashSums { get; }
+    }
+
+    public class StartBookCashSums
+    {
+        public Guid CashRegisterId { get; set; }
+
+        public decimal Sum { get; set; }
+    }
+
+    public interface IUpdateTasksQueueManager
+    {
+        /// <summary>Reports each attempt to send the queued changes to the server (true when it went through).</summary>
+        IObservable<bool> SendToBrarovoServerObserver { get; }
+    }
+}
+
+namespace Brarovo.CashServer.Services.Config
+{
+    using Brarovo.CashServer.Services.Core;
+
+    public interface IConfigService
+    {
+        ICafeSetupHolder CafeSetup { get; }
+        bool CanEditOrderWithFiscalizationError { get; }
+        CardReaderConfig CardReaderConfig { get; }
+        ICashServerConfig CashServerConfig { get; }
+        ICashServerDebugConfig CashServerDebugConfig { get; }
+        ICorporatedProps CorporatedProps { get; }
+        bool DebugMode { get; }
+        IDeliveryRestrictions DeliveryRestrictions { get; }
+        IDeliverySettings DeliverySettings { get; }
+        bool DisallowAutoLogout { get; }
+        IGroupHolder Group { get; }
+        bool HideWindowOnStart { get; }
+        IKitchenSettings KitchenSettings { get; }
+        bool NeverConfirmPermission { get; }
+        Data.Deliveries.DeliveryEditMode NewDeliveryInitialEditMode { get; }
+        ReaderDevicesConfig ReaderDevicesConfig { get; }
+        IRestaurantDepartment RestarauntDepartment { get; }
+        CashServerRoutine Routine { get; }
+        bool ShowProductSearchView { get; }
+        bool UseAdvancedProductSearchDialog { get; }
+        bool UseDeliveryIntervalsDateTimeDialog { get; }
+    }
+
+    /// <summary>Telemetry settings the server sends; unknown until the server has answered.</summary>
+    public interface IRmsConfigService
+    {
+        bool? TelemetryEnabled { get; }
+        Maybe<string> TelemetryCollectorEndpoint { get; }
+    }
+
+    public interface ICashServerConfig
+    {
+        bool CashRegisterStornoPerPosition { get; }
+        DeploymentUpdate DeploymentUpdate { get; }
+        bool EnableFrontStatus { get; }
+        bool EnableKitchenKeyboard { get; }
+        bool EnableMouseClickCount { get; }
+        bool IsKDSTerminal { get; }
+        string KDSTerminalUserCode { get; }
+        int LogoutTime { get; }
+        TimeSpan? MetricsSendingInterval { get; }
+        int OrderEditTimeout { get; }
+        bool PrintXReportOnOpenCashSession { get; }
+        string ServerUrl { get; }
+        bool ShowCancelButtonOnStart { get; }
+        bool ShowMinimizeButton { get; }
+        Guid TerminalId { get; }
+    }
+
+    public interface ICashServerDebugConfig
+    {
+        IReadOnlyDictionary<string, MagnetTrackData> Cards { get; }
+        bool WindowMode { get; }
+    }
+
+    public interface ICafeSetupHolder
+    {
+        ICafeSetup Instance { get; }
+    }
+
+    public interface ICafeSetup
+    {
+        ICafeSessionSettings CafeSessionSettings { get; }
+        string CountryPhoneCode { get; }
+    }
+
+    public interface ICafeSessionSettings
+    {
+    }
+
+    public interface ICorporatedProps
+    {
+        Brarovo.Data.PersonalDataProcessingSettings PersonalDataProcessingSettings { get; }
+    }
+
+    public interface IDeliverySettings
+    {
+        bool CreateDeliveryWithKitchenWorkload { get; }
+        Guid DefaultCityId { get; }
+    }
+
+    public interface IGroupHolder
+    {
+        IGroup Current { get; }
+    }
+
+    public interface IKitchenSettings
+    {
+        KitchenProductsScreen DefaultScreen { get; }
+        bool EnableKitchenProductsGroupingByStatus { get; }
+        TimeSpan KitchenCloseDeletedDishPopUpDuration { get; }
+        TimeSpan KitchenModifierAddedPopUpDuration { get; }
+        void SetDefaultScreen(KitchenProductsScreen screen);
+    }
+
+    public interface IRestaurantDepartment
+    {
+        Guid Id { get; }
+        IEgaisSettings EgaisSettings { get; }
+    }
+
+    public interface IEgaisSettings
+    {
+    }
+
+    public class CardReaderConfig
+    {
+    }
+
+    public class ReaderDevicesConfig
+    {
+        public List<Framework.Common.CardProcessor.ReaderDevice> Devices { get; set; } = new List<Framework.Common.CardProcessor.ReaderDevice>();
+    }
+}
+
+namespace Brarovo.CashServer.Services.Upgrade
+{
+    public enum ServerUpgradeStatus
+    {
+        None,
+        Downloading,
+        DownloadFinished,
+        ReadyToUpgrade,
+        UpgradeAllowed,
+    }
+}
+
+namespace Brarovo.CashServer.Services.ServiceProviders.ConnectionScanner
+{
+    public enum ConnectionStatus
+    {
+        Unknown,
+        Ok,
+        Failed,
+    }
+
+    public enum ConnectionResult
+    {
+        Success,
+        BadVersion,
+        Unavailable,
+    }
+}
+
+namespace Brarovo.CashServer.SqlServerCompact
+{
+    /// <summary>Marks in the home folder whether the last run of the front-end ended in order.</summary>
+    public static class CashServerInfoHelper
+    {
+        private static string MarkPath => Path.Combine(HomePathHelper.HomePath, "last-shutdown-correct");
+
+        public static bool LastShutdownIsCorrect => File.Exists(MarkPath);
+
+        public static void SetLastShutdownIsCorrect()
+        {
+            Directory.CreateDirectory(HomePathHelper.HomePath);
+            File.WriteAllText(MarkPath, DateTime.Now.ToString("o"));
+        }
+    }
+
+    public interface ISqlCeToSQLiteMigrator
+    {
+    }
+
+    /// <summary>Moves an old SQL Server Compact database to SQLite; there is no such database here.</summary>
+    public class SqlCeToSQLiteMigrator : ISqlCeToSQLiteMigrator
+    {
+    }
+}
+
+namespace Brarovo.CashServer.Util
+{
+    public static class FrontConfigFilePaths
+    {
+        public static string Log => Path.Combine(HomePathHelper.HomePath, "log4net.config");
+    }
+}
+
+namespace Brarovo.CashServer.Data
+{
+    /// <summary>The legal details of the company running the terminal.</summary>
+    public class FrontCorporatedProperties
+    {
+        public static FrontCorporatedProperties Instance { get; } = new FrontCorporatedProperties();
+
+        public string CompanyName { get; set; }
+
+        public string LegalName { get; set; }
+    }
+}

@@ -1,9 +1,0 @@
-// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Config, only the members the front-end calls.
-using System;
-
-namespace Brarovo.CashServer.Services.Config
-{
-    public interface IRmsConfigService
-    {
-    }
-}

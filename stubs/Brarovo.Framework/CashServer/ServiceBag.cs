@@ -1,0 +1,75 @@
+// Stand-in for the product's cash-server services: one plain implementation of any service or entity interface of this
+// library. Property setters store the value; getters return what was stored, else (and kept from then on) a new plain
+// object for an interface of this library, an empty array for a sequence, else the default. Methods return a new plain
+// object where they return an interface of this library, an empty array for a sequence, else the default; event
+// accessors and Dispose do nothing.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+
+namespace Brarovo.CashServer.Services
+{
+    public sealed class ServiceBag : RealProxy
+    {
+        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        private ServiceBag(Type type) : base(type) { }
+
+        public static T Create<T>() where T : class => (T)Create(typeof(T));
+
+        public static object Create(Type type) => new ServiceBag(type).GetTransparentProxy();
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            var call = (IMethodCallMessage)msg;
+            var method = (MethodInfo)call.MethodBase;
+            return new ReturnMessage(Invoke(method, call.Args), null, 0, call.LogicalCallContext, call);
+        }
+
+        private object Invoke(MethodInfo method, object[] args)
+        {
+            var name = method.Name;
+            if (method.DeclaringType == typeof(object))
+            {
+                switch (name)
+                {
+                    case nameof(Equals): return ReferenceEquals(args[0], GetTransparentProxy());
+                    case nameof(GetHashCode): return RuntimeHelpers.GetHashCode(this);
+                    case nameof(ToString): return GetProxiedType().Name;
+                    default: return GetProxiedType();
+                }
+            }
+            if (method.IsSpecialName && name.StartsWith("set_") && args.Length == 1)
+            {
+                lock (values) values[name.Substring(4)] = args[0];
+                return null;
+            }
+            if (method.IsSpecialName && name.StartsWith("get_") && args.Length == 0)
+            {
+                lock (values)
+                {
+                    if (!values.TryGetValue(name.Substring(4), out var value))
+                        values[name.Substring(4)] = value = NewValue(method.ReturnType);
+                    return value;
+                }
+            }
+            return NewValue(method.ReturnType);
+        }
+
+        private static object NewValue(Type type)
+        {
+            if (type == typeof(void)) return null;
+            if (type.IsInterface && type.Assembly == typeof(ServiceBag).Assembly) return Create(type);
+            if (type.IsValueType) return Activator.CreateInstance(type);
+            if (type.IsGenericType && type.GetGenericArguments().Length == 1)
+            {
+                var array = Array.CreateInstance(type.GetGenericArguments()[0], 0);
+                if (type.IsInstanceOfType(array)) return array;
+            }
+            return null;
+        }
+    }
+}

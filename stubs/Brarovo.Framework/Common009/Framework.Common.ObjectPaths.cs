@@ -1,9 +1,0 @@
-// Stand-in for the product's shared framework library (Brarovo.Framework.*, Brarovo.Common.*): namespace Brarovo.Framework.Common.ObjectPaths, only the members the front-end calls.
-using System;
-
-namespace Brarovo.Framework.Common.ObjectPaths
-{
-    public class ProductStringSearchModel
-    {
-    }
-}
