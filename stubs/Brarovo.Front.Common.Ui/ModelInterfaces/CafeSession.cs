@@ -4,12 +4,14 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
 {
     public class CafeSessionRelatedEntities { }
     public class CashRegistersWithOpenCafeSessionsInfo
     {
+        public IReadOnlyList<string> CashRegistersNamesWithOpenCafeSessions { get; set; }
         public int VerifyAttendanceResult { get; set; }
     }
     public class FrontConnectionException : Exception

@@ -6,7 +6,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CompoundOrderItem
 {
     public class ComboGroupResrictions { }
     public class CompoundItemCreateParams { }
-    public interface IComboCompoundProductEditModel { }
+    public interface IComboCompoundProductEditModel
+    {
+        object CompoundEditModel { get; set; }
+    }
     public interface ICompoundOrderItem { }
     public interface IOrderItemComboModel { }
     public interface IOrderItemCompoundModel { }

@@ -18,6 +18,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
     {
         bool CanViewOrderData { get; }
         DeliveryEditMode CurrentEditMode { get; set; }
+        bool DeliveryDateWasSetByUser { get; set; }
         bool IsNew { get; set; }
         IOrderModel Order { get; }
         IOpenedOrderInfoModel OrderInfo { get; }

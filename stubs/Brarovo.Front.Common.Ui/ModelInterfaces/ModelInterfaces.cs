@@ -14,6 +14,7 @@ using Brarovo.CashServer.Services.Data.ReportSettings.CustomReports;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Data;
 using Brarovo.Framework.Common.CardProcessor;
+using Brarovo.Front.Common.MessageBox;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
@@ -49,6 +50,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
 {
@@ -83,6 +85,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ICurrentOpenedOrdersModel CurrentOpenedOrders { get; }
         ICurrentUserVisibleDocumentsModel CurrentUserVisibleDocuments { get; }
         IClosedOrderBaseModel GetClosedOrderById(Guid closedOrderId);
+        IOrderModel GetOrderDisposable(IBaseOrderEntity orderEntity);
         IOpenedOrderInfoModel SelectedOrderInfo { get; set; }
         IOpenedOrderInfoModel TryGetOpenedOrderInfoById(Guid id);
     }
@@ -100,8 +103,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IAmountSelectedModel { }
     public interface IBarcodeMessageBoxModel
     {
+        (BarcodeMessageBoxVariants WithoutBarcode, string) DefaultResult { get; set; }
         string LeftButtonContent { get; set; }
+        (BarcodeMessageBoxVariants WithoutBarcode, string) LeftButtonResult { get; set; }
         string Message { get; set; }
+        (BarcodeMessageBoxVariants WithoutBarcode, string) MiddleButtonResult { get; }
+        string RightButtonContent { get; set; }
+        (BarcodeMessageBoxVariants Cancel, string) RightButtonResult { get; set; }
         string Title { get; set; }
     }
     public interface IBarcodeModel : IDisposable
@@ -167,7 +175,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         void NotifyPopupOpened();
         IVisibleCookedProductsModel VisibleCookedProducts { get; }
     }
-    public interface ICookingItemModel { }
+    public interface ICookingItemModel
+    {
+        IProductSize ProductSize { get; }
+    }
     public interface ICorrectionChequeFfd10Model : IDisposable { }
     public interface ICorrectionChequeModel : IDisposable
     {
@@ -210,6 +221,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IDeliveryWithOpenedOrderEditModel : IDisposable
     {
         IMenuModel Menu { get; }
+        IProductSearchModel ProductSearch { get; }
     }
     public interface IDiscountsEditModel : IDisposable { }
     public interface IDishModel
@@ -230,9 +242,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IEInvoiceEditModel
     {
+        string CigCode { get; }
+        string CupCode { get; }
         bool IsPA { get; }
         bool IsSplitVat { get; }
         int PaDocumentNumber { get; }
+        PaCompanyDocumentType PaDocumentType { get; }
     }
     public interface IEgaisIncomingInvoiceItemEditModel : IDisposable
     {
@@ -312,6 +327,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         T DefaultResult { get; set; }
         string AutoCloseReason { get; set; }
         string LeftButtonAutoId { get; set; }
+        bool SetKeyboadFocusToDefaultButton { get; set; }
     }
     public interface IMessageBoxState { }
     public interface IMessagesModel : IDisposable { }
@@ -328,7 +344,9 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IBarcodeMessageBoxModel BarcodeMessageBox();
         ICafeSetupModel CafeSetup { get; }
         ICookedProductsModel CookedProducts { get; }
+        ICustomerModel CreateCustomerModel(ICustomerEntity baseCustomer, PersonalDataProcessingSettings personalDataProcessingSettings);
         IDeliveryModel CreateDelivery(IDeliveryOrderEntity order, ICustomerEntity customer);
+        IReserveModel CreateReserve(IReserveEntity reserve, ICustomerEntity customer);
         IDeliveriesModel Deliveries { get; }
         IEnvironmentInfoModel EnvironmentInfo { get; }
         IFutureDeliveriesModel FutureDeliveries { get; }
@@ -336,7 +354,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IAddressModel GetAddressModel(IAddressModel address, string title);
         IAllKitchenProductsWrapperModel GetAllKitchenProductsWrapper();
         IAllWaiterOrdersModel GetAllWaiterOrders(IWaiterModel waiter);
-        IDisposable GetAmountEdit(IOrderItemComboModel combo);
+        IDisposable GetAmountEdit(IOrderItemProductModel product);
         IDisposable GetAmountEdit(IProduct product, decimal amount, bool canDisablePrintBarcodeLabel);
         IDisposable GetAmountEdit(IProduct dish, decimal currentAmount, decimal minimumAmount, decimal maximumAmount, bool isInteger);
         IAttendanceEditModel GetAttendanceEdit(IAttendanceModel attendanceModel, ITimeIntervalModel timeIntervalModel, IUser user);
@@ -351,10 +369,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IBraratroCardCertificateInfoModel GetBraratroCardCertificateInfo(CertificateInfo certificateInfo);
         IDisposable GetButtons(IEnumerable<ButtonBase> buttons);
         ICardReaderConfigurationModel GetCardReaderConfiguration();
+        IChequeAdditionalInfoViewModel GetChequeAdditionalInfo(ChequeReceiveType chequeOptions, string chequeDefaultEmail, ChequeAdditionalInfo chequeInfo, bool isVirtualCashRegister, bool needPrintReceipt);
         IClientCardInputModel GetClientCardInput(string requiredCardTrack);
         ICloseCafeSessionModel GetCloseCafeSession(ICloseCafeSessionWizardModel closeCafeSessionWizardModel, ICafeSessionInfoModel cafeSessionInfoModel);
         ICommodityMarkEditModel GetCommodityMarkEditModel(IClosedOrderBaseModel order, IProduct returnProduct);
         ICommodityMarkEditModel GetCommodityMarkEditModel(ICorrectionChequeItemModel correctionChequeItemModel, IReadOnlyList<ICorrectionChequeItemModel> correctionChequeItems, bool isDeleteMark, int minMarksCount, int maxMarksCount);
+        ICommodityMarkEditModel GetCommodityMarkEditModel(IBaseOrder order, IDishOrderEntry dishOrderEntry, IProductOrderItem parentOrderItem, bool canBeIgnored, bool isDeleteMark, IReadOnlyCollection<string> intermediateMarkBarcodes, bool isSingleScanMode, int minMarksCount, int maxMarksCount);
         ICorrectionChequeFfd10Model GetCorrectionChequeFfd10Model(ICashRegister cashRegister);
         ICorrectionChequeModel GetCorrectionChequeModel(ICashRegister cashRegister);
         ICouponEditModel GetCouponEditModel(IOrderModel order, ILoyaltyModel loyalty);
@@ -373,10 +393,11 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         DateTime GetDateNumpadEdit(DateTime selectedDate, string title, string okBtnText, string cancelBtnText);
         DateTime GetDateTimeEdit(DateTime selectedDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate);
-        IDateTimeEditModel GetDateTimeEdit(DateTime time, DateTime minDate, string errMsg);
+        DateTime GetDateTimeEdit(DateTime time, string deliveryDateTimeSwitchToIntervals, DateTime minDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate, DateTime maxDate, string okBtnText, string cancelBtnText);
         IDeliveryOrderTypeChooserModel GetDeliveryOrderTypeChooser(IOrderType[] availableOrderTypes, IOrderType[] preSelectedOrderTypes);
         IDeliveryProblemDataEditModel GetDeliveryProblemDataEdit(bool hasProblem, string problemComment, string rideStatusProblemComment);
+        IDeliveryWithClosedOrderModel GetDeliveryWithClosedOrder(IDeliveryModel model, bool allowReturn);
         IDeliveryWithOpenedOrderEditModel GetDeliveryWithOpenedOrderEdit(IDeliveryModel model);
         IDigitStringValueInputModel GetDigitStringValueInput();
         IDigitStringValueInputModel GetDigitStringValueInput(int maxLength, bool arg2);
@@ -389,12 +410,14 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IEgaisIncomingInvoiceItemEditModel GetEgaisIncomingInvoiceItemEdit(IEgaisIncomingInvoiceItemInfoModel item, EgaisMarkConfirm markConfirm);
         IEgaisIncomingInvoicesModel GetEgaisIncomingInvoices();
         IEgaisMarkUnsealModel GetEgaisMarkUnsealModel();
+        IEmergencyOperationsModel GetEmergencyOperations(IReadOnlyList<ICafeSession> arg1);
         ISettingsStepModelBase GetEmployeeAttendancesSettingsStep();
         IEmployeesAttendancesModel GetEmployeesAttendances();
         IErrorReportFormModel GetErrorReportForm(string exception, string previousSteps, int hResult);
         IExternalCompanySearchModel GetExternalCompanySearch(EInvoiceCountryType countryType);
         IFrontStatusModel GetFrontStatus(IFrontStatus frontStatus);
         IDisposable GetGenericNumpad(int? minValue, int? maxValue, string minValueValidationContentTemplate, string maxValueValidationContentTemplate, string title);
+        IDisposable GetGenericNumpad(int? minValue, int? maxValue, string minimumCommonCountMessageTemplate, string maximumCommonCountMessageTemplate, string title, bool allowZeroValue);
         IHardwareCashRegisterEditModel GetHardwareCashRegisterEditModel(IHardwareInfo hardwareInfo, AgentPostResult settings);
         IHardwareExternalScalesEditModel GetHardwareExternalScalesEditModel(IHardwareInfo hardwareInfo);
         IHardwareListModel GetHardwareListModel();
@@ -418,6 +441,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IMagnetCardListenerModel GetMagnetCardListener();
         IManageCashDrawersModel GetManageCashDrawersModel(CashRegister cashRegister, ObservableCollection<CashDrawerHolder> cashDrawers);
         IManualLinkCashDrawersModel GetManualLinkCashDrawers();
+        IManualResetLocksModel GetManualResetLocks(ILocalTerminal localTerminal);
         IMessagesModel GetMessages();
         IMoneyValueInputModel GetMoneyValueInput(decimal maxValue, decimal minValue, decimal defaultValue, bool isRoundingDisabled);
         IMoveDishesToAnotherGuestModel GetMoveDishesToAnotherGuestModel(IBaseOrderEntity order, bool canMoveGuestToNewOrder, IBaseOrderGuest selectedGuest, IReadOnlyCollection<IBaseOrderGuest> excludedGuests);
@@ -429,6 +453,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IOperationalDayWizardModel GetOperationalDayWizard();
         ICancelCauseChooseModel GetOrderCancelCauseChoose();
         IOrderEditFastFoodViewModel GetOrderEditFastFoodView(IOrderModel order);
+        IOrderEditViewModel GetOrderEditView(IOrderModel orderModel);
         IDisposable GetOrderItemProductCommentEdit(string comment, bool isReadonly);
         IOrderItemProductOpenPriceEditModel GetOrderItemProductOpenPriceEdit(IOrderItemProductModel product, string comment, bool isReadOnlyComment, bool isForPurchase, DateTime? orderPricingTime);
         IDisposable GetOrderItemsRemovalTypeChoose(bool anyItemsForPurchase, bool isFastCancel, bool isWriteOffAvailable);
@@ -442,7 +467,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IPhoneKeyboardModel GetPhoneKeyboard(string title, string phone, string countryPhoneCode, string cityPhoneCode, int maxLength, bool isCanSaveWithoutChanges);
         IPreliminaryOrderDetailsModel GetPreliminaryOrderDetails(IPreliminaryOrder preliminaryOrder);
         IPrepaymentModel GetPrepayment(IBaseOrderBuilder order, bool showGuestPrepays);
-        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenOrderItemModel productModel);
+        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenItemsGroupModel serveModel);
         IProductFullInfoModel GetProductFullInfoModel(IOrderItemModel orderItemModel);
         IProductPriceProviderModel GetProductPriceProvider();
         IProductSearchModel GetProductSearch(IReadOnlyCollection<IProductModel> products, IProductPriceProvider productPriceProvider, bool arg3, Func<IProductModel, bool> selectProductFunc);
@@ -454,12 +479,15 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IReportsModel GetReports(List<IReport> reports, IReport selectedReport, ICashRegister cashRegister);
         IReturnProductsModel GetReturnProducts(ICashRegister cashRegister, IClosedOrderBaseModel order, bool isBuyChequeMode);
         IReturnProductsAdditionalOperationsModel GetReturnProductsAdditionalOperations(IReturnProductsModel returnProductsModel);
+        ISectionModel GetSection(Guid arg1);
         IDisposable GetServerConnectionSettings(string serverUrl, string userName, string userPassword, string code, string errorMessage);
         IShutdownScreenModel GetShutdownScreen();
+        IDisposable GetSimpleAmountEdit(string title, string name, IMeasuringUnit measuringUnit, decimal initialAmount, decimal minAmount, decimal maxAmount, bool integralValuesOnly, string hint);
         ISplitProductModel GetSplitProduct(decimal productAmount, int guestCount, bool displayGuests, bool fractionAmountForbidden);
         IStopListEditModel GetStopListEdit();
         IStopListProductAmountEditModel GetStopListProductAmountEdit(IProduct product);
         IStopListSettingsModel GetStopListSettings();
+        IStreetModel GetStreetModel(string streetName, ICity defaultCity, bool arg3);
         ISubstitutionCardModel GetSubstitutionCard();
         ITechSupportModel GetTechSupport();
         ISettingsStepModelBase GetTimeIntervalSettingsStep(bool needTimeEditor);
@@ -503,6 +531,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IOrderItemTimePayServiceModel { }
     public interface IOrderModel
     {
+        IBaseOrderBuilder Builder { get; }
         ILockHolder GetLock(ILockedObjectsToken lockedObjectsToken, bool arg2);
         Guid Id { get; }
         bool IgnoreServicePrintOnOrderExit { get; }
@@ -510,6 +539,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IsReserveOrder { get; }
         void SetMode(OrderEditMode edit);
         int TotalSum { get; }
+        void Update(IBaseOrderEntity arg1);
         bool UseBasePriceListDocument { get; set; }
     }
     public interface IOrganizationDetailsEditModel { }
@@ -548,7 +578,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ISettingsWizardModel : IDisposable { }
     public interface IShutdownScreenModel : IDisposable { }
     public interface ISplitProductModel { }
-    public interface IStatusBarModel : IDisposable { }
+    public interface IStatusBarModel : IDisposable
+    {
+        Brush TopBarPanelBrush { get; set; }
+    }
     public interface IStopListEditModel
     {
         IDynamicRegionModel DynamicRegion { get; }
@@ -565,6 +598,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ITechSupportModel { }
     public interface ITimePayServiceTimeLimitEditModel
     {
+        TimeSpan? Length { get; }
         bool Ok { get; }
     }
     public interface IUpdateAllWaitersModel : IDisposable { }

@@ -1,6 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 
@@ -9,11 +10,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders
     public interface IOrderEditFastFoodViewModel
     {
         IMenuModel Menu { get; }
+        IProductSearchModel ProductSearch { get; }
     }
     public interface IOrderEditViewModel
     {
         IMenuModel Menu { get; }
         IOrderModel Order { get; }
+        IProductSearchModel ProductSearch { get; }
     }
     public class OrderCancelInfo { }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
@@ -9,12 +10,16 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
 {
     public interface IEgaisMarkUnsealModel
     {
+        IEnumerable<string> Codes { get; }
         IReadOnlyCollection<IProductModel> Filter { get; }
         bool HasCodes { get; }
     }
     public interface IProductModel { }
     public interface IProductPriceProvider { }
     public interface IProductSearchModel { }
-    public interface IProductSizeModel { }
+    public interface IProductSizeModel
+    {
+        IProductSize BaseSize { get; }
+    }
     public class ProductSearchResult { }
 }

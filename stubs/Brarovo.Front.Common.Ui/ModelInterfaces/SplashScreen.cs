@@ -1,6 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
@@ -10,8 +11,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen
 {
     public interface IPaymentScreenModel
     {
+        IReadOnlyDictionary<string, decimal> CurrencyRates { get; }
         bool IsPaymentEnabled { get; }
         IEnumerable<OrderEntryInfo> ItemsWithOpenPriceConflict { get; }
+        IBaseOrder Order { get; }
     }
     public class OrderEntryInfo
     {
@@ -19,6 +22,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen
     }
     public class PaymentScreenContext
     {
+        public ICashRegister CashRegister { get; set; }
         public ChequeAdditionalInfo ChequeAdditionalInfo { get; set; }
     }
 }
