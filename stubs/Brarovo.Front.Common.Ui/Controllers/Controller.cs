@@ -1,7 +1,8 @@
 // Stand-in for the product's controllers entry point (Brarovo.Front.Controllers.Core): the controller factory hands out
-// plain controllers (PropertyBag).
+// plain controllers (PropertyBag); its registration puts the factory into the host's services.
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Model;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Brarovo.Front.Controllers.Core
 {
@@ -13,5 +14,14 @@ namespace Brarovo.Front.Controllers.Core
         {
             get { return controllers ?? (controllers = PropertyBag.Create<IControllerFactory>()); }
         }
+    }
+}
+
+namespace Brarovo.Front.Controllers
+{
+    public static class ControllerServiceCollectionExtensions
+    {
+        public static IServiceCollection RegisterControllerFactory(this IServiceCollection services)
+            => services.AddSingleton(_ => Core.Controller.Controllers);
     }
 }
