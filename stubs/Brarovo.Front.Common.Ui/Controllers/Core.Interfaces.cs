@@ -5,7 +5,6 @@ using Brarovo.CashServer.Services.Data.Discounts;
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.CashServer.Services.Data.PriceList;
-using Brarovo.CashServer.Services.Extensions;
 using Brarovo.CashServer.Services.Search;
 using Brarovo.Framework.Common.CardProcessor;
 using Brarovo.Front.Common.Ui.MvcFramework;
@@ -78,7 +77,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetBarcodeEdit(IBarcodeModel model, IInputObservable inputEvents);
         IDisposable GetBarcodeMessageBox(IBarcodeMessageBoxModel barcodeModel, IInputObservable inputEvents, IPopup popup);
         IDisposable GetBarcodeProductSearch(IProductTreeFilter filter);
-        IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> filter, BarcodeProductSearchScope egaisDocumentEdit);
+        IDisposable GetBarcodeProductSearch(IProductTreeFilter filter, BarcodeProductSearchScope scope);
         IDisposable GetBraratroCard51Auth(IBraratroCard51AuthModel model, IPopup popup, IInputObservable inputEvents);
         IDisposable GetBraratroCard51AuthByPhoto(IBraratroCard51AuthByPhotoModel model, IPopup popup);
         IDisposable GetBraratroCard51Payment(IBraratroCard51PaymentModel model, IPopup popup);
@@ -118,7 +117,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetCustomerAdditionalInfoEdit(ICustomerAdditionalInfoModel model);
         IDisposable GetCustomerDiscountCardSearchCustomButton(IPopup loopItemControl, IStringSearchModel<CustomerDiscountCard, StringSearchModel<CustomerDiscountCard>> model);
         IDisposable GetCustomerEdit(ICustomerEditModel model, IPopup loopItemControl, IInputObservable inputEvents);
-        IDisposable GetCustomerHostEdit(IReserveModel model);
+        IDisposable GetCustomerHostEdit(ICustomerEditModel model);
         IDisposable GetCustomerReadOnlyInfo(ICustomerReadOnlyInfoModel model, IPopup popup);
         IDisposable GetCustomerReferrerEdit(ICustomerReferrerEditModel model, IPopup popup, CustomerReferrerInfo existingCustomerReferrer);
         IDisposable GetCustomerSearchCustomButton(IPopup popup, IStringSearchModel<ICustomerEntity, StringSearchModel<ICustomerEntity>> model);
@@ -203,7 +202,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetOrganizationSearchWithEditCustomButton(IPopup loopItemControl, IStringSearchModel<ICustomerEntity, StringSearchModel<ICustomerEntity>> model, IUpdatableSearchController updatableController);
         IDisposable GetPastOrdersScreen(IPastOrdersModel model, IPopup popup);
         IDisposable GetPayInOut(IPayInOutModel model, IPopup popup, bool isWaiterDebt, decimal? limitSum);
-        IDisposable GetPayOnWaiter(IPayOnWaiterModel model, IPopup popup, LockedObjectsTokenExtensions empty);
+        IDisposable GetPayOnWaiter(IPayOnWaiterModel model, IPopup popup, ILockedObjectsToken empty);
         IPaymentScreenController GetPayment(IPaymentScreenModel model, IPaymentType initialPaymentType, decimal initialSum, IReadOnlyCollection<ILockable> lockingEntities, IInputObservable inputEvents, ILockedObjectsToken lockedObjectsToken);
         IKeyboardController GetPermissions(IPermissionsModel permissionModel, IPopup popup, IInputObservable inputEvents);
         IKeyboardController GetPopupOkCancelKeyboard(IPopup popup);

@@ -27,7 +27,6 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus;
-using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegisters;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Keyboard;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Kitchen;
@@ -48,7 +47,6 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
@@ -354,7 +352,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IAddressModel GetAddressModel(IAddressModel address, string title);
         IAllKitchenProductsWrapperModel GetAllKitchenProductsWrapper();
         IAllWaiterOrdersModel GetAllWaiterOrders(IWaiterModel waiter);
-        IDisposable GetAmountEdit(IOrderItemProductModel product);
+        IDisposable GetAmountEdit(IOrderItemComboModel combo);
         IDisposable GetAmountEdit(IProduct product, decimal amount, bool canDisablePrintBarcodeLabel);
         IDisposable GetAmountEdit(IProduct dish, decimal currentAmount, decimal minimumAmount, decimal maximumAmount, bool isInteger);
         IAttendanceEditModel GetAttendanceEdit(IAttendanceModel attendanceModel, ITimeIntervalModel timeIntervalModel, IUser user);
@@ -393,7 +391,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         DateTime GetDateNumpadEdit(DateTime selectedDate, string title, string okBtnText, string cancelBtnText);
         DateTime GetDateTimeEdit(DateTime selectedDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate);
-        DateTime GetDateTimeEdit(DateTime time, string deliveryDateTimeSwitchToIntervals, DateTime minDate);
+        IDateTimeEditModel GetDateTimeEdit(DateTime time, DateTime minDate, string errMsg);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate, DateTime maxDate, string okBtnText, string cancelBtnText);
         IDeliveryOrderTypeChooserModel GetDeliveryOrderTypeChooser(IOrderType[] availableOrderTypes, IOrderType[] preSelectedOrderTypes);
         IDeliveryProblemDataEditModel GetDeliveryProblemDataEdit(bool hasProblem, string problemComment, string rideStatusProblemComment);
@@ -439,7 +437,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ILoadingScreenModel GetLoadingScreen();
         ILoginModel GetLogin();
         IMagnetCardListenerModel GetMagnetCardListener();
-        IManageCashDrawersModel GetManageCashDrawersModel(CashRegister cashRegister, ObservableCollection<CashDrawerHolder> cashDrawers);
         IManualLinkCashDrawersModel GetManualLinkCashDrawers();
         IManualResetLocksModel GetManualResetLocks(ILocalTerminal localTerminal);
         IMessagesModel GetMessages();
@@ -467,7 +464,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IPhoneKeyboardModel GetPhoneKeyboard(string title, string phone, string countryPhoneCode, string cityPhoneCode, int maxLength, bool isCanSaveWithoutChanges);
         IPreliminaryOrderDetailsModel GetPreliminaryOrderDetails(IPreliminaryOrder preliminaryOrder);
         IPrepaymentModel GetPrepayment(IBaseOrderBuilder order, bool showGuestPrepays);
-        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenItemsGroupModel serveModel);
+        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenOrderItemModel productModel);
         IProductFullInfoModel GetProductFullInfoModel(IOrderItemModel orderItemModel);
         IProductPriceProviderModel GetProductPriceProvider();
         IProductSearchModel GetProductSearch(IReadOnlyCollection<IProductModel> products, IProductPriceProvider productPriceProvider, bool arg3, Func<IProductModel, bool> selectProductFunc);

@@ -10,6 +10,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders
     public interface IOrderEditFastFoodViewModel
     {
         IMenuModel Menu { get; }
+        IOrderModel Order { get; }
         IProductSearchModel ProductSearch { get; }
     }
     public interface IOrderEditViewModel

@@ -9,7 +9,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
     public interface ICardDiscountType { }
     public interface IStringSearchModel<T1, T2>
     {
-        void SelectIfMatched(IEgaisProductInfo initiallySelectedProduct);
+        void SelectIfMatched(ICity selectedCity);
     }
     public class LazyObject<T> { }
     public enum ProductSearchDialogResult
