@@ -7,7 +7,6 @@ namespace Brarovo.VideoSecurity
 	/// <summary>One camera recorder as the manager, the storage and the protocol handler see it.</summary>
 	interface IVideoDriver
 	{
-		event ErrorEventHandler ErrorEvent;
 		Guid GetId();
 		DeviceSettings GetSettings();
 		void Setup(DeviceSettings configs);
