@@ -1,33 +1,62 @@
-// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.Orders, only the members the front-end calls.
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.Orders,
+// orders and their items as the front-end reads them.
 using System;
+using System.Collections.Generic;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
 
 namespace Brarovo.CashServer.Services.Data.Orders
 {
-    public interface IBaseOrder
+    public interface IBaseOrder : IEntity
+    {
+        int Number { get; }
+        OrderCloseInfo CloseInfo { get; }
+        bool IsFastFoodOrder();
+        bool IsTableServiceOrder();
+        IBaseOrderBuilder CreateBuilder();
+    }
+
+    public class OrderCloseInfo
+    {
+        public DateTime CloseTime { get; set; }
+    }
+
+    public interface ICommonOrder : IBaseOrder
     {
     }
 
-    public interface ICommonOrder
+    public interface ICommonOrderEntity : ICommonOrder, IBaseOrderEntity
     {
     }
 
-    public interface ICommonOrderEntity
+    public interface IOrderItem : IEntity
+    {
+        int Rank { get; }
+        IEnumerable<IOrderItem> WithIncludedChildren();
+    }
+
+    public interface ICookingOrderItem : IOrderItem
+    {
+        IRestaurantSection CookingPlace { get; }
+    }
+
+    /// <summary>A modifier bound to a dish by a choice.</summary>
+    public interface IChoiceBindingEntry : IOrderItem
+    {
+        bool GetCookWithMainDish();
+        IRestaurantSection GetCookingPlace();
+    }
+
+    public interface IDishOrderEntry : ICookingOrderItem
     {
     }
 
-    public class VatInvoiceParameters
+    public interface IProductOrderItem : ICookingOrderItem
     {
+        IProduct Product { get; }
     }
 
-    public interface ICookingOrderItem
+    public static class OrderStatusExtensions
     {
-    }
-
-    public interface IDishOrderEntry
-    {
-    }
-
-    public interface IProductOrderItem
-    {
+        public static bool IsOpenStatus(this OrderStatus status) => status == OrderStatus.New || status == OrderStatus.Bill;
     }
 }

@@ -223,10 +223,12 @@ namespace Brarovo.CashServer.Services.Data
         int SyncRevision { get; }
     }
 
-    public interface IBaseOrderEntity : IBaseOrder, ISynchronizedFrontEntity
+    public interface IBaseOrderEntity : IBaseOrder, ISynchronizedFrontEntity, LockInfo.ILockable
     {
         OrderStatus Status { get; }
         Guid CashRegisterIdPrepayFailed { get; }
+        Guid CashRegisterIdPaymentFailed { get; }
+        bool NeedToContinuePaymentAfterFailOnCashRegister();
         IReadOnlyList<ICookingOrderItem> Items { get; }
     }
 
@@ -247,7 +249,7 @@ namespace Brarovo.CashServer.Services.Data
         ICustomerEntity GetCustomer();
     }
 
-    public interface IReserveEntity : ISynchronizedFrontEntity
+    public interface IReserveEntity : ISynchronizedFrontEntity, LockInfo.ILockable
     {
         int Number { get; }
         Guid CustomerId { get; }
@@ -356,11 +358,13 @@ namespace Brarovo.CashServer.Services.Data
         bool IsValidForBarcode { get; }
         bool UseBalanceForSell { get; }
         bool CanSetMark();
+        string GetLocalizedName();
     }
 
     public interface IProductSize : IEntity
     {
         string Name { get; }
+        int Index { get; }
     }
 
     public interface IEgaisProductInfo
@@ -413,8 +417,32 @@ namespace Brarovo.CashServer.Services.Data
         public string Caption { get; set; }
     }
 
+    /// <summary>Tells the plug-ins of the front-end what screen is shown and what changed.</summary>
     public interface IApiNotifications
     {
+        bool HasNavigatingToPaymentScreenHandlers { get; }
+        void NotifyConnectionToMainTerminalChanged(bool isConnected);
+        void NotifyOnCloseCafeSessionScreenChanged(ICashRegister cashRegister);
+        void NotifyOnOpenCafeSessionScreenChanged(ICashRegister cashRegister);
+        void NotifyOnClosedOrderScreenChanged(Orders.ICommonOrderEntity order);
+        void NotifyOnOrderEditScreenChanged(Orders.ICommonOrderEntity order);
+        void NotifyOnDeliveryClientEditScreenChanged(IDeliveryOrderEntity order, ICustomerEntity customer);
+        void NotifyOnDeliveryOrderEditScreenChanged(IDeliveryOrderEntity order, ICustomerEntity customer);
+        void NotifyOnUnmodifiableDeliveryOrderScreenChanged(IDeliveryOrderEntity order, ICustomerEntity customer);
+        void NotifyOnReserveEditScreenChanged(IReserveEntity reserve, ICustomerEntity customer);
+        void NotifyOnAdditionalOperationsScreenChanged();
+        void NotifyOnClosedOrdersScreenChanged();
+        void NotifyOnDeliveriesScreenChanged();
+        void NotifyOnDocumentsScreenChanged();
+        void NotifyOnLockScreenChanged();
+        void NotifyOnOpenOrdersScreenChanged();
+        void NotifyOnOrdersByTablesScreenChanged();
+        void NotifyOnOrdersByWaiterScreenChanged();
+        void NotifyOnPreliminaryOrdersScreenChanged();
+        void NotifyOnReservesScreenChanged();
+        void NotifyOnSectionSchemaScreenChanged();
+        void NotifyOnTabsByWaiterScreenChanged();
+        void NotifyOnUnknownScreenChanged();
     }
 
     public enum UserStartPage

@@ -2,7 +2,7 @@
 // library. Property setters store the value; getters return what was stored, else (and kept from then on) a new plain
 // object for an interface of this library, an empty array for a sequence, else the default. Methods return a new plain
 // object where they return an interface of this library, an empty array for a sequence, else the default; event
-// accessors and Dispose do nothing.
+// accessors and Dispose do nothing. The lock service is a working one (LocalLockService).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -14,6 +14,12 @@ namespace Brarovo.CashServer.Services
 {
     public sealed class ServiceBag : RealProxy
     {
+        /// <summary>Services with a working implementation of their own.</summary>
+        private static readonly Dictionary<Type, Func<object>> Implementations = new Dictionary<Type, Func<object>>
+        {
+            { typeof(ILockService), () => new LocalLockService() },
+        };
+
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
         private ServiceBag(Type type) : base(type) { }
@@ -62,6 +68,7 @@ namespace Brarovo.CashServer.Services
         private static object NewValue(Type type)
         {
             if (type == typeof(void)) return null;
+            if (Implementations.TryGetValue(type, out var implementation)) return implementation();
             if (type.IsInterface && type.Assembly == typeof(ServiceBag).Assembly) return Create(type);
             if (type.IsValueType) return Activator.CreateInstance(type);
             if (type.IsGenericType && type.GetGenericArguments().Length == 1)

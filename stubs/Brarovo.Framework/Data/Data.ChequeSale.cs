@@ -1,9 +1,9 @@
-// Stand-in for the product's data entities library (Brarovo.Data*): namespace Brarovo.Data.ChequeSale, only the members the front-end calls.
-using System;
-
+// Stand-in for the product's data entities library (Brarovo.Data.ChequeSale).
 namespace Brarovo.Data.ChequeSale
 {
-    public class ChequeTransferType
+    public enum ChequeTransferType
     {
+        Cash,
+        Card,
     }
 }

@@ -1,31 +1,75 @@
-// Stand-in for the product's data entities library (Brarovo.Data*): namespace Brarovo.Data, only the members the front-end calls.
+// Stand-in for the product's data entities library (Brarovo.Data): permissions, user types, predefined ids and the
+// catalog entities the front-end names.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Brarovo.Data
 {
-    public class CashRegister
+    public enum Permission
     {
+        CAN_ACCESS_GUEST,
+        CAN_ACCESS_OTHERS_TABLES,
+        CAN_APPROVE_DELIVERY,
+        CAN_ASSIGN_COURIERS,
+        CAN_AUTH_PAYMENT,
+        CAN_CLOSE_DELIVERY,
+        CAN_EDIT_BARCODES,
+        CAN_EDIT_DELIVERY,
+        CAN_EDIT_EGAIS_DOCUMENTS,
+        CAN_EDIT_KITCHEN_SETTINGS,
+        CAN_FISCALIZE_ORDER_BEFORE_PAYMENT,
+        CAN_HAVE_ORDERS,
+        CAN_OPEN_CAFE_SESSION,
+        CAN_OPEN_DRAWER,
+        CAN_SET_ACTUAL_DELIVERY_TIME,
+        CAN_VIEW_CLOSED_ORDERS,
+        CAN_VIEW_KITCHEN_DISPLAY,
+        CAN_VIEW_PERSONAL_SALARY_DATA,
+        DANGEROUS_OPS_BY_PIN,
+        DELIVERY_CANCEL_DELIVERY_ORDER,
+        SHOW_ADMIN_PLUGINS,
+        SHOW_USER_PLUGINS,
     }
 
-    public class EgaisMarkConfirm
+    public static class PermissionExtensions
     {
+        extension(Permission permission)
+        {
+            /// <summary>The code the back office knows the permission by.</summary>
+            public string Code => permission.ToString();
+
+            /// <summary>The name shown to the user ("CAN_OPEN_DRAWER" → "Can open drawer").</summary>
+            public string LocalName
+            {
+                get
+                {
+                    var words = permission.ToString().ToLowerInvariant().Replace('_', ' ');
+                    return char.ToUpperInvariant(words[0]) + words.Substring(1);
+                }
+            }
+        }
+
+        public static string GetLocalName(this Permission permission) => permission.LocalName;
     }
 
-    public class Permission
+    public enum PermissionsCheckMode
     {
+        /// <summary>One user who has any of the permissions.</summary>
+        Some,
+        /// <summary>One user who has all of the permissions.</summary>
+        All,
+        /// <summary>Each permission in turn, possibly by different users.</summary>
+        Nonstop,
+        /// <summary>All permissions by the same single user.</summary>
+        SingleUser,
     }
 
-    public class PermissionsCheckMode
+    public enum UserType
     {
-    }
-
-    public class PersonalDataProcessingSettings
-    {
-    }
-
-    public enum PredefinedGuids
-    {
-        EMPTY_STREET_ID,
+        None,
+        Employee,
+        Employees,
     }
 
     public enum RegionalFeatureId
@@ -35,9 +79,45 @@ namespace Brarovo.Data
         UAE_ADDRESSING_SYSTEM,
     }
 
-    public enum UserType
+    public sealed class PredefinedGuid
     {
-        Employee,
-        None,
+        public PredefinedGuid(Guid id)
+        {
+            Id = id;
+        }
+
+        public Guid Id { get; }
+    }
+
+    public static class PredefinedGuids
+    {
+        public static readonly PredefinedGuid EMPTY_STREET_ID = new PredefinedGuid(new Guid("00000000-0000-0000-0000-000000000001"));
+    }
+
+    public class PersonalDataProcessingSettings
+    {
+        public bool RequireConsent { get; set; }
+
+        public string ConsentText { get; set; }
+    }
+
+    /// <summary>A cash register as the server's catalog holds it.</summary>
+    public class CashRegister : CashServer.Services.Data.IEntity
+    {
+        public Guid Id { get; set; }
+
+        public string Name { get; set; }
+    }
+
+    /// <summary>The confirmation of an incoming alcohol invoice for the state system.</summary>
+    public class EgaisMarkConfirm
+    {
+        public Guid Id { get; set; }
+
+        public Guid EgaisInvoiceId { get; set; }
+
+        public string DocumentNumber { get; set; }
+
+        public DateTime? DateIncoming { get; set; }
     }
 }
