@@ -61,9 +61,6 @@ namespace Brarovo.VideoUtils.Protocol
 
 	public class ProxyConfig
 	{
-		public string Address { get; set; }
-		public string Login { get; set; }
-		public string Password { get; set; }
 	}
 
 	public class NotificationConfig
