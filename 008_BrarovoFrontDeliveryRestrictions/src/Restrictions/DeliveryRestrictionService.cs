@@ -14,15 +14,10 @@ namespace Brarovo.Front.DeliveryRestrictions.Restrictions {
     }
 
     /// <summary>
-    /// Geocodes delivery orders through the server; holds the timeout and the server-availability check.
+    /// Geocodes delivery orders through the server; no job here calls it beyond its construction.
     /// </summary>
     public class DeliveryRestrictionsOrderGeocodeService {
-        private readonly TimeSpan geocodingTimeout;
-        private readonly Func<bool> isServerAvailable;
-
         public DeliveryRestrictionsOrderGeocodeService(TimeSpan geocodingTimeout, [NotNull] Func<bool> isServerAvailable) {
-            this.geocodingTimeout = geocodingTimeout;
-            this.isServerAvailable = isServerAvailable ?? throw new ArgumentNullException(nameof(isServerAvailable));
         }
     }
 
@@ -33,11 +28,9 @@ namespace Brarovo.Front.DeliveryRestrictions.Restrictions {
     internal class DeliveryRestrictionService {
         private readonly DeliveryRestrictionsValidator validator = new DeliveryRestrictionsValidator();
         private readonly IDeliveryExternalAssignationService externalAssignationService;
-        private readonly DeliveryRestrictionsOrderGeocodeService orderGeocodeService;
 
         public DeliveryRestrictionService([NotNull] IDeliveryExternalAssignationService externalAssignationService, [NotNull] DeliveryRestrictionsOrderGeocodeService orderGeocodeService) {
             this.externalAssignationService = externalAssignationService;
-            this.orderGeocodeService = orderGeocodeService;
         }
 
         public bool IsExternalAssignationEnabled() {
