@@ -38,3 +38,19 @@ namespace Brarovo.Front.Common.MessageBox
         WithoutBarcode
     }
 }
+
+namespace Brarovo.Front.Common.MessageBox
+{
+    /// <summary>The outcome of a validator that a popup asks before it closes.</summary>
+    public sealed class ValidationResult
+    {
+    }
+}
+
+namespace Brarovo.Front.Common.Settings
+{
+    /// <summary>Settings of the decimal input of the extended numeric popup.</summary>
+    public sealed class DecimalInputDialogSettings
+    {
+    }
+}
