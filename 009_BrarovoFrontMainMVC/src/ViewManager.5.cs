@@ -294,6 +294,13 @@ namespace Brarovo.Front.Main.MVC {
 			return NavigateToOrderEditFastFood(order.Id, interactWithCustomerDisplay, token, true);
 		}
 
+		public bool NavigateToOrderEditFastFood(bool keepCurrentStateInHistory) {
+			// Opens the selected order, else the first opened fast-food order; without one the screen is not entered.
+			var order = ModelFactory.AllOrders.SelectedOrderInfo
+				?? ModelFactory.AllOrders.CurrentOpenedOrders.FirstOrDefault(orderInfo => orderInfo.FastFoodOpenedOrdersFilter());
+			return order != null && NavigateToOrderEditFastFood(order.Id, true, LockedObjectsTokenExtensions.Empty, keepCurrentStateInHistory);
+		}
+
 		public bool NavigateToOrderEditFastFood(Guid orderId, ILockedObjectsToken token, bool keepCurrentStateInHistory = true) {
 			return NavigateToOrderEditFastFood(orderId, true, token, keepCurrentStateInHistory);
 		}

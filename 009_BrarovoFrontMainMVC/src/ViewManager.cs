@@ -118,6 +118,11 @@ namespace Brarovo.Front.Main.MVC
         }
 
         /// <summary>
+        /// Shows the chooser under the title the model already holds.
+        /// </summary>
+        public Maybe<TObj> ShowChooserPopup<TObj>(IChooserModel<TObj> model) => ShowChooserPopup(model, model.Title);
+
+        /// <summary>
         /// Показать попап выбора множества элементов из списка
         /// <summary>
         /// <typeparam name="TObj"> Тип элементов

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Brarovo.CashServer.Services.Data;
-using Brarovo.Front.Api.Attributes.JetBrains;
+using Brarovo.Framework.Attributes.JetBrains;
 using Brarovo.Front.Common.Ui;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.Attributes;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Brarovo.Front.Api.Attributes.JetBrains;
+using Brarovo.Framework.Attributes.JetBrains;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.QuantityChanger;
 using Brarovo.Front.Controllers.Core.Interfaces;
