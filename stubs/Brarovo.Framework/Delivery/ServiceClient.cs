@@ -73,19 +73,9 @@ namespace Brarovo.Data.V3
         {
             Success = success;
             ErrorMessage = errorMessage;
-            OrderNumber = orderNumber;
-            TerminalGroupId = terminalGroupId;
-            CourierId = courierId;
-            ExpectedDeliveryTime = expectedDeliveryTime;
-            ExternalNumber = externalNumber;
         }
 
         public bool Success { get; }
         public string ErrorMessage { get; }
-        public long OrderNumber { get; }
-        public Guid? TerminalGroupId { get; }
-        public Guid? CourierId { get; }
-        public DateTime? ExpectedDeliveryTime { get; }
-        public string ExternalNumber { get; }
     }
 }
