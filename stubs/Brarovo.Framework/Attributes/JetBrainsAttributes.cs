@@ -15,10 +15,7 @@ namespace Brarovo.Framework.Attributes.JetBrains
     [Flags]
     public enum ImplicitUseTargetFlags
     {
-        Default = 1,
-        Itself = Default,
-        Members = 2,
-        WithMembers = Itself | Members
+        WithMembers = 3
     }
 
     [AttributeUsage(AttributeTargets.All)]
