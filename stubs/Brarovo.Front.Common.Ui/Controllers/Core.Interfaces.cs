@@ -77,7 +77,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetBarcodeEdit(IBarcodeModel model, IInputObservable inputEvents);
         IDisposable GetBarcodeMessageBox(IBarcodeMessageBoxModel barcodeModel, IInputObservable inputEvents, IPopup popup);
         IDisposable GetBarcodeProductSearch(IProductTreeFilter filter);
-        IDisposable GetBarcodeProductSearch(IProductTreeFilter filter, BarcodeProductSearchScope scope);
+        IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> filter, BarcodeProductSearchScope egaisDocumentEdit);
         IDisposable GetBraratroCard51Auth(IBraratroCard51AuthModel model, IPopup popup, IInputObservable inputEvents);
         IDisposable GetBraratroCard51AuthByPhoto(IBraratroCard51AuthByPhotoModel model, IPopup popup);
         IDisposable GetBraratroCard51Payment(IBraratroCard51PaymentModel model, IPopup popup);
@@ -117,7 +117,9 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetCustomerAdditionalInfoEdit(ICustomerAdditionalInfoModel model);
         IDisposable GetCustomerDiscountCardSearchCustomButton(IPopup loopItemControl, IStringSearchModel<CustomerDiscountCard, StringSearchModel<CustomerDiscountCard>> model);
         IDisposable GetCustomerEdit(ICustomerEditModel model, IPopup loopItemControl, IInputObservable inputEvents);
+        IDisposable GetCustomerHostEdit(IReserveModel model);
         IDisposable GetCustomerHostEdit(ICustomerEditModel model);
+        IDisposable GetCustomerHostEdit(IVatInvoiceViewModel model);
         IDisposable GetCustomerReadOnlyInfo(ICustomerReadOnlyInfoModel model, IPopup popup);
         IDisposable GetCustomerReferrerEdit(ICustomerReferrerEditModel model, IPopup popup, CustomerReferrerInfo existingCustomerReferrer);
         IDisposable GetCustomerSearchCustomButton(IPopup popup, IStringSearchModel<ICustomerEntity, StringSearchModel<ICustomerEntity>> model);

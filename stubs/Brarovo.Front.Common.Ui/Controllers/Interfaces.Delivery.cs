@@ -5,7 +5,7 @@ using System;
 
 namespace Brarovo.Front.Controllers.Interfaces.Delivery
 {
-    public interface IReservesScreenController
+    public interface IReservesScreenController : IDisposable
     {
         DateTime DateFrom { get; }
         DateTime DateTo { get; }

@@ -3,5 +3,5 @@ using System;
 
 namespace Brarovo.Front.Controllers.Interfaces.Kitchen
 {
-    public interface IKitchenScreenController { }
+    public interface IKitchenScreenController : IDisposable { }
 }

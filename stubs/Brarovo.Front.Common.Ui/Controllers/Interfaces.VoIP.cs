@@ -1,18 +1,19 @@
 // Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
+using Brarovo.Front.Controllers.Interfaces;
 using System;
 
 namespace Brarovo.Front.Controllers.Interfaces.VoIP
 {
-    public interface IOrderEditController
+    public interface IOrderEditController : IDisposable, IKeyboardController
     {
         void FastCancelOpenedOrder(OrderCancelInfo orderCancelInfo);
         IDisposable SuspendExternalOrderEdit();
         IDisposable SuspendUpdatesByTimer();
     }
     public interface IPbxAllowedScreenState { }
-    public interface IReserveEditController
+    public interface IReserveEditController : IDisposable
     {
         void Init();
     }

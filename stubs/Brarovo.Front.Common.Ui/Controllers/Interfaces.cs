@@ -29,7 +29,7 @@ namespace Brarovo.Front.Controllers.Interfaces
         Sugessted,
         UseMenuProducts,
     }
-    public interface IAttendancesViewController
+    public interface IAttendancesViewController : IDisposable
     {
         void InitLoadData(IAttendancesTimeIntervalModel timeInterval);
     }
@@ -38,46 +38,46 @@ namespace Brarovo.Front.Controllers.Interfaces
         Func<IEnumerable<IProductModel>> GetFilteredProducts { get; set; }
         BarcodeProductSearchScope SearchScope { get; set; }
     }
-    public interface ICafeSessionController
+    public interface ICafeSessionController : IDisposable
     {
         void Init();
     }
-    public interface ICompoundOrderItemEditController
+    public interface ICompoundOrderItemEditController : IDisposable
     {
         object Model { get; }
     }
-    public interface IDeliveriesScreenController { }
-    public interface IDeliveryEditController
+    public interface IDeliveriesScreenController : IDisposable { }
+    public interface IDeliveryEditController : IDisposable
     {
         void DeliveryCloseFast();
         void FastCancelDeliveryWithOpenedOrder(OrderCancelInfo orderCancelInfo);
         void Init();
     }
-    public interface IEgaisIncomingInvoicesScreenController
+    public interface IEgaisIncomingInvoicesScreenController : IDisposable
     {
         void LoadData();
     }
-    public interface IOpenCafeSessionController
+    public interface IOpenCafeSessionController : IDisposable
     {
         void Init();
         void NavigateAfterSessionOpen(ILockedObjectsToken lockedObjectsToken);
         bool OpenCafeSession(ILockedObjectsToken lockedObjectsToken);
         bool OpenFiscalRegisterSession();
     }
-    public interface IPaymentScreenController
+    public interface IPaymentScreenController : IDisposable
     {
         void ButtonPayClick();
         bool CanNavigateFrom();
         void NotifyPaymentScreenUpdated();
     }
-    public interface ISubstitutionCardController
+    public interface ISubstitutionCardController : IDisposable
     {
         void AfterInitialize();
         void Reset();
     }
     public interface ITapiAllowedScreenState { }
     public interface IUpdatableSearchController { }
-    public interface IUserPersonalPageController
+    public interface IUserPersonalPageController : IKeyboardController
     {
         void InitialLoadData();
     }

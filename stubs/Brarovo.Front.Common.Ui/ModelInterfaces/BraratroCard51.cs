@@ -7,12 +7,12 @@ using System;
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51
 {
     public interface IBraratroCard51AuthByPhotoModel { }
-    public interface IBraratroCard51AuthModel { }
-    public interface IBraratroCard51PaymentModel
+    public interface IBraratroCard51AuthModel : IDisposable { }
+    public interface IBraratroCard51PaymentModel : IDisposable
     {
         ISumNumpadStateModel SumNumpadState { get; }
     }
-    public interface IBraratroCardCertificateAuthModel { }
+    public interface IBraratroCardCertificateAuthModel : IDisposable { }
     public interface ISumNumpadStateModel
     {
         decimal? DecimalValue { get; }

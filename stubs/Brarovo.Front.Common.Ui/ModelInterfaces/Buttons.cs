@@ -6,7 +6,10 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons
 {
-    public interface IButtonsModel { }
+    public interface IButtonsModel
+    {
+        string Title { get; set; }
+    }
     public interface IChooserModel<T> : IDisposable
     {
         string Title { get; set; }

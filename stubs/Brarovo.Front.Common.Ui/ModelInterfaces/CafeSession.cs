@@ -20,7 +20,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
         public FrontConnectionException(string message) : base(message) { }
     }
     public interface ICafeSessionInfoModel { }
-    public interface ICloseCafeSessionModel { }
+    public interface ICloseCafeSessionModel : IDisposable { }
     public interface ICloseCafeSessionWizardModel
     {
         IOperationalDayWizardModel OperationalDayWizardModel { get; set; }

@@ -8,11 +8,11 @@ using System;
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CurrentOrders
 {
     public interface IBaseCurrentOrdersModel { }
-    public interface ICurrentClosedOrdersModel
+    public interface ICurrentClosedOrdersModel : IBaseCurrentOrdersModel
     {
         bool Contains(IClosedOrderBaseModel closedOrder);
     }
-    public interface ICurrentDocumentsModel { }
-    public interface ICurrentOpenOrdersModel { }
-    public interface ICurrentPreliminaryOrdersModel { }
+    public interface ICurrentDocumentsModel : IBaseCurrentOrdersModel { }
+    public interface ICurrentOpenOrdersModel : IBaseCurrentOrdersModel { }
+    public interface ICurrentPreliminaryOrdersModel : IBaseCurrentOrdersModel { }
 }

@@ -14,7 +14,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
         public string SearchDetailedInfo { get; set; }
     }
     public interface ICourier { }
-    public interface IDeliveryModel
+    public interface IDeliveryModel : IDisposable
     {
         bool CanViewOrderData { get; }
         DeliveryEditMode CurrentEditMode { get; set; }
@@ -25,7 +25,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
         bool OrderIsDirty { get; set; }
         void SetDirty(bool arg1);
     }
-    public interface IDeliveryOrderTypeChooserModel { }
+    public interface IDeliveryOrderTypeChooserModel : IDisposable { }
     public interface IDeliveryZoneAddressBindingModel { }
     public interface IWaitingForCourierDeliveriesListModel
     {

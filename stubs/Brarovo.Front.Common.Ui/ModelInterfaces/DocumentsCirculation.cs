@@ -11,7 +11,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculat
     }
     public interface IConfigurablePaymentType { }
     public interface IDocumentEntity { }
-    public interface IDocumentModel
+    public interface IDocumentModel : IDisposable
     {
         ILockHolder GetLock(ILockedObjectsToken lockedObjectsToken, bool arg2);
     }

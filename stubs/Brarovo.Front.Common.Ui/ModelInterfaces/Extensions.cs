@@ -11,7 +11,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions
         bool IsBanquet { get; }
         Guid OrderId { get; }
     }
-    public interface IReserveModel
+    public interface IReserveModel : IDisposable
     {
         IBaseReserveModel BaseReserve { get; }
         bool IsNew { get; }

@@ -6,10 +6,10 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus
 {
-    public interface IErrorReportFormModel
+    public interface IErrorReportFormModel : IDisposable
     {
         bool CanExit { get; }
     }
     public interface IFrontStatus { }
-    public interface IFrontStatusModel { }
+    public interface IFrontStatusModel : IDisposable { }
 }

@@ -17,7 +17,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegi
     {
         public string Name { get; set; }
     }
-    public interface ICommodityMarkEditModel
+    public interface ICommodityMarkEditModel : IDisposable
     {
         List<string> Codes { get; }
         ICommodityMarkInfo CommodityMarkInfo { get; }

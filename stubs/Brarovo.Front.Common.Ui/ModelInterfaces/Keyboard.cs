@@ -6,8 +6,8 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Keyboard
 {
-    public interface IKeyboardModel { }
-    public interface IPhoneKeyboardModel
+    public interface IKeyboardModel : IDisposable { }
+    public interface IPhoneKeyboardModel : IDisposable
     {
         string Phone { get; }
     }

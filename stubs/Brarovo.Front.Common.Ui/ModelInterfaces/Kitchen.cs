@@ -1,6 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 
@@ -18,7 +19,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Kitchen
     public interface IKitchenItemsGroupModel { }
     public interface IKitchenOrderItemModel { }
     public interface IKitchenProductActionModel { }
-    public interface IKitchenProductsByColumnsModel { }
-    public interface IKitchenProductsByProductsModel { }
-    public interface IKitchenProductsByStatusModel { }
+    public interface IKitchenProductsByColumnsModel : IKitchenProductsBaseModel { }
+    public interface IKitchenProductsByProductsModel : IKitchenProductsBaseModel { }
+    public interface IKitchenProductsByStatusModel : IKitchenProductsBaseModel { }
 }

@@ -37,6 +37,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ProductStocks;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.QuantityChanger;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Reserves;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Sections;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings;
@@ -61,7 +62,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IUser LastUser { get; }
     }
     public interface IAdditionalOperationsModel : IDisposable { }
-    public interface IAddressModel
+    public interface IAddressModel : IDisposable
     {
         string CityName { get; }
         Guid ExternalCartographyId { get; }
@@ -97,7 +98,11 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
         bool IsTabsByWaiterActive { get; set; }
     }
-    public interface IAmountEditModel { }
+    public interface IAmountEditModel
+    {
+        IInputValueModel InputValue { get; }
+        bool PrintBarcodeLabelRequired { get; }
+    }
     public interface IAmountSelectedModel { }
     public interface IBarcodeMessageBoxModel
     {
@@ -126,13 +131,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         string GetInfoForLog();
     }
     public interface ICafeSetupModel : IDisposable { }
-    public interface ICancelCauseChooseModel
+    public interface ICancelCauseChooseModel : IDisposable
     {
         bool Result { get; }
     }
     public interface ICardReaderConfigurationModel : IDisposable { }
     public interface IChangeModel : IDisposable { }
-    public interface IChequeAdditionalInfoViewModel
+    public interface IChequeAdditionalInfoViewModel : IDisposable
     {
         string Email { get; }
         bool IsValidInput { get; }
@@ -196,14 +201,14 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ICountModel Count { get; }
     }
     public interface ICustomReportSettingsWizardModel : IDisposable { }
-    public interface ICustomerAdditionalInfoModel
+    public interface ICustomerAdditionalInfoModel : IDisposable
     {
         string Email { get; set; }
     }
     public interface ICustomerBlackListInfoEditModel { }
-    public interface ICustomerEditModel { }
+    public interface ICustomerEditModel : IDisposable { }
     public interface ICustomerInBlackListWarningModel { }
-    public interface ICustomerModel { }
+    public interface ICustomerModel : IDisposable { }
     public interface ICustomerReadOnlyInfoModel : IDisposable { }
     public interface ICustomerReferrerEditModel : IDisposable { }
     public interface IDateNumpadModel
@@ -238,7 +243,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         IProductTreeFilter Filter { get; }
     }
-    public interface IEInvoiceEditModel
+    public interface IEInvoiceEditModel : IDisposable
     {
         string CigCode { get; }
         string CupCode { get; }
@@ -271,6 +276,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         IAmountSelectedModel AmountSelected { get; }
         INumberValueInputModel NumberValueInput { get; }
+        bool ShowNumpad { get; }
     }
     public interface IGroupSettingsModel : IDisposable
     {
@@ -287,6 +293,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IHardwarePrinterEditModel : IDisposable { }
     public interface IHardwareScalesEditModel : IDisposable { }
     public interface IHardwareVirtualCashRegisterEditModel : IDisposable { }
+    public interface IInputValueModel { }
     public interface IInventoryAmountEditModel : IDisposable { }
     public interface IItemsModel
     {
@@ -296,7 +303,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IKzRefundChequeInfoModel { }
     public interface IListInfoModel : IDisposable { }
     public interface ILoadingScreenModel : IDisposable { }
-    public interface ILoginModel
+    public interface ILoginModel : IDisposable
     {
         int BlockPage { get; }
     }
@@ -352,9 +359,11 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IAddressModel GetAddressModel(IAddressModel address, string title);
         IAllKitchenProductsWrapperModel GetAllKitchenProductsWrapper();
         IAllWaiterOrdersModel GetAllWaiterOrders(IWaiterModel waiter);
-        IDisposable GetAmountEdit(IOrderItemComboModel combo);
-        IDisposable GetAmountEdit(IProduct product, decimal amount, bool canDisablePrintBarcodeLabel);
-        IDisposable GetAmountEdit(IProduct dish, decimal currentAmount, decimal minimumAmount, decimal maximumAmount, bool isInteger);
+        IAmountEditModel GetAmountEdit(IOrderItemComboModel combo);
+        IAmountEditModel GetAmountEdit(IOrderItemCompoundModel compound);
+        IAmountEditModel GetAmountEdit(IOrderItemProductModel product);
+        IAmountEditModel GetAmountEdit(IProduct product, decimal amount, bool canDisablePrintBarcodeLabel);
+        IAmountEditModel GetAmountEdit(IProduct dish, decimal currentAmount, decimal minimumAmount, decimal maximumAmount, bool isInteger);
         IAttendanceEditModel GetAttendanceEdit(IAttendanceModel attendanceModel, ITimeIntervalModel timeIntervalModel, IUser user);
         IBarcodeModel GetBarcode(ISectionModel section);
         IBraratroCard51AuthModel GetBraratroCard51Auth();
@@ -365,7 +374,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IBraratroCard5VerificationModel GetBraratroCard5Verification(IBaseOrder order, string phoneNumber, string currentVerificationCode, int initialTimeoutSec);
         IBraratroCardCertificateAuthModel GetBraratroCardCertificateAuth();
         IBraratroCardCertificateInfoModel GetBraratroCardCertificateInfo(CertificateInfo certificateInfo);
-        IDisposable GetButtons(IEnumerable<ButtonBase> buttons);
+        IButtonsModel GetButtons(IEnumerable<ButtonBase> buttons);
         ICardReaderConfigurationModel GetCardReaderConfiguration();
         IChequeAdditionalInfoViewModel GetChequeAdditionalInfo(ChequeReceiveType chequeOptions, string chequeDefaultEmail, ChequeAdditionalInfo chequeInfo, bool isVirtualCashRegister, bool needPrintReceipt);
         IClientCardInputModel GetClientCardInput(string requiredCardTrack);
@@ -391,7 +400,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         DateTime GetDateNumpadEdit(DateTime selectedDate, string title, string okBtnText, string cancelBtnText);
         DateTime GetDateTimeEdit(DateTime selectedDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate);
-        IDateTimeEditModel GetDateTimeEdit(DateTime time, DateTime minDate, string errMsg);
+        DateTime GetDateTimeEdit(DateTime time, string deliveryDateTimeSwitchToIntervals, DateTime minDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate, DateTime maxDate, string okBtnText, string cancelBtnText);
         IDeliveryOrderTypeChooserModel GetDeliveryOrderTypeChooser(IOrderType[] availableOrderTypes, IOrderType[] preSelectedOrderTypes);
         IDeliveryProblemDataEditModel GetDeliveryProblemDataEdit(bool hasProblem, string problemComment, string rideStatusProblemComment);
@@ -414,8 +423,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IErrorReportFormModel GetErrorReportForm(string exception, string previousSteps, int hResult);
         IExternalCompanySearchModel GetExternalCompanySearch(EInvoiceCountryType countryType);
         IFrontStatusModel GetFrontStatus(IFrontStatus frontStatus);
-        IDisposable GetGenericNumpad(int? minValue, int? maxValue, string minValueValidationContentTemplate, string maxValueValidationContentTemplate, string title);
-        IDisposable GetGenericNumpad(int? minValue, int? maxValue, string minimumCommonCountMessageTemplate, string maximumCommonCountMessageTemplate, string title, bool allowZeroValue);
+        IGenericNumpadModel GetGenericNumpad(int? minValue, int? maxValue, string minValueValidationContentTemplate, string maxValueValidationContentTemplate, string title);
+        IGenericNumpadModel GetGenericNumpad(int? minValue, int? maxValue, string minimumCommonCountMessageTemplate, string maximumCommonCountMessageTemplate, string title, bool allowZeroValue);
         IHardwareCashRegisterEditModel GetHardwareCashRegisterEditModel(IHardwareInfo hardwareInfo, AgentPostResult settings);
         IHardwareExternalScalesEditModel GetHardwareExternalScalesEditModel(IHardwareInfo hardwareInfo);
         IHardwareListModel GetHardwareListModel();
@@ -451,10 +460,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ICancelCauseChooseModel GetOrderCancelCauseChoose();
         IOrderEditFastFoodViewModel GetOrderEditFastFoodView(IOrderModel order);
         IOrderEditViewModel GetOrderEditView(IOrderModel orderModel);
-        IDisposable GetOrderItemProductCommentEdit(string comment, bool isReadonly);
+        IOrderItemProductCommentEditModel GetOrderItemProductCommentEdit(string comment, bool isReadonly);
         IOrderItemProductOpenPriceEditModel GetOrderItemProductOpenPriceEdit(IOrderItemProductModel product, string comment, bool isReadOnlyComment, bool isForPurchase, DateTime? orderPricingTime);
-        IDisposable GetOrderItemsRemovalTypeChoose(bool anyItemsForPurchase, bool isFastCancel, bool isWriteOffAvailable);
-        IDisposable GetOrderItemsWriteoffTypeChoose(IRemovalTypeChooseModel removalTypeChooseModel, IReadOnlyCollection<IOrderItemModel> itemsForDelete, string userName);
+        IOrderItemsRemovalTypeChooseModel GetOrderItemsRemovalTypeChoose(bool anyItemsForPurchase, bool isFastCancel, bool isWriteOffAvailable);
+        IOrderItemsWriteoffTypeChooseModel GetOrderItemsWriteoffTypeChoose(IRemovalTypeChooseModel removalTypeChooseModel, IReadOnlyCollection<IOrderItemModel> itemsForDelete, string userName);
         IOrganizationDetailsEditModel GetOrganizationDetailsView(ICustomerModel customerModel, bool canShowCustomersButton);
         IPastOrdersModel GetPastOrders(int searchNumber, IEnumerable<IClosedOrderInfoModel> closedOrders, IEnumerable<IPastOrderModel> pastOrders, bool selectionMode);
         IPayOnWaiterModel GetPayOnWaiter(IBaseOrderBuilder order);
@@ -464,6 +473,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IPhoneKeyboardModel GetPhoneKeyboard(string title, string phone, string countryPhoneCode, string cityPhoneCode, int maxLength, bool isCanSaveWithoutChanges);
         IPreliminaryOrderDetailsModel GetPreliminaryOrderDetails(IPreliminaryOrder preliminaryOrder);
         IPrepaymentModel GetPrepayment(IBaseOrderBuilder order, bool showGuestPrepays);
+        IPrintDeliveryStickersForRegularOrderModel GetPrintDeliveryStickersForRegularOrder(string dishName);
+        IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenItemsGroupModel serveModel);
         IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenOrderItemModel productModel);
         IProductFullInfoModel GetProductFullInfoModel(IOrderItemModel orderItemModel);
         IProductPriceProviderModel GetProductPriceProvider();
@@ -471,15 +482,16 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IProductStockActionsModel GetProductStockActions(IProductStockModel productStockModel);
         IProductStocksModel GetProductStocks();
         IProgressBarModel GetProgressBar();
+        IQuantityChangerModel GetQuantityChanger(string title, string text, int minimalQuantity, int maximalQuantity, IReadOnlyCollection<(string Title, int MinimalQuantity, int MaximalQuantity, int Quantity)> items, string okBtnText, string cancelBtnText);
         IReaderDeviceEditModel GetReaderDeviceEditModel(ReaderDevice readerDevice);
         IRecalculateCashDrawerModel GetRecalculateCashDrawer(ICafeSession cafeSession, ICashDrawerHolder cashDrawerHolder, IUser selectedWaiter, IList<IUser> waiters);
         IReportsModel GetReports(List<IReport> reports, IReport selectedReport, ICashRegister cashRegister);
         IReturnProductsModel GetReturnProducts(ICashRegister cashRegister, IClosedOrderBaseModel order, bool isBuyChequeMode);
         IReturnProductsAdditionalOperationsModel GetReturnProductsAdditionalOperations(IReturnProductsModel returnProductsModel);
         ISectionModel GetSection(Guid arg1);
-        IDisposable GetServerConnectionSettings(string serverUrl, string userName, string userPassword, string code, string errorMessage);
+        IServerConnectionSettingsModel GetServerConnectionSettings(string serverUrl, string userName, string userPassword, string code, string errorMessage);
         IShutdownScreenModel GetShutdownScreen();
-        IDisposable GetSimpleAmountEdit(string title, string name, IMeasuringUnit measuringUnit, decimal initialAmount, decimal minAmount, decimal maxAmount, bool integralValuesOnly, string hint);
+        ISimpleAmountEditModel GetSimpleAmountEdit(string title, string name, IMeasuringUnit measuringUnit, decimal initialAmount, decimal minAmount, decimal maxAmount, bool integralValuesOnly, string hint);
         ISplitProductModel GetSplitProduct(decimal productAmount, int guestCount, bool displayGuests, bool fractionAmountForbidden);
         IStopListEditModel GetStopListEdit();
         IStopListProductAmountEditModel GetStopListProductAmountEdit(IProduct product);
@@ -487,6 +499,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IStreetModel GetStreetModel(string streetName, ICity defaultCity, bool arg3);
         ISubstitutionCardModel GetSubstitutionCard();
         ITechSupportModel GetTechSupport();
+        ITimeSpanEditModel GetTimeEdit(TimeSpan time, TimeSpan timeMin, TimeSpan timeMax, bool resetOption, Func<ITimeSpanEditModel, ValidationResult> validator, string title);
         ISettingsStepModelBase GetTimeIntervalSettingsStep(bool needTimeEditor);
         ITimePayServiceTimeLimitEditModel GetTimePayServiceTimeLimitEdit(IOrderItemTimePayServiceModel timePayService);
         IUpdateProgressModel GetUpdateProgressModel();
@@ -496,7 +509,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IWaiterSelectedSlotGroupOrdersModel GetWaiterSelectedSlotGroupOrders();
         IWaitingForCourierDeliveriesListModel GetWaitingToCourierDeliveriesList();
         IGroupSettingsModel GroupSettings { get; }
-        IDisposable GetQuantityChanger(string title, string text, int minimalQuantity, int maximalQuantity, IReadOnlyCollection<(string Title, int MinimalQuantity, int MaximalQuantity, int Quantity)> items, string okBtnText, string cancelBtnText);
         INewMessagesModel NewMessages { get; }
         IReservesSectionSchemaModel ReservesSectionSchema { get; }
         ISectionSchemaModel SectionSchema { get; }
@@ -526,7 +538,19 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IOrderItemProductOpenPriceEditModel : IDisposable { }
     public interface IOrderItemTimePayServiceModel { }
-    public interface IOrderModel
+    public interface IOrderItemsRemovalTypeChooseModel : IDisposable
+    {
+        bool CanCancel { get; set; }
+        string Comment { get; set; }
+        bool Result { get; }
+    }
+    public interface IOrderItemsWriteoffTypeChooseModel : IDisposable
+    {
+        bool Result { get; }
+        IUser SelectedUser { get; }
+        ISelectedWriteoffTypeModel SelectedWriteoffType { get; }
+    }
+    public interface IOrderModel : IDisposable
     {
         IBaseOrderBuilder Builder { get; }
         ILockHolder GetLock(ILockedObjectsToken lockedObjectsToken, bool arg2);
@@ -539,11 +563,11 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         void Update(IBaseOrderEntity arg1);
         bool UseBasePriceListDocument { get; set; }
     }
-    public interface IOrganizationDetailsEditModel { }
+    public interface IOrganizationDetailsEditModel : IDisposable { }
     public interface IPastOrderModel { }
-    public interface IPastOrdersModel { }
+    public interface IPastOrdersModel : IDisposable { }
     public interface IPayOnWaiterModel : IDisposable { }
-    public interface IPermissionsModel { }
+    public interface IPermissionsModel : IDisposable { }
     public interface IPersonalInformationModel : IDisposable { }
     public interface IPhoneModel { }
     public interface IPreliminaryOrderDetailsModel : IDisposable { }
@@ -564,36 +588,41 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IReaderDeviceEditModel : IDisposable { }
     public interface IRecalculateCashDrawerModel : IDisposable { }
     public interface IRemovalTypeChooseModel { }
-    public interface IReportsModel { }
+    public interface IReportsModel : IDisposable { }
     public interface IReturnProductItem { }
     public interface IReturnProductsAdditionalOperationsModel : IDisposable { }
-    public interface IReturnProductsModel
+    public interface IReturnProductsModel : IDisposable
     {
         IMenuModel Menu { get; }
     }
     public interface ISearchResultItemModel : IDisposable { }
+    public interface ISelectedWriteoffTypeModel { }
     public interface ISettingsWizardModel : IDisposable { }
     public interface IShutdownScreenModel : IDisposable { }
-    public interface ISplitProductModel { }
+    public interface ISimpleAmountEditModel : IDisposable
+    {
+        IInputValueModel InputValue { get; }
+    }
+    public interface ISplitProductModel : IDisposable { }
     public interface IStatusBarModel : IDisposable
     {
         Brush TopBarPanelBrush { get; set; }
     }
-    public interface IStopListEditModel
+    public interface IStopListEditModel : IDisposable
     {
         IDynamicRegionModel DynamicRegion { get; }
     }
-    public interface IStopListProductAmountEditModel { }
-    public interface IStopListSettingsModel { }
-    public interface IStreetModel
+    public interface IStopListProductAmountEditModel : IDisposable { }
+    public interface IStopListSettingsModel : IDisposable { }
+    public interface IStreetModel : IDisposable
     {
         string Name { get; }
     }
     public interface IStringSearchModel : IDisposable { }
     public interface ISubstitutionCardModel : IDisposable { }
     public interface ITableModel { }
-    public interface ITechSupportModel { }
-    public interface ITimePayServiceTimeLimitEditModel
+    public interface ITechSupportModel : IDisposable { }
+    public interface ITimePayServiceTimeLimitEditModel : IDisposable
     {
         TimeSpan? Length { get; }
         bool Ok { get; }
@@ -611,7 +640,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         DateTime? DateValue { get; }
         decimal? DecimalValue { get; }
     }
-    public interface IVatInvoiceViewModel
+    public interface IVatInvoiceViewModel : IDisposable
     {
         int ChequeNumber { get; }
     }

@@ -7,13 +7,13 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders
 {
-    public interface IOrderEditFastFoodViewModel
+    public interface IOrderEditFastFoodViewModel : IDisposable
     {
         IMenuModel Menu { get; }
         IOrderModel Order { get; }
         IProductSearchModel ProductSearch { get; }
     }
-    public interface IOrderEditViewModel
+    public interface IOrderEditViewModel : IDisposable
     {
         IMenuModel Menu { get; }
         IOrderModel Order { get; }

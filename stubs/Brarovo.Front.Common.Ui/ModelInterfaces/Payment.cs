@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment
 {
-    public interface IEditClosedOrderPaymentsModel
+    public interface IEditClosedOrderPaymentsModel : IDisposable
     {
         IEnumerable<object> PaymentItems { get; }
     }

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
 {
-    public interface IEgaisMarkUnsealModel
+    public interface IEgaisMarkUnsealModel : IDisposable
     {
         IEnumerable<string> Codes { get; }
         IReadOnlyCollection<IProductModel> Filter { get; }
@@ -16,7 +16,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
     }
     public interface IProductModel { }
     public interface IProductPriceProvider { }
-    public interface IProductSearchModel { }
+    public interface IProductSearchModel : IDisposable { }
     public interface IProductSizeModel
     {
         IProductSize BaseSize { get; }

@@ -10,6 +10,9 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
     public interface IStringSearchModel<T1, T2>
     {
         void SelectIfMatched(ICity selectedCity);
+        void SelectIfMatched(IEgaisProductInfo initiallySelectedProduct);
+        void SelectIfMatched(IMarketingSource selectedSource);
+        void SelectIfMatched(IRegion initiallySelectedRegion);
     }
     public class LazyObject<T> { }
     public enum ProductSearchDialogResult

@@ -7,7 +7,7 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings.CustomReports
 {
-    public interface INumberReportSettingsPropertyEditModel
+    public interface INumberReportSettingsPropertyEditModel : IDisposable
     {
         IValueInputModel ValueInput { get; }
     }

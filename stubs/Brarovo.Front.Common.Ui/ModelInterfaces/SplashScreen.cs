@@ -9,7 +9,7 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen
 {
-    public interface IPaymentScreenModel
+    public interface IPaymentScreenModel : IDisposable
     {
         IReadOnlyDictionary<string, decimal> CurrencyRates { get; }
         bool IsPaymentEnabled { get; }

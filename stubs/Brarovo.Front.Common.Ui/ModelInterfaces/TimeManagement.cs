@@ -18,7 +18,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement
         SwitchRequest,
     }
     public class DeliveryDateTimeEditDialogResult { }
-    public interface IAttendanceEditModel { }
+    public interface IAttendanceEditModel : IDisposable { }
     public interface IAttendanceModel { }
     public interface IAttendancesTimeIntervalModel { }
     public interface IDateTimeEditModel
@@ -31,7 +31,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement
         string Title { get; set; }
     }
     public interface IEmployeeModel { }
-    public interface IOperationalDayWizardModel
+    public interface IOperationalDayWizardModel : IDisposable
     {
         ITimeIntervalModel TimeInterval { get; }
     }
@@ -40,7 +40,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement
         DateTime Begin { get; }
         DateTime End { get; }
     }
-    public interface ITimeSpanEditModel
+    public interface ITimeSpanEditModel : IDisposable
     {
         DateTime Time { get; }
     }

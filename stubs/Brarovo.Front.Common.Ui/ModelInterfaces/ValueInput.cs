@@ -6,21 +6,21 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput
 {
-    public interface IDigitStringValueInputModel
+    public interface IDigitStringValueInputModel : IDisposable
     {
         void SetValue(string defaultValue);
         string StringValue { get; }
     }
-    public interface IMagnetCardListenerModel { }
+    public interface IMagnetCardListenerModel : IDisposable { }
     public interface IMoneyNumpadStateModel
     {
         decimal? DecimalValue { get; }
     }
-    public interface IMoneyValueInputModel
+    public interface IMoneyValueInputModel : IDisposable
     {
         decimal? DecimalValue { get; }
     }
-    public interface INumberValueInputModel
+    public interface INumberValueInputModel : IDisposable
     {
         int DecimalValue { get; }
         int Precision { get; set; }
