@@ -24,7 +24,5 @@ namespace jalneLio.Service.Contracts.CommonGrpc.Data
         public DateTime ToDateTime() => new DateTime(Ticks, Kind);
 
         public static implicit operator GrpcDateTime(DateTime value) => new GrpcDateTime { Ticks = value.Ticks, Kind = value.Kind };
-
-        public static implicit operator GrpcDateTime(DateTime? value) => value.HasValue ? (GrpcDateTime)value.Value : null;
     }
 }
