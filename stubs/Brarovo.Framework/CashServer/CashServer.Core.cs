@@ -129,6 +129,7 @@ namespace Brarovo.CashServer.Services.Config
     {
         ICafeSessionSettings CafeSessionSettings { get; }
         string CountryPhoneCode { get; }
+        InputRequisitesType InputRequisitesType { get; }
     }
 
     public interface ICafeSessionSettings
@@ -140,8 +141,26 @@ namespace Brarovo.CashServer.Services.Config
         Brarovo.Data.PersonalDataProcessingSettings PersonalDataProcessingSettings { get; }
     }
 
+    public enum DeliveryInvoiceFormat
+    {
+        Roll,
+        A4,
+    }
+
+    public static class DeliveryInvoiceFormatExtensions
+    {
+        public static bool ShouldPrintA4DeliveryInvoice(this DeliveryInvoiceFormat format) => format == DeliveryInvoiceFormat.A4;
+    }
+
+    public enum InputRequisitesType
+    {
+        FILL_ON_ORGANIZATION_DETAILS,
+        FILL_ON_ORGANIZATION_AND_GUEST_DETAILS,
+    }
+
     public interface IDeliverySettings
     {
+        DeliveryInvoiceFormat DeliveryInvoiceFormat { get; }
         bool CreateDeliveryWithKitchenWorkload { get; }
         Guid DefaultCityId { get; }
     }

@@ -13,6 +13,7 @@ namespace Brarovo.CashServer.Services.Data.Orders
         bool IsFastFoodOrder();
         bool IsTableServiceOrder();
         IBaseOrderBuilder CreateBuilder();
+        void Save(LockInfo.ILockedObjectsToken token);
     }
 
     public class OrderCloseInfo
@@ -53,6 +54,20 @@ namespace Brarovo.CashServer.Services.Data.Orders
     public interface IProductOrderItem : ICookingOrderItem
     {
         IProduct Product { get; }
+    }
+
+    public class VatInvoiceParameters
+    {
+        public string DocumentNumber { get; set; }
+
+        public DateTime DocumentTime { get; set; }
+    }
+
+    public abstract class AbstractVatInvoiceItem
+    {
+        public string Name { get; set; }
+
+        public decimal Sum { get; set; }
     }
 
     public static class OrderStatusExtensions

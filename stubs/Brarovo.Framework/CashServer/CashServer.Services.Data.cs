@@ -118,6 +118,28 @@ namespace Brarovo.CashServer.Services.Data
         public Guid Id { get; set; }
 
         public string Name { get; set; }
+
+        public decimal Amount { get; set; }
+    }
+
+    /// <summary>A barcode printed on a container of a product, with the container it names.</summary>
+    public class BarcodeContainer
+    {
+        public string Barcode { get; set; }
+
+        public Container Container { get; set; }
+    }
+
+    public interface ICustomer : IEntity
+    {
+        string Name { get; }
+    }
+
+    public class CourierRouteList
+    {
+        public IUser Courier { get; set; }
+
+        public IReadOnlyList<IDeliveryOrder> Orders { get; set; }
     }
 
     public class DeliveryAdditionalPaymentData
@@ -403,9 +425,18 @@ namespace Brarovo.CashServer.Services.Data
         public bool ChangedByOtherTerminal { get; set; }
     }
 
-    public class AttendanceInfo
+    public class AlcoholAndProduct
     {
-        public IReadOnlyList<string> CashRegistersNamesWithOpenCafeSessions { get; set; } = new string[0];
+        public IEgaisProductInfo Alcohol { get; set; }
+
+        public IProduct Product { get; set; }
+    }
+
+    public class LockResult
+    {
+        public bool Valid { get; set; }
+
+        public string ErrorMessage { get; set; }
     }
 
     public class AutoAdditionSettings

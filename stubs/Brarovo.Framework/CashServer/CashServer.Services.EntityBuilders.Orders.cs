@@ -17,12 +17,13 @@ namespace Brarovo.CashServer.Services.EntityBuilders.Orders
         bool IsDeliveryOrBanquetOrder();
         bool IsFiscalizedBeforePayment();
         bool IsReserveOrder();
-        IBaseOrder ToBaseOrder();
+        IBaseOrderEntity ToBaseOrder();
+        bool? AddAutomaticPayments();
     }
 
     public interface IDeliveryOrderBuilder : IBaseOrderBuilder
     {
-        new IDeliveryOrder ToBaseOrder();
+        new IDeliveryOrderEntity ToBaseOrder();
     }
 
     public class OrderBraratroCard51Info

@@ -1,6 +1,7 @@
 // Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services,
 // the service factory the front-end reaches the cash server through, and the services with the members it calls.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading.Tasks;
@@ -36,7 +37,6 @@ namespace Brarovo.CashServer.Services
     public interface IServiceFactory
     {
         IApiExtensionsService ApiExtensions { get; }
-        IAttendancesVerificationService AttendancesVerification { get; }
         IAutoAdditionSettingsService AutoAdditionSettings { get; }
         IBackgroundImageService BackgroundImage { get; }
         IBraratroCard51Service BraratroCard51 { get; }
@@ -50,7 +50,7 @@ namespace Brarovo.CashServer.Services
         ICurrentUserService CurrentUser { get; }
         IDataFactory DataFactory { get; }
         IDeliveriesService Deliveries { get; }
-        IDocumentsService Documents { get; }
+        IDocumentService Documents { get; }
         IEgaisFrontDocumentsService EgaisFrontDocuments { get; }
         IEntitiesService FrontEntities { get; }
         IKeyLockProcessor KeyLockProcessor { get; }
@@ -60,7 +60,7 @@ namespace Brarovo.CashServer.Services
         IMainCashService MainCash { get; }
         IMainCashOrderPaymentService MainCashOrderPayment { get; }
         IMessagesService Messages { get; }
-        IOrdersService Orders { get; }
+        IOrderService Orders { get; }
         IPayInOutService PayInOut { get; }
         IPaymentService Payment { get; }
         IPaymentActionsService PaymentActions { get; }
@@ -74,19 +74,13 @@ namespace Brarovo.CashServer.Services
         IUsersService Users { get; }
         IVatInvoiceService VatInvoice { get; }
 
-        List<Pair<IProduct, IEgaisProductInfo>> GetAlcoholAndProductsByEMarks(IEnumerable<string> marks, bool searchInStopList, bool allowNotFound, bool withAlcohol);
+        List<AlcoholAndProduct> GetAlcoholAndProductsByEMarks(IEnumerable<string> marks, bool searchInStopList, bool allowNotFound, bool withAlcohol);
     }
 
     public interface IApiExtensionsService
     {
         IApiNotifications Notifications { get; }
         IReadOnlyList<KeyValuePair<string, PluginMenuButton>> PluginsMenuButtons { get; }
-    }
-
-    public interface IAttendancesVerificationService
-    {
-        AttendanceInfo Open(Guid cashRegisterId);
-        AttendanceInfo BeginClosing(Guid cashRegisterId);
     }
 
     public interface IAutoAdditionSettingsService
@@ -155,17 +149,17 @@ namespace Brarovo.CashServer.Services
         IEnumerable<IDeliveryOrderEntity> GetSplitDeliveryOrders(IDeliveryOrderEntity order);
     }
 
-    public interface IDocumentsService
+    public interface IDocumentService
     {
         IReadOnlyList<Permission> GetAllDocumentActionPermissions();
-        Guid GetPointOfDocumentCreationForLocalTerminal();
+        IRestaurantSection GetPointOfDocumentCreationForLocalTerminal();
     }
 
     public interface IEgaisFrontDocumentsService
     {
         Guid? CurrentInvoice { get; set; }
-        Pair<bool, IReadOnlyList<EgaisMarkConfirm>> GetEgaisDocumentById(Guid id, EgaisDocumentTypes documentType);
-        Pair<bool, string> Lock(EgaisMarkConfirm document);
+        Pair<bool, IEnumerable> GetEgaisDocumentById(Guid id, EgaisDocumentTypes documentType);
+        LockResult Lock(EgaisMarkConfirm document);
         void ReleaseLock(EgaisMarkConfirm document);
     }
 
@@ -214,7 +208,7 @@ namespace Brarovo.CashServer.Services
         void MarkRead();
     }
 
-    public interface IOrdersService
+    public interface IOrderService
     {
         bool CanEditOrderWithFiscalizationError(IBaseOrderEntity order);
         IBaseOrderEntity GetFirstOpenedProblemPaymentOrder(IEnumerable<Guid> cashRegisterIds, IEnumerable<IBaseOrderEntity> orders);
@@ -222,6 +216,7 @@ namespace Brarovo.CashServer.Services
         IReadOnlyCollection<OrderPaymentInfo> GetOrdersList(IBaseOrderBuilder order, IUser user, ICashRegister cashRegister, bool forPayment, ILockedObjectsToken token,
             string callerDeterminator = null, ICashRegister cashRegisterForReturnCheque = null);
         decimal GetResultSum(IBaseOrder order);
+        IRestaurantSection TryGetFastFoodSection();
         bool HasEditPermissions(IBaseOrder order, IUser user);
         bool NeedToSplitOrderBySettings(IGroup group);
         void PrintDelayedItems(IBaseOrderBuilder order, ILockedObjectsToken token, IEnumerable<Guid> itemIds = null);
@@ -236,7 +231,6 @@ namespace Brarovo.CashServer.Services
     public interface IPaymentService
     {
         IReadOnlyList<IPaymentType> GetAvailablePayments(IBaseOrder order, IReadOnlyDictionary<string, decimal> currencyRates);
-        IReadOnlyList<IPaymentType> GetConfigurablePaymentTypes();
     }
 
     public interface IPaymentActionsService
@@ -268,14 +262,23 @@ namespace Brarovo.CashServer.Services
         ServerUpgradeStatus ServerStatus { get; }
     }
 
+    /// <summary>Questions and messages the cash server puts to the user; the front-end implements it.</summary>
     public interface IUserInteractionService
     {
-        bool SendYesNoRequest(string caption, string question);
+        void ShowOk(string message, string title);
+        void SendErrorMessageAsync(string message);
+        void SendErrorMessage(string message);
+        void SendWarningMessage(string message, TimeSpan? autoCloseTimeout = null, string autoCloseReason = null);
+        bool SendTrueFalseRequest(string title, string description, string trueResponseTitle, string falseResponseTitle);
+        bool SendYesNoRequest(string title, string description, string yesResponseTitle = null, string noResponseTitle = null);
+        bool SendConfirmationWithTimeOut(string title, string description, string firstButtonText, string secondButtonText, string autoCloseReason,
+            TimeSpan? autoCloseTimeout, bool? defaultResult = false);
+        bool? SendConfirmRequest();
     }
 
     public interface IUsersService
     {
-        UserStartPage StartPage { get; }
+        UserStartPage StartPage { get; set; }
         IObservable<PersonalSessionsChange> PersonalSessionsChanged { get; }
         string AuthForKDSScreen(IUser user);
         bool HasPersonalSession(IUser user);
@@ -286,7 +289,7 @@ namespace Brarovo.CashServer.Services
     public interface IVatInvoiceService
     {
         bool IsEInvoiceEnabled { get; }
-        Pair<string, DateTime> GetDocumentNumberAndTime(int orderNumber, ICafeSession cafeSession, DateTime? documentTime);
+        Tuple<string, DateTime> GetDocumentNumberAndTime(int orderNumber, ICafeSession cafeSession, DateTime? documentTime);
     }
 
     public interface IReportCashChequeService

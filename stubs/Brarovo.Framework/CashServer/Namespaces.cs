@@ -119,3 +119,8 @@ namespace Brarovo.CashServer.Services.VatInvoice
 {
     internal static class NamespaceMarker { }
 }
+
+namespace Brarovo.CashServer.SqlServerCompact.Services
+{
+    internal static class NamespaceMarker { }
+}

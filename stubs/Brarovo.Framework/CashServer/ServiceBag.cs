@@ -2,13 +2,15 @@
 // library. Property setters store the value; getters return what was stored, else (and kept from then on) a new plain
 // object for an interface of this library, an empty array for a sequence, else the default. Methods return a new plain
 // object where they return an interface of this library, an empty array for a sequence, else the default; event
-// accessors and Dispose do nothing. The lock service is a working one (LocalLockService).
+// accessors and Dispose do nothing. The lock service is a working one (LocalLockService), and a service the host
+// registered (for example the front-end's IUserInteractionService) is taken from the host's container.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using Brarovo.Framework.Common.DependencyInjection;
 
 namespace Brarovo.CashServer.Services
 {
@@ -69,6 +71,8 @@ namespace Brarovo.CashServer.Services
         {
             if (type == typeof(void)) return null;
             if (Implementations.TryGetValue(type, out var implementation)) return implementation();
+            var registered = type.IsInterface ? RuntimeProxyContainer.Services?.GetService(type) : null;
+            if (registered != null) return registered;
             if (type.IsInterface && type.Assembly == typeof(ServiceBag).Assembly) return Create(type);
             if (type.IsValueType) return Activator.CreateInstance(type);
             if (type.IsGenericType && type.GetGenericArguments().Length == 1)

@@ -113,6 +113,8 @@ namespace Brarovo.Framework.Common
         public T Value => HasValue ? value : throw new InvalidOperationException("Maybe has no value.");
 
         public T GetValueOrDefault(T defaultValue = default(T)) => HasValue ? value : defaultValue;
+
+        public static implicit operator Maybe<T>(T value) => new Maybe<T>(value);
     }
 
     public struct Pair<T1, T2>

@@ -1,10 +1,5 @@
 // Stand-in for the product's shared framework library (Brarovo.Framework.*, Brarovo.Common.*): namespaces the front-end imports but takes no type from.
 
-namespace Brarovo.Common.Ui
-{
-    internal static class NamespaceMarker { }
-}
-
 namespace Brarovo.Common.Ui.Helpers
 {
     internal static class NamespaceMarker { }
@@ -41,11 +36,6 @@ namespace Brarovo.Framework.Attributes.Audit
 }
 
 namespace Brarovo.Framework.Audit
-{
-    internal static class NamespaceMarker { }
-}
-
-namespace Brarovo.Framework.Common.Barcodes
 {
     internal static class NamespaceMarker { }
 }
@@ -121,6 +111,11 @@ namespace Brarovo.Framework.Xml
 }
 
 namespace Brarovo.Interfaces.Log.UserActions
+{
+    internal static class NamespaceMarker { }
+}
+
+namespace Brarovo.Framework.Common.ObjectPaths
 {
     internal static class NamespaceMarker { }
 }

@@ -65,6 +65,12 @@ namespace Brarovo.Data
         SingleUser,
     }
 
+    /// <summary>Licence module ids of the front-end's features.</summary>
+    public enum Module
+    {
+        Docs = 2001,
+    }
+
     public enum UserType
     {
         None,
