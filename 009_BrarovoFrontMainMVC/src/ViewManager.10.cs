@@ -34,7 +34,6 @@ using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Extensions;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Localization.Resources;
-using Brarovo.Front.Main.Configs;
 using Brarovo.Front.Main.MVC.States;
 using Brarovo.Front.Views;
 using Brarovo.Interfaces.Log.UserActions;

@@ -32,8 +32,6 @@ using Brarovo.Front.Localization;
 using Brarovo.Front.Localization.Resx;
 using Brarovo.Front.Localization.Resources;
 using Brarovo.Front.Main.Data.Device;
-using Brarovo.Front.Main.Fiscalization;
-using Brarovo.Front.Main.Printing.PrintingDispatcher;
 using Brarovo.CashServer.Services.Extensions;
 using Brarovo.Front.Common.MvcFramework;
 

@@ -63,7 +63,6 @@ using Brarovo.Common;
 using Brarovo.CashServer.Services.Data.OrderItems;
 using Brarovo.CashServer.Services.FiscalDocumensts;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Fiscalization;
-using Brarovo.Front.Main.MVC.States.Fiscalization;
 using Brarovo.Data.Model;
 using Brarovo.Front.Common;
 using Brarovo.CashServer.Services.Search;

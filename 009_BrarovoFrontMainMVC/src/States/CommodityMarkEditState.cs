@@ -11,9 +11,6 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
-using Brarovo.Front.Main.MVC.Transports;
-using Brarovo.Front.Main.MVC.Transports.Commands;
-using Brarovo.Front.Main.MVC.Transports.Commands.RefreshApplicationData;
 using Brarovo.Front.Views;
 using Tuple = System.ValueTuple<
     Brarovo.CashServer.Services.Data.CommodityMarkState,

@@ -1,6 +1,5 @@
 using System;
 using Brarovo.Front.Common.Ui.MvcFramework;
-using Brarovo.Front.Main.MVC.Controllers.CommonEntities;
 using Brarovo.Front.Views.Settings;
 using Brarovo.CashServer.Services.Data.ReportSettings.CustomReports;
 

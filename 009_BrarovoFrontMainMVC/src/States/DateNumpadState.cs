@@ -2,7 +2,6 @@ using System;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
-using Brarovo.Front.Main.MVC.Controllers.CommonEntities;
 using Brarovo.Front.Views;
 
 namespace Brarovo.Front.Main.MVC.States

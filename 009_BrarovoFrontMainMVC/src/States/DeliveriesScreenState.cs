@@ -7,8 +7,6 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Hall.ObjectModel;
 using Brarovo.Front.Localization.Resources;
-using Brarovo.Front.Main.MVC.Controllers.CommonEntities;
-using Brarovo.Front.Main.MVC.Controllers.Parents;
 using Brarovo.Front.Views;
 using Brarovo.CashServer.Services.Extensions;
 

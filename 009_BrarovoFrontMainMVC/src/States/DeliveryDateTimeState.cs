@@ -2,7 +2,6 @@ using System;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
-using Brarovo.Front.Main.MVC.Controllers.CommonEntities;
 
 namespace Brarovo.Front.Main.MVC.States
 {

@@ -3,8 +3,6 @@ using Brarovo.Data;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Controllers.Interfaces.VoIP;
 using Brarovo.Front.Hall.Services;
-using Brarovo.Front.Main.MVC.Controllers.CommonEntities;
-using Brarovo.Front.Main.MVC.Controllers.Parents;
 using Brarovo.Front.Views;
 using Brarovo.CashServer.Services.Data.LockInfo;
 

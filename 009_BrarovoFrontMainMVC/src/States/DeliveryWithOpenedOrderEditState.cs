@@ -5,7 +5,6 @@ using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Controllers.Interfaces;
-using Brarovo.Front.Main.MVC.Controllers.CommonEntities;
 using Brarovo.Front.Views;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.Deliveries;

@@ -3,7 +3,6 @@ using Brarovo.Front.Common.Ui;
 using Brarovo.Front.Common.Ui.AttachedServices;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput;
-using Brarovo.Front.Main.MVC.Controllers.CommonEntities;
 using Brarovo.Front.Views;
 
 namespace Brarovo.Front.Main.MVC.States
