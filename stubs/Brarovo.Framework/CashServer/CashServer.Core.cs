@@ -134,6 +134,16 @@ namespace Brarovo.CashServer.Services.Config
 
     public interface ICafeSessionSettings
     {
+        bool ConfirmEmployeeAttendancesOnSessionOpening { get; }
+        bool ConfirmEmployeeAttendancesOnSessionClosing { get; }
+        CafeSessionOpenPayInSetup PayInOnSessionOpen { get; }
+    }
+
+    public enum CafeSessionOpenPayInSetup
+    {
+        NONE,
+        ASK,
+        AUTO,
     }
 
     public interface ICorporatedProps
@@ -187,6 +197,15 @@ namespace Brarovo.CashServer.Services.Config
 
     public interface IEgaisSettings
     {
+        IReadOnlyList<EgaisOrganizationSettings> Settings { get; }
+    }
+
+    /// <summary>The state alcohol system account of one organization of the department.</summary>
+    public class EgaisOrganizationSettings
+    {
+        public string FsRarId { get; set; }
+
+        public string UtmUrl { get; set; }
     }
 
     public class CardReaderConfig
@@ -272,5 +291,7 @@ namespace Brarovo.CashServer.Data
         public string CompanyName { get; set; }
 
         public string LegalName { get; set; }
+
+        public Brarovo.Data.PersonalDataProcessingSettings PersonalDataProcessingSettings { get; set; } = new Brarovo.Data.PersonalDataProcessingSettings();
     }
 }

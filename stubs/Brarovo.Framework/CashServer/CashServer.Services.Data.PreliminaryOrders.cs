@@ -1,9 +1,8 @@
-// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.PreliminaryOrders, only the members the front-end calls.
-using System;
-
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Data.PreliminaryOrders.
 namespace Brarovo.CashServer.Services.Data.PreliminaryOrders
 {
-    public interface IPreliminaryOrder
+    public interface IPreliminaryOrder : IEntity
     {
+        bool Deleted { get; }
     }
 }

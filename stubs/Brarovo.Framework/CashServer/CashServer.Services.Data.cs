@@ -27,9 +27,9 @@ namespace Brarovo.CashServer.Services.Data
 
     public enum CommodityMarkState
     {
-        None,
-        Scanned,
-        Verified,
+        NotSet,
+        Marked,
+        IntermediateMark,
     }
 
     public enum CourierSettlementType
@@ -53,12 +53,20 @@ namespace Brarovo.CashServer.Services.Data
         Italy,
     }
 
-    public enum OfdVersion
+    /// <summary>A version of the fiscal data format a cash register can use.</summary>
+    public sealed class OfdVersion
     {
-        Ffd100,
-        Ffd105,
-        Ffd11,
-        Ffd12,
+        public OfdVersion(string version, string caption)
+        {
+            Version = version;
+            Caption = caption;
+        }
+
+        public string Version { get; }
+
+        public string Caption { get; }
+
+        public override string ToString() => Caption;
     }
 
     public enum RestaurantPrintOption
@@ -250,6 +258,7 @@ namespace Brarovo.CashServer.Services.Data
         OrderStatus Status { get; }
         Guid CashRegisterIdPrepayFailed { get; }
         Guid CashRegisterIdPaymentFailed { get; }
+        string TabName { get; }
         bool NeedToContinuePaymentAfterFailOnCashRegister();
         IReadOnlyList<ICookingOrderItem> Items { get; }
     }
@@ -319,6 +328,7 @@ namespace Brarovo.CashServer.Services.Data
         void ClearText();
         void ClearTextDelayed();
         void ShowLoginViewText();
+        void ShowTotalSum(decimal total);
     }
 
     public interface ILocalTerminal : IEntity

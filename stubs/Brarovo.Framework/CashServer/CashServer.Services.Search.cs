@@ -1,18 +1,11 @@
-// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Search, only the members the front-end calls.
-using System;
+// Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespace Brarovo.CashServer.Services.Search.
+using Brarovo.CashServer.Services.Data;
 
 namespace Brarovo.CashServer.Services.Search
 {
-    public class Address
+    public interface IAddress : IEntity
     {
-    }
-
-    public class AddressSearchModel
-    {
-    }
-
-    public interface IAddress
-    {
+        string Line1 { get; }
     }
 
     public enum SearchCustomersType
@@ -23,5 +16,6 @@ namespace Brarovo.CashServer.Services.Search
         NoCustomers,
         Organizations,
         Product,
+        ReplaceNothing,
     }
 }

@@ -131,6 +131,7 @@ namespace Brarovo.CashServer.Services
         T Get<T>(Guid id) where T : class;
         T TryGet<T>(Guid id) where T : class;
         IReadOnlyList<T> GetAll<T>() where T : class;
+        IReadOnlyList<T> TryGetByIds<T>(IEnumerable<Guid> ids) where T : class;
         IReadOnlyList<T> GetAllNotDeleted<T>(Func<T, bool> filter = null) where T : class;
     }
 
@@ -323,7 +324,12 @@ namespace Brarovo.CashServer.Services.Licensing
 
     public class InsufficientLicenseException : Exception
     {
-        public InsufficientLicenseException(string message) : base(message) { }
+        public InsufficientLicenseException(string rejectMessage) : base(rejectMessage)
+        {
+            RejectMessage = rejectMessage;
+        }
+
+        public string RejectMessage { get; }
     }
 }
 

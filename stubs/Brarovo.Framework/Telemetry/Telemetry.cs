@@ -136,6 +136,10 @@ namespace Brarovo.Telemetry
             activity.Dispose();
         }
 
+        public Dictionary<string, string> Tags { get; } = new Dictionary<string, string>();
+
+        public void SetTag(string name, string value) => Tags[name] = value;
+
         public void RecordException(Exception exception) => Exception = exception;
 
         public void Dispose()
