@@ -12,13 +12,21 @@ namespace Brarovo.Front.Controllers.Core
 
         public static IControllerFactory Controllers
         {
-            get { return controllers ?? (controllers = PropertyBag.Create<IControllerFactory>()); }
+            get { return controllers ?? (controllers = PropertyBag.Create<IControllerFactory>(new ControllerFactoryMethods())); }
         }
     }
 }
 
 namespace Brarovo.Front.Controllers
 {
+    /// <summary>The controller factory's methods whose callers need the controller class itself.</summary>
+    internal sealed class ControllerFactoryMethods
+    {
+        public CurrentOrders.CurrentClosedOrdersController GetCurrentClosedOrders(
+            Common.Ui.MvcFramework.ModelInterfaces.CurrentOrders.ICurrentClosedOrdersModel model)
+            => new CurrentOrders.CurrentClosedOrdersController(model);
+    }
+
     public static class ControllerServiceCollectionExtensions
     {
         public static IServiceCollection RegisterControllerFactory(this IServiceCollection services)

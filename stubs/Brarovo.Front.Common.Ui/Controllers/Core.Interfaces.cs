@@ -7,6 +7,7 @@ using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.CashServer.Services.Data.PriceList;
 using Brarovo.CashServer.Services.Search;
 using Brarovo.Framework.Common.CardProcessor;
+using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51;
@@ -50,9 +51,6 @@ using System.Windows.Controls.Primitives;
 
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
-    public class ChooserSearchResult<T> { }
-    public class Either<T1, T2> { }
-    public class ErrorReportFormController { }
     public enum ForceCloseCafeSessionMode
     {
         CloseEmployeeAttendances,
@@ -77,7 +75,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetBarcodeEdit(IBarcodeModel model, IInputObservable inputEvents);
         IDisposable GetBarcodeMessageBox(IBarcodeMessageBoxModel barcodeModel, IInputObservable inputEvents, IPopup popup);
         IDisposable GetBarcodeProductSearch(IProductTreeFilter filter);
-        IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> filter, BarcodeProductSearchScope egaisDocumentEdit);
+        IDisposable GetBarcodeProductSearch(IProductTreeFilter filter, BarcodeProductSearchScope scope);
         IDisposable GetBraratroCard51Auth(IBraratroCard51AuthModel model, IPopup popup, IInputObservable inputEvents);
         IDisposable GetBraratroCard51AuthByPhoto(IBraratroCard51AuthByPhotoModel model, IPopup popup);
         IDisposable GetBraratroCard51Payment(IBraratroCard51PaymentModel model, IPopup popup);

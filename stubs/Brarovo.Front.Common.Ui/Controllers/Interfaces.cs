@@ -1,5 +1,6 @@
 // Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
 using Brarovo.CashServer.Services.Data.LockInfo;
+using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;

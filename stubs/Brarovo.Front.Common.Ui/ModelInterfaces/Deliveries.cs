@@ -1,6 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data.Deliveries;
+using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
@@ -9,10 +10,6 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
 {
-    public class CourierSearchModel
-    {
-        public string SearchDetailedInfo { get; set; }
-    }
     public interface ICourier { }
     public interface IDeliveryModel : IDisposable
     {

@@ -1,6 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data.LockInfo;
+using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation

@@ -15,6 +15,7 @@ using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Data;
 using Brarovo.Framework.Common.CardProcessor;
 using Brarovo.Front.Common.MessageBox;
+using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
@@ -98,7 +99,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
         bool IsTabsByWaiterActive { get; set; }
     }
-    public interface IAmountEditModel
+    public interface IAmountEditModel : IDisposable
     {
         IInputValueModel InputValue { get; }
         bool PrintBarcodeLabelRequired { get; }
@@ -266,13 +267,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         bool IsServerAvailable { get; }
     }
-    public interface IExtendedNumericInputModel : IDisposable { }
     public interface IExternalCompanySearchModel : IDisposable { }
     public interface IFutureDeliveriesModel : IDisposable
     {
         bool IsHasNewFutureOrdersItems { get; set; }
     }
-    public interface IGenericNumpadModel
+    public interface IGenericNumpadModel : IDisposable
     {
         IAmountSelectedModel AmountSelected { get; }
         INumberValueInputModel NumberValueInput { get; }
@@ -293,7 +293,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IHardwarePrinterEditModel : IDisposable { }
     public interface IHardwareScalesEditModel : IDisposable { }
     public interface IHardwareVirtualCashRegisterEditModel : IDisposable { }
-    public interface IInputValueModel { }
+    public interface IInputValueModel
+    {
+        decimal? DecimalValue { get; }
+        decimal FractionalMaxValue { get; set; }
+        NumberValueInputModelMode Mode { get; set; }
+    }
     public interface IInventoryAmountEditModel : IDisposable { }
     public interface IItemsModel
     {
@@ -400,8 +405,9 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         DateTime GetDateNumpadEdit(DateTime selectedDate, string title, string okBtnText, string cancelBtnText);
         DateTime GetDateTimeEdit(DateTime selectedDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate);
-        DateTime GetDateTimeEdit(DateTime time, string deliveryDateTimeSwitchToIntervals, DateTime minDate);
+        IDateTimeEditModel GetDateTimeEdit(DateTime time, DateTime minDate, string errMsg);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate, DateTime maxDate, string okBtnText, string cancelBtnText);
+        IDeliveryIntervalsDateTimeEditModel GetDeliveryIntervalsDateTimeEdit(DateTime time, DateTime minDate, Either<IDeliveryModel, bool> arg3);
         IDeliveryOrderTypeChooserModel GetDeliveryOrderTypeChooser(IOrderType[] availableOrderTypes, IOrderType[] preSelectedOrderTypes);
         IDeliveryProblemDataEditModel GetDeliveryProblemDataEdit(bool hasProblem, string problemComment, string rideStatusProblemComment);
         IDeliveryWithClosedOrderModel GetDeliveryWithClosedOrder(IDeliveryModel model, bool allowReturn);
@@ -488,8 +494,9 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IReportsModel GetReports(List<IReport> reports, IReport selectedReport, ICashRegister cashRegister);
         IReturnProductsModel GetReturnProducts(ICashRegister cashRegister, IClosedOrderBaseModel order, bool isBuyChequeMode);
         IReturnProductsAdditionalOperationsModel GetReturnProductsAdditionalOperations(IReturnProductsModel returnProductsModel);
-        ISectionModel GetSection(Guid arg1);
+        ISectionModel GetSection(IRestaurantSection arg1);
         IServerConnectionSettingsModel GetServerConnectionSettings(string serverUrl, string userName, string userPassword, string code, string errorMessage);
+        ISettingsWizardModel GetSettingsWizard(List<ISettingsStepState> steps, bool canCancelSettings);
         IShutdownScreenModel GetShutdownScreen();
         ISimpleAmountEditModel GetSimpleAmountEdit(string title, string name, IMeasuringUnit measuringUnit, decimal initialAmount, decimal minAmount, decimal maxAmount, bool integralValuesOnly, string hint);
         ISplitProductModel GetSplitProduct(decimal productAmount, int guestCount, bool displayGuests, bool fractionAmountForbidden);
@@ -529,7 +536,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         bool IsTimePayService { get; }
     }
-    public interface IOrderItemProductCommentEditModel { }
+    public interface IOrderItemProductCommentEditModel : IDisposable { }
     public interface IOrderItemProductModel
     {
         ICommentModel Comment { get; }
@@ -655,6 +662,5 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IWaiterModel { }
     public interface IWaiterSelectedSlotGroupOrdersModel : IDisposable { }
     public interface IWriteoffTypeChooseModel { }
-    public class StringInputResult { }
     public class TableModelsList { }
 }

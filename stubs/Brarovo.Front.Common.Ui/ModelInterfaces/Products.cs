@@ -1,6 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data;
+using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
@@ -8,18 +9,23 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
 {
+    public interface IBaseProductModel { }
     public interface IEgaisMarkUnsealModel : IDisposable
     {
         IEnumerable<string> Codes { get; }
         IReadOnlyCollection<IProductModel> Filter { get; }
         bool HasCodes { get; }
     }
-    public interface IProductModel { }
+    public interface IProductModel
+    {
+        IBaseProductModel BaseProduct { get; }
+        string LocalizedName { get; }
+        string Name { get; }
+    }
     public interface IProductPriceProvider { }
     public interface IProductSearchModel : IDisposable { }
     public interface IProductSizeModel
     {
         IProductSize BaseSize { get; }
     }
-    public class ProductSearchResult { }
 }

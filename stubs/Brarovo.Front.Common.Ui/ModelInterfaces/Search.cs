@@ -1,11 +1,11 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data;
+using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
 {
-    public class ChooserStringSearchModel<T> { }
     public interface ICardDiscountType { }
     public interface IStringSearchModel<T1, T2>
     {
@@ -14,7 +14,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
         void SelectIfMatched(IMarketingSource selectedSource);
         void SelectIfMatched(IRegion initiallySelectedRegion);
     }
-    public class LazyObject<T> { }
     public enum ProductSearchDialogResult
     {
         Advanced,
@@ -29,6 +28,4 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
         IgnoreCase,
         StartsWith,
     }
-    public class SearchAlgorithm<T> { }
-    public class StringSearchModel<T> { }
 }

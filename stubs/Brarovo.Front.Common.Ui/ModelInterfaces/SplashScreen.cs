@@ -1,7 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
-using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.Orders;
+using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
@@ -19,10 +19,5 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen
     public class OrderEntryInfo
     {
         public string Name { get; set; }
-    }
-    public class PaymentScreenContext
-    {
-        public ICashRegister CashRegister { get; set; }
-        public ChequeAdditionalInfo ChequeAdditionalInfo { get; set; }
     }
 }

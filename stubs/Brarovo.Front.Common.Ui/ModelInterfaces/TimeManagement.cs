@@ -1,23 +1,18 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement
 {
-    public class DateTimeEditDialogResult
-    {
-        public DateTime? Date { get; set; }
-        public DateTimeEditDialogResultType DialogResult { get; set; }
-    }
     public enum DateTimeEditDialogResultType
     {
         Cancel,
         Ok,
         SwitchRequest,
     }
-    public class DeliveryDateTimeEditDialogResult { }
     public interface IAttendanceEditModel : IDisposable { }
     public interface IAttendanceModel { }
     public interface IAttendancesTimeIntervalModel { }
