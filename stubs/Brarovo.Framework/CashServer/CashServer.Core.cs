@@ -83,9 +83,9 @@ namespace Brarovo.CashServer.Services.Config
         ReaderDevicesConfig ReaderDevicesConfig { get; }
         IRestaurantDepartment RestarauntDepartment { get; }
         CashServerRoutine Routine { get; }
-        bool ShowProductSearchView { get; }
-        bool UseAdvancedProductSearchDialog { get; }
-        bool UseDeliveryIntervalsDateTimeDialog { get; }
+        bool ShowProductSearchView { get; set; }
+        bool UseAdvancedProductSearchDialog { get; set; }
+        bool UseDeliveryIntervalsDateTimeDialog { get; set; }
     }
 
     /// <summary>Telemetry settings the server sends; unknown until the server has answered.</summary>

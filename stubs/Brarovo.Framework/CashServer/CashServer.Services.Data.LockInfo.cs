@@ -175,10 +175,10 @@ namespace Brarovo.CashServer.Services
             lock (held) return held.Keys.ToDictionary(id => id, id => 1);
         }
 
-        public IReadOnlyDictionary<Guid, IReadOnlyList<Guid>> GetCurrentLockGroups()
+        public Guid[][] GetCurrentLockGroups()
         {
             lock (held)
-                return held.GroupBy(p => p.Value).ToDictionary(g => g.First().Key, g => (IReadOnlyList<Guid>)g.Select(p => p.Key).ToList());
+                return held.GroupBy(p => p.Value).Select(g => g.Select(p => p.Key).ToArray()).ToArray();
         }
 
         private sealed class LockHolder : ILockHolder

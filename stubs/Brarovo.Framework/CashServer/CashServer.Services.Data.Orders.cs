@@ -58,9 +58,27 @@ namespace Brarovo.CashServer.Services.Data.Orders
 
     public class VatInvoiceParameters
     {
-        public string DocumentNumber { get; set; }
+        public VatInvoiceParameters(IBaseOrder order, Guid customerId, string chequeNumber, string documentNumber, DateTime documentTime, bool isOriginal)
+        {
+            Order = order;
+            CustomerId = customerId;
+            ChequeNumber = chequeNumber;
+            DocumentNumber = documentNumber;
+            DocumentTime = documentTime;
+            IsOriginal = isOriginal;
+        }
 
-        public DateTime DocumentTime { get; set; }
+        public IBaseOrder Order { get; }
+
+        public Guid CustomerId { get; }
+
+        public string ChequeNumber { get; }
+
+        public string DocumentNumber { get; }
+
+        public DateTime DocumentTime { get; }
+
+        public bool IsOriginal { get; }
     }
 
     public abstract class AbstractVatInvoiceItem

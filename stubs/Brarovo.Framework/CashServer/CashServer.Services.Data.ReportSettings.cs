@@ -55,7 +55,8 @@ namespace Brarovo.CashServer.Services.Data.ReportSettings
         public static IEnumerable<PrintItem> GetDeliveryStickerPrintItems(IDeliveryOrder order, IReadOnlyCollection<ICookingOrderItem> items,
             IReadOnlyCollection<Pair<ICookingOrderItem, IChoiceBindingEntry>> modifiers, CustomReportTemplate template) => new PrintItem[0];
 
-        public static IEnumerable<PrintItem> GetDeliveryStickerForRegularOrderPrintItems(IBaseOrder order, IReadOnlyCollection<ICookingOrderItem> items,
+        /// <summary>The order comes as the screen holds it (its model), so any order representation is taken.</summary>
+        public static IEnumerable<PrintItem> GetDeliveryStickerForRegularOrderPrintItems<TOrder>(TOrder order, IReadOnlyCollection<ICookingOrderItem> items,
             IReadOnlyCollection<Pair<ICookingOrderItem, IChoiceBindingEntry>> modifiers, CustomReportTemplate template, int stickerNumber, int stickerCount) => new PrintItem[0];
 
         public static PrintItem GetCookingCompleteStickerPrintItems(IKitchenOrder kitchenOrder, IKitchenOrderCookingItem item, IKitchenOrderModifierItem modifier,

@@ -114,11 +114,21 @@ namespace Brarovo.CashServer.Services.Data
 
     public class ChequeAdditionalInfo
     {
-        public bool NeedReceipt { get; set; }
+        public ChequeAdditionalInfo(bool needReceipt, string phone, string email, string retailAddress)
+        {
+            NeedReceipt = needReceipt;
+            Phone = phone;
+            Email = email;
+            RetailAddress = retailAddress;
+        }
 
-        public string Phone { get; set; }
+        public bool NeedReceipt { get; }
 
-        public string Email { get; set; }
+        public string Phone { get; }
+
+        public string Email { get; }
+
+        public string RetailAddress { get; }
     }
 
     public class Container
@@ -232,6 +242,7 @@ namespace Brarovo.CashServer.Services.Data
         bool Deleted { get; }
         bool IsEmployee { get; }
         bool Allowed(Permission permission);
+        bool Allowed(PermissionsCheckMode checkMode, IEnumerable<Permission> permissions);
         bool AllowedAny(params Permission[] permissions);
         bool AllowedAny(IEnumerable<Permission> permissions);
         IEnumerable<IRole> GetActiveRoles();
@@ -348,11 +359,6 @@ namespace Brarovo.CashServer.Services.Data
     }
 
     public interface IClientPriceCategory : IEntity
-    {
-        string Name { get; }
-    }
-
-    public interface IPriceCategory : IEntity
     {
         string Name { get; }
     }

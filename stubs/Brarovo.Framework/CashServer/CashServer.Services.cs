@@ -109,6 +109,7 @@ namespace Brarovo.CashServer.Services
     {
         bool IsAllCafeSessionsClosed { get; }
         bool IsAllCafeSessionsOpen { get; }
+        ICafeSession this[ICashRegister cashRegister] { get; }
         string GetCafeSessionInfo(IReadOnlyList<string> cashRegistersNames);
         IReadOnlyList<ICafeSession> GetNotClosedSessions();
         bool HasAnyOrderOnProcessing();
@@ -159,7 +160,8 @@ namespace Brarovo.CashServer.Services
     public interface IEgaisFrontDocumentsService
     {
         Guid? CurrentInvoice { get; set; }
-        Pair<bool, IEnumerable> GetEgaisDocumentById(Guid id, EgaisDocumentTypes documentType);
+        /// <summary>The documents of the alcohol system with that id: the invoice and its confirmation, if any.</summary>
+        IEnumerable GetEgaisDocumentById(Guid id, EgaisDocumentTypes documentType);
         LockResult Lock(EgaisMarkConfirm document);
         void ReleaseLock(EgaisMarkConfirm document);
     }
@@ -188,7 +190,7 @@ namespace Brarovo.CashServer.Services
     public interface ILockServiceDebugInfoProvider
     {
         IReadOnlyDictionary<Guid, int> GetCurrentLocksCounts();
-        IReadOnlyDictionary<Guid, IReadOnlyList<Guid>> GetCurrentLockGroups();
+        Guid[][] GetCurrentLockGroups();
     }
 
     public interface IMainCashService
@@ -250,7 +252,7 @@ namespace Brarovo.CashServer.Services
 
     public interface IPriceListService
     {
-        decimal GetPrice(IProduct product, IProductSize productSize, IPriceCategory priceCategory, Guid? priceListDocumentId);
+        decimal GetPrice(IProduct product, IProductSize productSize, IClientPriceCategory priceCategory, Guid? priceListDocumentId);
     }
 
     public interface IRmsConnectionService

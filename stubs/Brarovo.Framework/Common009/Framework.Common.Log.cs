@@ -8,50 +8,54 @@ using log4net.Core;
 
 namespace Brarovo.Framework.Common.Log
 {
-    /// <summary>
-    /// Collects what is written to <see cref="Trace"/> while logging is not configured yet and writes it to the log
-    /// afterwards.
-    /// </summary>
-    public sealed class RedirectingTraceListner : TraceListener
+    public static class Log
     {
-        private readonly List<string> lines = new List<string>();
-        private string partialLine = string.Empty;
-
-        public static void WithDeferredOutputToLog(Action action, Func<ILog> getLog)
+        /// <summary>
+        /// Collects what is written to <see cref="Trace"/> while logging is not configured yet and writes it to the log
+        /// afterwards.
+        /// </summary>
+        public sealed class RedirectingTraceListner : TraceListener
         {
-            var listener = new RedirectingTraceListner();
-            Trace.Listeners.Add(listener);
-            try
+            private readonly List<string> lines = new List<string>();
+            private string partialLine = string.Empty;
+
+            public static void WithDeferredOutputToLog(Action action, Func<ILog> getLog)
             {
-                action();
-            }
-            finally
-            {
-                Trace.Listeners.Remove(listener);
-                var log = getLog();
-                lock (listener.lines)
+                var listener = new RedirectingTraceListner();
+                Trace.Listeners.Add(listener);
+                try
                 {
-                    if (listener.partialLine.Length > 0)
-                        listener.lines.Add(listener.partialLine);
-                    foreach (var line in listener.lines)
-                        log.Info(line);
+                    action();
+                }
+                finally
+                {
+                    Trace.Listeners.Remove(listener);
+                    var log = getLog();
+                    lock (listener.lines)
+                    {
+                        if (listener.partialLine.Length > 0)
+                            listener.lines.Add(listener.partialLine);
+                        foreach (var line in listener.lines)
+                            log.Info(line);
+                    }
+                }
+            }
+
+            public override void Write(string message)
+            {
+                lock (lines) partialLine += message;
+            }
+
+            public override void WriteLine(string message)
+            {
+                lock (lines)
+                {
+                    lines.Add(partialLine + message);
+                    partialLine = string.Empty;
                 }
             }
         }
 
-        public override void Write(string message)
-        {
-            lock (lines) partialLine += message;
-        }
-
-        public override void WriteLine(string message)
-        {
-            lock (lines)
-            {
-                lines.Add(partialLine + message);
-                partialLine = string.Empty;
-            }
-        }
     }
 
     public static class LogExtensions

@@ -8,6 +8,10 @@ namespace Brarovo.Framework.Common.Search
     {
         private readonly Dictionary<string, string> matches;
 
+        public SearchMatches(T obj) : this(obj, new Dictionary<string, string>())
+        {
+        }
+
         public SearchMatches(T obj, IDictionary<string, string> matches)
         {
             Object = obj;

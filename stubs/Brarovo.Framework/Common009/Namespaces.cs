@@ -65,11 +65,6 @@ namespace Brarovo.Framework.Common.Objects.Data
     internal static class NamespaceMarker { }
 }
 
-namespace Brarovo.Framework.Common.Phone
-{
-    internal static class NamespaceMarker { }
-}
-
 namespace Brarovo.Framework.Config
 {
     internal static class NamespaceMarker { }
