@@ -60,6 +60,12 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     }
     public interface IControllerFactory : IDisposable
     {
+        IKeyboardController GetChooser<T>(IPopup popup, IChooserModel<T> model);
+        IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> products, BarcodeProductSearchScope scope);
+        IUpdatableSearchController GetAsyncExternalAddressSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup);
+        IUpdatableSearchController GetAsyncStringSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup, SearchCustomersType searchCustomersType);
+        IUpdatableSearchController GetSyncStringSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup);
+        IDisposable GetSearchDefaultButton<T, TModel>(IPopup popup, IStringSearchModel<T, TModel> model);
         ICookedProductsController CookedProducts { get; }
         ICookingTimeModeNotificationsController CookingTimeModeNotifications { get; }
         IKeyboardController GetAdditionalOperations(IAdditionalOperationsModel model);
@@ -87,7 +93,6 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetCardDiscountTypeSearchCustomButton(IPopup loopItemControl, IStringSearchModel<ICardDiscountType, StringSearchModel<ICardDiscountType>> model);
         IDisposable GetCashDrawerCheck(ICashRegister cashRegister, IPopup popup);
         IDisposable GetCashRegisterEdit(IHardwareCashRegisterEditModel cashRegisterEditModel, IPopup popup);
-        IKeyboardController GetChooser(IPopup popup, IChooserModel<IProductSizeModel> options);
         IDisposable GetCitiesSearchCustomButton(IPopup popup, IStringSearchModel<ICity, StringSearchModel<ICity>> model);
         IDisposable GetClientCardInput(IClientCardInputModel clientCardInputModel, IPopup popup);
         ICafeSessionController GetCloseCafeSession(ICloseCafeSessionModel closeCafeSessionModel, ForceCloseCafeSessionMode forceCloseCafeSessionMode, bool arg3);
@@ -129,7 +134,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetDeliveryDateTimeEdit(IDeliveryIntervalsDateTimeEditModel model, IPopup popup);
         IDeliveryEditController GetDeliveryEdit(IDeliveryModel model, ILockedObjectsToken lockedObjectsToken);
         IDisposable GetDeliveryOperations();
-        IDisposable GetDeliveryOrderEdit(IMenuModel menu, IDeliveryModel model, IProductSearchModel productSearch, ILockedObjectsToken lockedObjectsToken, IInputObservable inputEvents);
+        IKeyboardController GetDeliveryOrderEdit(IMenuModel menu, IDeliveryModel model, IProductSearchModel productSearch, ILockedObjectsToken lockedObjectsToken, IInputObservable inputEvents);
         IDisposable GetDeliveryOrderTypeChooser(IDeliveryOrderTypeChooserModel model);
         IDisposable GetDiscountsPopup(IDiscountsEditModel model, IInputObservable inputEvents, IPopup popup, ILockedObjectsToken lockedObjectsToken);
         IDisposable GetDocumentEdit(IDocumentEditModel editModel, IInputObservable inputEvents, ILockedObjectsToken lockedObjectsToken);
@@ -232,6 +237,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetReturnProductsAdditionalOperations(IPopup popup, IReturnProductsAdditionalOperationsModel additionalOperationsModel);
         IDisposable GetScalesEdit(IHardwareScalesEditModel scalesEditModel, IPopup popup);
         IDisposable GetServerConnectionSettingsEdit(IServerConnectionSettingsModel settingsModel, IPopup popup);
+        IDisposable GetSettingsWizard(ISettingsWizardModel model);
         IDisposable GetShutdownScreen(IShutdownScreenModel model);
         IDisposable GetSplitProduct();
         IDisposable GetStopListEditController(IInputObservable inputEvents);

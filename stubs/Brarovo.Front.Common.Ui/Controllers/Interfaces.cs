@@ -77,7 +77,10 @@ namespace Brarovo.Front.Controllers.Interfaces
         void Reset();
     }
     public interface ITapiAllowedScreenState { }
-    public interface IUpdatableSearchController { }
+    public interface IUpdatableSearchController : IDisposable
+    {
+        void Init();
+    }
     public interface IUserPersonalPageController : IKeyboardController
     {
         void InitialLoadData();

@@ -5,5 +5,5 @@ using System;
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware
 {
     public class CashDrawerHolder { }
-    public interface IManageCashDrawersModel { }
+    public interface IManageCashDrawersModel : IDisposable { }
 }

@@ -28,6 +28,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegisters;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Keyboard;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Kitchen;
@@ -49,12 +50,16 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
 {
-    public class CreateNewStreetModel { }
+    public class CreateNewStreetModel
+    {
+        public string Name { get; set; }
+    }
     public interface IActiveSessionModel : IDisposable
     {
         IUser CurrentUser { get; }
@@ -104,18 +109,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IInputValueModel InputValue { get; }
         bool PrintBarcodeLabelRequired { get; }
     }
-    public interface IAmountSelectedModel { }
-    public interface IBarcodeMessageBoxModel
-    {
-        (BarcodeMessageBoxVariants WithoutBarcode, string) DefaultResult { get; set; }
-        string LeftButtonContent { get; set; }
-        (BarcodeMessageBoxVariants WithoutBarcode, string) LeftButtonResult { get; set; }
-        string Message { get; set; }
-        (BarcodeMessageBoxVariants WithoutBarcode, string) MiddleButtonResult { get; }
-        string RightButtonContent { get; set; }
-        (BarcodeMessageBoxVariants Cancel, string) RightButtonResult { get; set; }
-        string Title { get; set; }
-    }
+    public interface IBarcodeMessageBoxModel : IMessageBoxModel<(BarcodeMessageBoxVariants, string)> { }
     public interface IBarcodeModel : IDisposable
     {
         IMenuModel Menu { get; }
@@ -146,6 +140,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool NeedReceipt { get; }
         bool NeedSMS { get; }
         IPhoneModel Phone { get; }
+        string RetailAddress { get; }
     }
     public interface IChooserModel : IDisposable { }
     public interface ICloseTimeModel
@@ -274,7 +269,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IGenericNumpadModel : IDisposable
     {
-        IAmountSelectedModel AmountSelected { get; }
+        int? AmountSelected { get; }
         INumberValueInputModel NumberValueInput { get; }
         bool ShowNumpad { get; }
     }
@@ -347,6 +342,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IChooserModel<T> GetChooser<T>(IEnumerable<IButtonItemModel<T>> items);
         IChooserModel<T> GetChooser<T>(IEnumerable<T> items, Func<T, string> nameFunc, int maxColumns = 0);
         IMessageBoxModel<T> MessageBox<T>();
+        IChangeModel GetChange<TOption>(string currentCurrencySum, string additionalCurrenciesSum, IChooserModel<TOption> options);
         IActiveSessionModel ActiveSession { get; }
         IAllOrdersModel AllOrders { get; }
         IAllProductsModel AllProducts { get; }
@@ -420,6 +416,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IDonationModel GetDonation(IBaseOrderBuilder order);
         IEInvoiceEditModel GetEInvoiceEditModel(ICustomerModel customerModel, bool canShowCustomersButton, bool canShowCancelEinvoiceButton, bool defaultPrintReceiptCheque, bool isExistingCompany, bool isPrintReceiptChequeVisible, bool isSplitVat, bool isPaVisible, PaCompanyDetails paCompanyDetails, bool isSplitVatVisible);
         IEditClosedOrderPaymentsModel GetEditClosedOrderPaymentsModel(IBaseOrder baseOrder, IMoneyValueInputModel moneyValueInputModel);
+        IEgaisIncomingInvoiceEditModel GetEgaisIncomingInvoiceEdit(EgaisIncomingInvoice retrievedInvoice, EgaisMarkConfirm retrievedMarkConfirm);
         IEgaisIncomingInvoiceItemEditModel GetEgaisIncomingInvoiceItemEdit(IEgaisIncomingInvoiceItemInfoModel item, EgaisMarkConfirm markConfirm);
         IEgaisIncomingInvoicesModel GetEgaisIncomingInvoices();
         IEgaisMarkUnsealModel GetEgaisMarkUnsealModel();
@@ -452,6 +449,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ILoadingScreenModel GetLoadingScreen();
         ILoginModel GetLogin();
         IMagnetCardListenerModel GetMagnetCardListener();
+        IManageCashDrawersModel GetManageCashDrawersModel(Brarovo.Data.CashRegister cashRegister, ObservableCollection<CashDrawerHolder> cashDrawers);
         IManualLinkCashDrawersModel GetManualLinkCashDrawers();
         IManualResetLocksModel GetManualResetLocks(ILocalTerminal localTerminal);
         IMessagesModel GetMessages();
@@ -469,7 +467,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IOrderItemProductCommentEditModel GetOrderItemProductCommentEdit(string comment, bool isReadonly);
         IOrderItemProductOpenPriceEditModel GetOrderItemProductOpenPriceEdit(IOrderItemProductModel product, string comment, bool isReadOnlyComment, bool isForPurchase, DateTime? orderPricingTime);
         IOrderItemsRemovalTypeChooseModel GetOrderItemsRemovalTypeChoose(bool anyItemsForPurchase, bool isFastCancel, bool isWriteOffAvailable);
-        IOrderItemsWriteoffTypeChooseModel GetOrderItemsWriteoffTypeChoose(IRemovalTypeChooseModel removalTypeChooseModel, IReadOnlyCollection<IOrderItemModel> itemsForDelete, string userName);
+        IWriteoffTypeChooseModel GetOrderItemsWriteoffTypeChoose(IRemovalTypeChooseModel removalTypeChooseModel, IReadOnlyCollection<IOrderItemModel> itemsForDelete, string userName);
         IOrganizationDetailsEditModel GetOrganizationDetailsView(ICustomerModel customerModel, bool canShowCustomersButton);
         IPastOrdersModel GetPastOrders(int searchNumber, IEnumerable<IClosedOrderInfoModel> closedOrders, IEnumerable<IPastOrderModel> pastOrders, bool selectionMode);
         IPayOnWaiterModel GetPayOnWaiter(IBaseOrderBuilder order);
@@ -498,7 +496,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IServerConnectionSettingsModel GetServerConnectionSettings(string serverUrl, string userName, string userPassword, string code, string errorMessage);
         ISettingsWizardModel GetSettingsWizard(List<ISettingsStepState> steps, bool canCancelSettings);
         IShutdownScreenModel GetShutdownScreen();
-        ISimpleAmountEditModel GetSimpleAmountEdit(string title, string name, IMeasuringUnit measuringUnit, decimal initialAmount, decimal minAmount, decimal maxAmount, bool integralValuesOnly, string hint);
+        IAmountEditModel GetSimpleAmountEdit(string title, string name, IMeasuringUnit measuringUnit, decimal initialAmount, decimal minAmount, decimal maxAmount, bool integralValuesOnly, string hint);
         ISplitProductModel GetSplitProduct(decimal productAmount, int guestCount, bool displayGuests, bool fractionAmountForbidden);
         IStopListEditModel GetStopListEdit();
         IStopListProductAmountEditModel GetStopListProductAmountEdit(IProduct product);
@@ -551,12 +549,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         string Comment { get; set; }
         bool Result { get; }
     }
-    public interface IOrderItemsWriteoffTypeChooseModel : IDisposable
-    {
-        bool Result { get; }
-        IUser SelectedUser { get; }
-        ISelectedWriteoffTypeModel SelectedWriteoffType { get; }
-    }
     public interface IOrderModel : IDisposable
     {
         IBaseOrderBuilder Builder { get; }
@@ -594,7 +586,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IReaderDeviceEditModel : IDisposable { }
     public interface IRecalculateCashDrawerModel : IDisposable { }
-    public interface IRemovalTypeChooseModel { }
+    public interface IRemovalTypeChooseModel : IDisposable
+    {
+        bool CanCancel { get; set; }
+        string Comment { get; set; }
+        bool Result { get; }
+    }
     public interface IReportsModel : IDisposable { }
     public interface IReturnProductItem { }
     public interface IReturnProductsAdditionalOperationsModel : IDisposable { }
@@ -604,12 +601,11 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface ISearchResultItemModel : IDisposable { }
     public interface ISelectedWriteoffTypeModel { }
-    public interface ISettingsWizardModel : IDisposable { }
-    public interface IShutdownScreenModel : IDisposable { }
-    public interface ISimpleAmountEditModel : IDisposable
+    public interface ISettingsWizardModel : IDisposable
     {
-        IInputValueModel InputValue { get; }
+        string Title { get; set; }
     }
+    public interface IShutdownScreenModel : IDisposable { }
     public interface ISplitProductModel : IDisposable { }
     public interface IStatusBarModel : IDisposable
     {
@@ -661,6 +657,11 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IWaiterModel { }
     public interface IWaiterSelectedSlotGroupOrdersModel : IDisposable { }
-    public interface IWriteoffTypeChooseModel { }
+    public interface IWriteoffTypeChooseModel : IDisposable
+    {
+        bool Result { get; }
+        IUser SelectedUser { get; }
+        ISelectedWriteoffTypeModel SelectedWriteoffType { get; }
+    }
     public class TableModelsList { }
 }

@@ -9,7 +9,12 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
 {
-    public interface IBaseProductModel { }
+    public interface IBaseProductModel
+    {
+        string CategoryName { get; }
+        string FastCode { get; }
+        string Num { get; }
+    }
     public interface IEgaisMarkUnsealModel : IDisposable
     {
         IEnumerable<string> Codes { get; }
@@ -22,7 +27,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
         string LocalizedName { get; }
         string Name { get; }
     }
-    public interface IProductPriceProvider { }
+    public interface IProductPriceProvider
+    {
+        void GetPrice(IBaseProductModel baseProduct);
+    }
     public interface IProductSearchModel : IDisposable { }
     public interface IProductSizeModel
     {

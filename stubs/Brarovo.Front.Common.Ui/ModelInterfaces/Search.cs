@@ -7,7 +7,7 @@ using System;
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
 {
     public interface ICardDiscountType { }
-    public interface IStringSearchModel<T1, T2>
+    public interface IStringSearchModel<T1, T2> : IDisposable
     {
         void SelectIfMatched(ICity selectedCity);
         void SelectIfMatched(IEgaisProductInfo initiallySelectedProduct);
