@@ -1,5 +1,7 @@
 // Stand-in for the product's controllers entry point (Brarovo.Front.Controllers.Core): the controller factory hands out
-// plain controllers (PropertyBag); its registration puts the factory into the host's services.
+// plain controllers (PropertyBag); its registration puts the factory into the host's services; the view manager and the
+// print manager are the ones the host's services hold.
+using Brarovo.Framework.Common.DependencyInjection;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Model;
 using Microsoft.Extensions.DependencyInjection;
@@ -9,6 +11,10 @@ namespace Brarovo.Front.Controllers.Core
     public static class Controller
     {
         private static IControllerFactory controllers;
+
+        public static IViewManager ViewManager => DiHelper.Container.Resolve<IViewManager>();
+
+        public static IPrintManager PrintManager => DiHelper.Container.Resolve<IPrintManager>();
 
         public static IControllerFactory Controllers
         {
