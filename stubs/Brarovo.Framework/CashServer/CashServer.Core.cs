@@ -28,6 +28,11 @@ namespace Brarovo.CashServer.Services.Core
         Stopping,
     }
 
+    public enum LicensingModule
+    {
+        Front,
+    }
+
     public delegate void ServerStateChangedHandler(string description, ServerState state, int timeout);
 
     public interface ICashServer
@@ -62,31 +67,7 @@ namespace Brarovo.CashServer.Services.Core
 namespace Brarovo.CashServer.Services.Config
 {
     using Brarovo.CashServer.Services.Core;
-
-    public interface IConfigService
-    {
-        ICafeSetupHolder CafeSetup { get; }
-        bool CanEditOrderWithFiscalizationError { get; }
-        CardReaderConfig CardReaderConfig { get; }
-        ICashServerConfig CashServerConfig { get; }
-        ICashServerDebugConfig CashServerDebugConfig { get; }
-        ICorporatedProps CorporatedProps { get; }
-        bool DebugMode { get; }
-        IDeliveryRestrictions DeliveryRestrictions { get; }
-        IDeliverySettings DeliverySettings { get; }
-        bool DisallowAutoLogout { get; }
-        IGroupHolder Group { get; }
-        bool HideWindowOnStart { get; }
-        IKitchenSettings KitchenSettings { get; }
-        bool NeverConfirmPermission { get; }
-        Data.Deliveries.DeliveryEditMode NewDeliveryInitialEditMode { get; }
-        ReaderDevicesConfig ReaderDevicesConfig { get; }
-        IRestaurantDepartment RestarauntDepartment { get; }
-        CashServerRoutine Routine { get; }
-        bool ShowProductSearchView { get; set; }
-        bool UseAdvancedProductSearchDialog { get; set; }
-        bool UseDeliveryIntervalsDateTimeDialog { get; set; }
-    }
+    using Brarovo.CashServer.Services.Data;
 
     /// <summary>Telemetry settings the server sends; unknown until the server has answered.</summary>
     public interface IRmsConfigService
@@ -139,12 +120,7 @@ namespace Brarovo.CashServer.Services.Config
         CafeSessionOpenPayInSetup PayInOnSessionOpen { get; }
     }
 
-    public enum CafeSessionOpenPayInSetup
-    {
-        NONE,
-        ASK,
-        AUTO,
-    }
+
 
     public interface ICorporatedProps
     {
@@ -215,6 +191,37 @@ namespace Brarovo.CashServer.Services.Config
     public class ReaderDevicesConfig
     {
         public List<Framework.Common.CardProcessor.ReaderDevice> Devices { get; set; } = new List<Framework.Common.CardProcessor.ReaderDevice>();
+    }
+}
+
+namespace Brarovo.CashServer.Services
+{
+    using Brarovo.CashServer.Services.Config;
+    using Brarovo.CashServer.Services.Core;
+
+    public interface IConfigService
+    {
+        ICafeSetupHolder CafeSetup { get; }
+        bool CanEditOrderWithFiscalizationError { get; }
+        CardReaderConfig CardReaderConfig { get; }
+        ICashServerConfig CashServerConfig { get; }
+        ICashServerDebugConfig CashServerDebugConfig { get; }
+        ICorporatedProps CorporatedProps { get; }
+        bool DebugMode { get; }
+        IDeliveryRestrictions DeliveryRestrictions { get; }
+        IDeliverySettings DeliverySettings { get; }
+        bool DisallowAutoLogout { get; }
+        IGroupHolder Group { get; }
+        bool HideWindowOnStart { get; }
+        IKitchenSettings KitchenSettings { get; }
+        bool NeverConfirmPermission { get; }
+        Data.Deliveries.DeliveryEditMode NewDeliveryInitialEditMode { get; }
+        ReaderDevicesConfig ReaderDevicesConfig { get; }
+        IRestaurantDepartment RestarauntDepartment { get; }
+        CashServerRoutine Routine { get; }
+        bool ShowProductSearchView { get; set; }
+        bool UseAdvancedProductSearchDialog { get; set; }
+        bool UseDeliveryIntervalsDateTimeDialog { get; set; }
     }
 }
 

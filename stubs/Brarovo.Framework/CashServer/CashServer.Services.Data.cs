@@ -105,11 +105,8 @@ namespace Brarovo.CashServer.Services.Data
         public CashRegisterOperationException(string message) : base(message) { }
     }
 
-    public class CashRegisterResult
+    public class CashRegisterResult : DriverResult
     {
-        public bool Success { get; set; }
-
-        public string Message { get; set; }
     }
 
     public class ChequeAdditionalInfo

@@ -18,6 +18,7 @@ using Brarovo.CashServer.Services.Data.PriceList;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.CashServer.Services.Licensing;
 using Brarovo.CashServer.Services.Upgrade;
+using Brarovo.CashServer.Services.Core;
 using Brarovo.Common.Services.DeliveryServices.Restrictions;
 using Brarovo.Data;
 using Brarovo.Framework.Common;
@@ -217,7 +218,7 @@ namespace Brarovo.CashServer.Services
         IBaseOrderEntity GetFirstOpenedProblemPaymentOrder(IEnumerable<Guid> cashRegisterIds, IEnumerable<IBaseOrderEntity> orders);
         IBaseOrderEntity GetFirstOpenedProblemPrepayOrder(IEnumerable<Guid> cashRegisterIds, IEnumerable<IBaseOrderEntity> orders);
         IReadOnlyCollection<OrderPaymentInfo> GetOrdersList(IBaseOrderBuilder order, IUser user, ICashRegister cashRegister, bool forPayment, ILockedObjectsToken token,
-            string callerDeterminator = null, ICashRegister cashRegisterForReturnCheque = null);
+            CallerDeterminator callerDeterminator = null, ICashRegister cashRegisterForReturnCheque = null);
         decimal GetResultSum(IBaseOrder order);
         IRestaurantSection TryGetFastFoodSection();
         bool HasEditPermissions(IBaseOrder order, IUser user);
@@ -317,11 +318,6 @@ namespace Brarovo.CashServer.Services.Licensing
         bool IsRegionalFeatureAllowed(RegionalFeatureId featureId);
         bool IsServerLockedByDemoRestrictions();
         bool IsSplitBillBetweenGuestsActive();
-    }
-
-    public enum LicensingModule
-    {
-        Front,
     }
 
     public class InsufficientLicenseException : Exception

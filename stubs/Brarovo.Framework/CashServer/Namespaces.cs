@@ -95,17 +95,7 @@ namespace Brarovo.CashServer.Services.EntityBuilders.Deliveries
     internal static class NamespaceMarker { }
 }
 
-namespace Brarovo.CashServer.Services.Exceptions
-{
-    internal static class NamespaceMarker { }
-}
-
 namespace Brarovo.CashServer.Services.FiscalDocumensts
-{
-    internal static class NamespaceMarker { }
-}
-
-namespace Brarovo.CashServer.Services.Helpers
 {
     internal static class NamespaceMarker { }
 }

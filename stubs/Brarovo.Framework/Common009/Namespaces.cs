@@ -1,10 +1,5 @@
 // Stand-in for the product's shared framework library (Brarovo.Framework.*, Brarovo.Common.*): namespaces the front-end imports but takes no type from.
 
-namespace Brarovo.Common.Ui.Helpers
-{
-    internal static class NamespaceMarker { }
-}
-
 namespace Brarovo.Common.Ui.Logic
 {
     internal static class NamespaceMarker { }
