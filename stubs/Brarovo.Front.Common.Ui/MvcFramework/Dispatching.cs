@@ -15,7 +15,8 @@ namespace Brarovo.Framework.Common
 {
     /// <summary>
     /// Runs work on the UI dispatcher: the one set by <see cref="Initialize"/> (the application's), else the dispatcher of
-    /// the first thread that uses it. Synchronous calls made on the UI thread run inline.
+    /// the first thread that uses it. Synchronous calls made on the UI thread run inline. Only the dispatcher overloads taking the
+    /// priority first are used (the ones Mono's WindowsBase implements too).
     /// </summary>
     public sealed class UiDispatcher : IMainThreadDispatcher
     {
@@ -39,17 +40,17 @@ namespace Brarovo.Framework.Common
             if (Dispatcher.CheckAccess())
                 action();
             else
-                Dispatcher.Invoke(action);
+                Dispatcher.Invoke(DispatcherPriority.Send, action);
         }
 
-        public static T Execute<T>(Func<T> func) => Dispatcher.CheckAccess() ? func() : (T)Dispatcher.Invoke(func);
+        public static T Execute<T>(Func<T> func) => Dispatcher.CheckAccess() ? func() : (T)Dispatcher.Invoke(DispatcherPriority.Send, func);
 
         public static TResult Execute<T1, T2, T3, T4, TResult>(Func<T1, T2, T3, T4, TResult> func, T1 arg1, T2 arg2, T3 arg3, T4 arg4)
             => Execute(() => func(arg1, arg2, arg3, arg4));
 
         public static void ExecuteAsync(Action action) => ExecuteAsync(action, DispatcherPriority.Normal);
 
-        public static void ExecuteAsync(Action action, DispatcherPriority priority) => Dispatcher.BeginInvoke(action, priority);
+        public static void ExecuteAsync(Action action, DispatcherPriority priority) => Dispatcher.BeginInvoke(priority, action);
 
         public static void ExecuteAsync<T1, T2>(Action<T1, T2> action, T1 arg1, T2 arg2) => ExecuteAsync(() => action(arg1, arg2));
 
@@ -58,12 +59,12 @@ namespace Brarovo.Framework.Common
         {
             if (!Dispatcher.CheckAccess())
             {
-                Dispatcher.Invoke(action);
+                Dispatcher.Invoke(DispatcherPriority.Send, action);
                 return;
             }
             var frame = new DispatcherFrame();
             Exception error = null;
-            Dispatcher.BeginInvoke(new Action(() =>
+            Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
             {
                 try
                 {
