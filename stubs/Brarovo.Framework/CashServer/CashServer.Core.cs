@@ -133,11 +133,6 @@ namespace Brarovo.CashServer.Services.Config
         A4,
     }
 
-    public static class DeliveryInvoiceFormatExtensions
-    {
-        public static bool ShouldPrintA4DeliveryInvoice(this DeliveryInvoiceFormat format) => format == DeliveryInvoiceFormat.A4;
-    }
-
     public enum InputRequisitesType
     {
         FILL_ON_ORGANIZATION_DETAILS,
@@ -222,6 +217,16 @@ namespace Brarovo.CashServer.Services
         bool ShowProductSearchView { get; set; }
         bool UseAdvancedProductSearchDialog { get; set; }
         bool UseDeliveryIntervalsDateTimeDialog { get; set; }
+    }
+}
+
+namespace Brarovo.CashServer.Services.Extensions
+{
+    using Brarovo.CashServer.Services.Config;
+
+    public static class DeliveryInvoiceFormatExtensions
+    {
+        public static bool ShouldPrintA4DeliveryInvoice(this DeliveryInvoiceFormat format) => format == DeliveryInvoiceFormat.A4;
     }
 }
 

@@ -50,6 +50,11 @@ namespace Brarovo.CashServer.Services.Data.LockInfo
         }
     }
 
+    /// <summary>The state of a cash register as the cash registers info popup lists it.</summary>
+    public interface ICashRegisterInfoModel
+    {
+    }
+
     public class OrderSplitInfo
     {
         public ICashRegister CashRegister { get; set; }

@@ -26,12 +26,20 @@ namespace Brarovo.CashServer.Services.Data
         PurchaseReturn,
     }
 
-    public enum BrarovoLocale
+    /// <summary>A language the front-end can be shown in.</summary>
+    public sealed class BrarovoLocale
     {
-        Russian,
-        English,
-        Ukrainian,
-        Kazakh,
+        public BrarovoLocale(string cultureName, string name)
+        {
+            CultureName = cultureName;
+            Name = name;
+        }
+
+        public string CultureName { get; }
+
+        public string Name { get; }
+
+        public override string ToString() => Name;
     }
 
     public enum PrintOrientation
