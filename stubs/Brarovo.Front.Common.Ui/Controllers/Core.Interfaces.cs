@@ -66,6 +66,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IUpdatableSearchController GetAsyncStringSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup, SearchCustomersType searchCustomersType);
         IUpdatableSearchController GetSyncStringSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup);
         IDisposable GetSearchDefaultButton<T, TModel>(IPopup popup, IStringSearchModel<T, TModel> model);
+        IDisposable GetModelStateKeeper<TModel>(IModelStateKeeper<TModel> modelStateKeeper);
         ICookedProductsController CookedProducts { get; }
         ICookingTimeModeNotificationsController CookingTimeModeNotifications { get; }
         IKeyboardController GetAdditionalOperations(IAdditionalOperationsModel model);
@@ -213,6 +214,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IKeyboardController GetPopupOkCancelKeyboard(IPopup popup);
         IDisposable GetPreliminaryOrderPopup(IPreliminaryOrderDetailsModel model, IPopup popup);
         IDisposable GetPreliminaryOrderPopup(IPreliminaryOrderDetailsModel model, IOrderModel targetOrder, ILockedObjectsToken token, IPopup popup);
+        IDisposable GetPreliminaryPaymentPopup(IPreliminaryPaymentModel model, IPopup popup, ILockedObjectsToken lockedObjectsToken, ICashRegister cashRegister);
         IDisposable GetPrepayPopup(IPrepaymentModel prepayModel, ICashRegister cashRegister, IPopup popup, ILockedObjectsToken lockedObjectsToken);
         IDisposable GetPriceCategorysSearchCustomButton(IPopup loopItemControl, IStringSearchModel<IClientPriceCategory, StringSearchModel<IClientPriceCategory>> model);
         IDisposable GetPriceListDocumentChooser(IChooserModel<IBasePriceListDocument> model, IPopup popup);
@@ -244,6 +246,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetStopListProductAmountEdit(IPopup popup);
         IDisposable GetStopListSettingsController(IStopListSettingsModel model, IPopup popup);
         IDisposable GetStreetEditController(IStreetModel model);
+        IDisposable GetStreetSearchCustomButton(IPopup popup, IStringSearchModel<IStreet, StringSearchModel<IStreet>> model);
         ISubstitutionCardController GetSubstitutionCard(ISubstitutionCardModel model, IInputObservable inputEvents);
         IDisposable GetTableSelection(IPopup popup, ISectionSchemaModel model, IEnumerable<ITableModel> preselectedTables);
         IDisposable GetTables();

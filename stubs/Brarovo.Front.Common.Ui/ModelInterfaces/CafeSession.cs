@@ -20,13 +20,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
         public FrontConnectionException() { }
         public FrontConnectionException(string message) : base(message) { }
     }
-    public interface ICafeSessionInfoModel { }
+    public interface ICafeSessionInfoModel : IDisposable { }
     public interface ICloseCafeSessionModel : IDisposable { }
-    public interface ICloseCafeSessionWizardModel
+    public interface ICloseCafeSessionWizardModel : IDisposable
     {
         IOperationalDayWizardModel OperationalDayWizardModel { get; set; }
     }
-    public interface IOpenCafeSessionWizardModel
+    public interface IOpenCafeSessionWizardModel : IDisposable
     {
         bool GoBackOnFinish { get; set; }
         IOperationalDayWizardModel OperationalDayWizardModel { get; set; }

@@ -1,6 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data.Deliveries;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
@@ -13,6 +14,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
     public interface ICourier { }
     public interface IDeliveryModel : IDisposable
     {
+        IBaseOrderBuilder Builder { get; }
         bool CanViewOrderData { get; }
         DeliveryEditMode CurrentEditMode { get; set; }
         bool DeliveryDateWasSetByUser { get; set; }

@@ -14,6 +14,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculat
     public interface IDocumentEntity { }
     public interface IDocumentModel : IDisposable
     {
+        IDocumentEntity Document { get; }
         ILockHolder GetLock(ILockedObjectsToken lockedObjectsToken, bool arg2);
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
@@ -15,6 +16,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions
     public interface IReserveModel : IDisposable
     {
         IBaseReserveModel BaseReserve { get; }
+        ICustomerModel Customer { get; }
         bool IsNew { get; }
         ITablesModel Tables { get; }
     }

@@ -1,5 +1,7 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Api;
+using Brarovo.CashServer.Services.Config;
 using Brarovo.CashServer.Services.Core;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.BraratroCard51;
@@ -16,6 +18,7 @@ using Brarovo.Data;
 using Brarovo.Framework.Common.CardProcessor;
 using Brarovo.Front.Common.MessageBox;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
+using Brarovo.Front.Common.Settings;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
@@ -106,6 +109,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IAmountEditModel : IDisposable
     {
+        IContainer CurrentContainer { get; }
         IInputValueModel InputValue { get; }
         bool PrintBarcodeLabelRequired { get; }
     }
@@ -125,7 +129,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool Selected { get; }
         string GetInfoForLog();
     }
-    public interface ICafeSetupModel : IDisposable { }
+    public interface ICafeSetupModel : IDisposable
+    {
+        ICafeSessionSettings CafeSessionSettings { get; }
+    }
     public interface ICancelCauseChooseModel : IDisposable
     {
         bool Result { get; }
@@ -154,6 +161,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IClosedOrderDetailsViewModel : IDisposable { }
     public interface IClosedOrderInfoModel
     {
+        IBaseOrder BaseOrder { get; }
         ICloseTimeModel CloseTime { get; }
         bool HasFiscalPayments { get; }
         bool IsFastFoodOrder { get; }
@@ -202,9 +210,17 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         string Email { get; set; }
     }
     public interface ICustomerBlackListInfoEditModel { }
-    public interface ICustomerEditModel : IDisposable { }
+    public interface ICustomerEditModel : IDisposable
+    {
+        ICustomerModel Customer { get; }
+    }
     public interface ICustomerInBlackListWarningModel { }
-    public interface ICustomerModel : IDisposable { }
+    public interface ICustomerModel : IDisposable
+    {
+        Guid Id { get; }
+        bool IsNew { get; }
+        string Name { get; }
+    }
     public interface ICustomerReadOnlyInfoModel : IDisposable { }
     public interface ICustomerReferrerEditModel : IDisposable { }
     public interface IDateNumpadModel
@@ -243,6 +259,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         string CigCode { get; }
         string CupCode { get; }
+        ICustomerModel Customer { get; }
         bool IsPA { get; }
         bool IsSplitVat { get; }
         int PaDocumentNumber { get; }
@@ -376,10 +393,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IBraratroCardCertificateAuthModel GetBraratroCardCertificateAuth();
         IBraratroCardCertificateInfoModel GetBraratroCardCertificateInfo(CertificateInfo certificateInfo);
         IButtonsModel GetButtons(IEnumerable<ButtonBase> buttons);
+        ICafeSessionInfoModel GetCafeSessionInfo(ICafeSession cafeSession, ICafeSessionSettings cafeSessionSettings, CafeSessionRelatedEntities relatedEntities, ILockedObjectsToken lockedObjectsToken);
         ICardReaderConfigurationModel GetCardReaderConfiguration();
         IChequeAdditionalInfoViewModel GetChequeAdditionalInfo(ChequeReceiveType chequeOptions, string chequeDefaultEmail, ChequeAdditionalInfo chequeInfo, bool isVirtualCashRegister, bool needPrintReceipt);
         IClientCardInputModel GetClientCardInput(string requiredCardTrack);
         ICloseCafeSessionModel GetCloseCafeSession(ICloseCafeSessionWizardModel closeCafeSessionWizardModel, ICafeSessionInfoModel cafeSessionInfoModel);
+        ICloseCafeSessionWizardModel GetCloseCafeSessionWizard(ICafeSessionSettings cafeSessionSettings, ICashRegister cashRegister);
         ICommodityMarkEditModel GetCommodityMarkEditModel(IClosedOrderBaseModel order, IProduct returnProduct);
         ICommodityMarkEditModel GetCommodityMarkEditModel(ICorrectionChequeItemModel correctionChequeItemModel, IReadOnlyList<ICorrectionChequeItemModel> correctionChequeItems, bool isDeleteMark, int minMarksCount, int maxMarksCount);
         ICommodityMarkEditModel GetCommodityMarkEditModel(IBaseOrder order, IDishOrderEntry dishOrderEntry, IProductOrderItem parentOrderItem, bool canBeIgnored, bool isDeleteMark, IReadOnlyCollection<string> intermediateMarkBarcodes, bool isSingleScanMode, int minMarksCount, int maxMarksCount);
@@ -410,7 +429,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IDeliveryWithOpenedOrderEditModel GetDeliveryWithOpenedOrderEdit(IDeliveryModel model);
         IDigitStringValueInputModel GetDigitStringValueInput();
         IDigitStringValueInputModel GetDigitStringValueInput(int maxLength, bool arg2);
-        IDiscountsEditModel GetDiscountsEdit(IOrderModel order, IDeliveryModel delivery, ILoyaltyModel loyalty, DiscountsEditType discountsEditType, ISplitByDishInfo splitByDishInfo, Guid? guestId, PaymentSplitMode paymentSplitMode);
+        IDiscountsEditModel GetDiscountsEdit(IOrderModel order, IDeliveryModel delivery, ILoyaltyModel loyalty, DiscountsEditType discountsEditType, ISplitByDishInfo splitByDishInfo, Guid? guestId, PaymentSplitMode? paymentSplitMode);
         IDocumentModel GetDocument(IDocumentEntity document);
         IDocumentEditModel GetDocumentEdit(IDocumentModel document);
         IDonationModel GetDonation(IBaseOrderBuilder order);
@@ -424,6 +443,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ISettingsStepModelBase GetEmployeeAttendancesSettingsStep();
         IEmployeesAttendancesModel GetEmployeesAttendances();
         IErrorReportFormModel GetErrorReportForm(string exception, string previousSteps, int hResult);
+        IExtendedNumericInputModel GetExtendedNumericInput(string title, string hint, Dictionary<InputTypes, string> inputTypeHints, bool enableCardSlider, DecimalInputDialogSettings decimalInputDialogSettings, string okBtnText, string cancelBtnText);
         IExternalCompanySearchModel GetExternalCompanySearch(EInvoiceCountryType countryType);
         IFrontStatusModel GetFrontStatus(IFrontStatus frontStatus);
         IGenericNumpadModel GetGenericNumpad(int? minValue, int? maxValue, string minValueValidationContentTemplate, string maxValueValidationContentTemplate, string title);
@@ -459,6 +479,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         INumberReportSettingsPropertyEditModel GetNumberReportSettingsPropertyEdit(INumberReportSettingsPropertyModel property);
         INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode integer, decimal maxValue);
         INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode @int, decimal mAX_COUNT, int arg3, int defaultCount);
+        IOpenCafeSessionWizardModel GetOpenCafeSession(ICashRegister cashRegister, ICafeSessionSettings cafeSessionSettings);
         IOpenOrderSelectModel GetOpenOrderSelect(IEnumerable<IOpenedOrderInfoModel> boundOrders);
         IOperationalDayWizardModel GetOperationalDayWizard();
         ICancelCauseChooseModel GetOrderCancelCauseChoose();
@@ -469,13 +490,16 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IRemovalTypeChooseModel GetOrderItemsRemovalTypeChoose(bool anyItemsForPurchase, bool isFastCancel, bool isWriteOffAvailable);
         IWriteoffTypeChooseModel GetOrderItemsWriteoffTypeChoose(IRemovalTypeChooseModel removalTypeChooseModel, IReadOnlyCollection<IOrderItemModel> itemsForDelete, string userName);
         IOrganizationDetailsEditModel GetOrganizationDetailsView(ICustomerModel customerModel, bool canShowCustomersButton);
+        IClosedOrderBaseModel GetPastOrder(IBaseOrder pastOrder);
         IPastOrdersModel GetPastOrders(int searchNumber, IEnumerable<IClosedOrderInfoModel> closedOrders, IEnumerable<IPastOrderModel> pastOrders, bool selectionMode);
+        IPayInOutModel GetPayInOut(IPayInOutType payInOutType, ICafeSession cafeSession, IUser counteragent, bool needCounteragentApprove, decimal exactSum, string infoText);
         IPayOnWaiterModel GetPayOnWaiter(IBaseOrderBuilder order);
         IPaymentScreenModel GetPaymentScreen(OrdersPaymentInfo ordersPaymentInfo, IMoneyValueInputModel moneyValueInputModel, DeliveryAdditionalPaymentData deliveryAdditionalPaymentData, OrganizationDetailsInfo organizationDetailsInfo, IReadOnlyDictionary<Guid, OrganizationDetailsInfo> detailedOrganizationDetailsInfo);
         IPermissionsModel GetPermissions(IEnumerable<Permission> permissions, PermissionsCheckMode singleUser, string empty, UserType employee, IUser allowedUser, string action, string empty7, string cancelBtnText);
         IPersonalInformationModel GetPersonalInformation(IUser user, bool mustLogoutOnBack);
         IPhoneKeyboardModel GetPhoneKeyboard(string title, string phone, string countryPhoneCode, string cityPhoneCode, int maxLength, bool isCanSaveWithoutChanges);
         IPreliminaryOrderDetailsModel GetPreliminaryOrderDetails(IPreliminaryOrder preliminaryOrder);
+        IPreliminaryPaymentModel GetPreliminaryPayment(IBaseOrderBuilder builder, DeliveryAdditionalPaymentData deliveryAdditionalPaymentData, OrganizationDetailsInfo organizationDetailsInfo, bool showGuestPrepays);
         IPrepaymentModel GetPrepayment(IBaseOrderBuilder order, bool showGuestPrepays);
         IPrintDeliveryStickersForRegularOrderModel GetPrintDeliveryStickersForRegularOrder(string dishName);
         IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenItemsGroupModel serveModel);
@@ -483,6 +507,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IProductFullInfoModel GetProductFullInfoModel(IOrderItemModel orderItemModel);
         IProductPriceProviderModel GetProductPriceProvider();
         IProductSearchModel GetProductSearch(IReadOnlyCollection<IProductModel> products, IProductPriceProvider productPriceProvider, bool arg3, Func<IProductModel, bool> selectProductFunc);
+        IProductSizeModel GetProductSizeModel(IProduct product, IProductSize size);
         IProductStockActionsModel GetProductStockActions(IProductStockModel productStockModel);
         IProductStocksModel GetProductStocks();
         IProgressBarModel GetProgressBar();
@@ -540,6 +565,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ICommentModel Comment { get; }
         ICookingItemModel CookingItem { get; }
         IDishModel Dish { get; }
+        OrderItemState State { get; }
     }
     public interface IOrderItemProductOpenPriceEditModel : IDisposable { }
     public interface IOrderItemTimePayServiceModel { }
@@ -556,15 +582,25 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         void Update(IBaseOrderEntity arg1);
         bool UseBasePriceListDocument { get; set; }
     }
-    public interface IOrganizationDetailsEditModel : IDisposable { }
-    public interface IPastOrderModel { }
+    public interface IOrganizationDetailsEditModel : IDisposable
+    {
+        ICustomerModel Customer { get; }
+    }
+    public interface IPastOrderModel
+    {
+        IBaseOrder PastOrder { get; }
+    }
     public interface IPastOrdersModel : IDisposable { }
     public interface IPayOnWaiterModel : IDisposable { }
     public interface IPermissionsModel : IDisposable { }
     public interface IPersonalInformationModel : IDisposable { }
     public interface IPhoneModel { }
     public interface IPreliminaryOrderDetailsModel : IDisposable { }
-    public interface IPreliminaryPaymentModel : IDisposable { }
+    public interface IPreliminaryPaymentModel : IDisposable
+    {
+        IItemsModel Items { get; }
+        void Update(bool enableNotifications);
+    }
     public interface IPrepaymentModel : IDisposable
     {
         IItemsModel Items { get; }
@@ -594,7 +630,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IMenuModel Menu { get; }
     }
     public interface ISearchResultItemModel : IDisposable { }
-    public interface ISelectedWriteoffTypeModel { }
+    public interface ISelectedWriteoffTypeModel
+    {
+        WriteoffType WriteoffType { get; }
+    }
     public interface ISettingsWizardModel : IDisposable
     {
         string Title { get; set; }
@@ -640,6 +679,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IVatInvoiceViewModel : IDisposable
     {
         int ChequeNumber { get; }
+        ICustomerModel Customer { get; }
     }
     public interface IVisibleCookedProductsModel
     {

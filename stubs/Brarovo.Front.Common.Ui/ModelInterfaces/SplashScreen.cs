@@ -1,8 +1,10 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data.Orders;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -15,6 +17,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen
         bool IsPaymentEnabled { get; }
         IEnumerable<OrderEntryInfo> ItemsWithOpenPriceConflict { get; }
         IBaseOrder Order { get; }
+        IBaseOrderBuilder OrderBuilder { get; }
+        PaymentSplitMode? PaymentSplitMode { get; }
     }
     public class OrderEntryInfo
     {

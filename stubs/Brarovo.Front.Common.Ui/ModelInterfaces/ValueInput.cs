@@ -27,7 +27,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput
         int Precision { get; set; }
         void SetValue(int value);
     }
-    public interface IPayInOutModel
+    public interface IPayInOutModel : IDisposable
     {
         IMoneyNumpadStateModel MoneyNumpadState { get; }
     }
