@@ -133,12 +133,6 @@ namespace Brarovo.CashServer.Services.Config
         A4,
     }
 
-    public enum InputRequisitesType
-    {
-        FILL_ON_ORGANIZATION_DETAILS,
-        FILL_ON_ORGANIZATION_AND_GUEST_DETAILS,
-    }
-
     public interface IDeliverySettings
     {
         DeliveryInvoiceFormat DeliveryInvoiceFormat { get; }

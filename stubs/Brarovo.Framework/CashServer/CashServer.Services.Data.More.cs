@@ -100,6 +100,24 @@ namespace Brarovo.CashServer.Services.Data
         Served,
     }
 
+    /// <summary>Which requisites a VAT invoice is filled from.</summary>
+    public enum InputRequisitesType
+    {
+        FILL_ON_ORGANIZATION_DETAILS,
+        FILL_ON_ORGANIZATION_AND_GUEST_DETAILS,
+    }
+
+    /// <summary>A user picked in the user search.</summary>
+    public class UserSelectionResult
+    {
+        public UserSelectionResult(IUser user)
+        {
+            User = user;
+        }
+
+        public IUser User { get; }
+    }
+
     public enum CafeSessionOpenPayInSetup
     {
         NONE,

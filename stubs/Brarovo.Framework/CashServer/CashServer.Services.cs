@@ -331,7 +331,7 @@ namespace Brarovo.CashServer.Services.Licensing
     }
 }
 
-namespace Brarovo.CashServer.Services.Licensing.Core
+namespace Brarovo.Licensing.Core
 {
     public static class ModuleId
     {

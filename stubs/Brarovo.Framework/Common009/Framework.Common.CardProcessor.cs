@@ -19,6 +19,13 @@ namespace Brarovo.Framework.Common.CardProcessor
         void SetExecuteInBackgroundDelegate(Action<Action, string, IObservable<string>> executeInBackground);
     }
 
+    public enum ReaderDeviceType
+    {
+        KeyboardEmulation,
+        SerialPort,
+        Hid,
+    }
+
     public interface IDiscountCard
     {
         string Card { get; }

@@ -107,6 +107,16 @@ namespace Brarovo.Data
         public string ConsentText { get; set; }
     }
 
+    /// <summary>A terminal of the restaurant.</summary>
+    public class Terminal
+    {
+        public Guid Id { get; set; }
+
+        public string NameLocal { get; set; }
+
+        public string ComputerName { get; set; }
+    }
+
     /// <summary>A cash register as the server's catalog holds it.</summary>
     public class CashRegister : CashServer.Services.Data.IEntity
     {
