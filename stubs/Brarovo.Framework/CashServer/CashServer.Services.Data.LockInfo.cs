@@ -83,7 +83,7 @@ namespace Brarovo.CashServer.Services.Data.LockInfo
     {
         private readonly List<Pair<IBaseOrderEntity, OrderSplitInfo>> orders;
 
-        public OrdersPaymentInfo(IEnumerable<Pair<IBaseOrderEntity, OrderSplitInfo>> orders, Guid? splitPaymentParentOrderId)
+        public OrdersPaymentInfo(IEnumerable<Pair<IBaseOrderEntity, OrderSplitInfo>> orders, Guid? splitPaymentParentOrderId = null)
         {
             this.orders = orders.ToList();
             SplitPaymentParentOrderId = splitPaymentParentOrderId;
@@ -142,6 +142,9 @@ namespace Brarovo.CashServer.Services.Extensions
 
         public static ILockHolder GetLock(this IEnumerable<ILockable> lockables, ILockedObjectsToken token) =>
             ServiceFactory.Instance.Locks.GetLock(token, lockables);
+
+        public static ILockHolder GetLock(this ILockable lockable, ILockedObjectsToken token, bool waitUntilLocked) =>
+            ServiceFactory.Instance.Locks.GetLock(token, waitUntilLocked, lockable);
     }
 }
 
@@ -154,6 +157,13 @@ namespace Brarovo.CashServer.Services
     public sealed class LocalLockService : ILockService, ILockServiceDebugInfoProvider
     {
         private readonly Dictionary<Guid, LockHolder> held = new Dictionary<Guid, LockHolder>();
+
+        public ILockHolder GetLock(ILockedObjectsToken token, bool waitUntilLocked, params ILockable[] entitiesToLock) =>
+            GetLock(token, entitiesToLock);
+
+        /// <summary>Locks of this terminal are taken at once, so there is nothing to wait for.</summary>
+        public ILockHolder GetLock(ILockedObjectsToken token, bool waitUntilLocked, IEnumerable<ILockable> entitiesToLock) =>
+            GetLock(token, entitiesToLock);
 
         public ILockHolder GetLock(ILockedObjectsToken token, IEnumerable<ILockable> lockables)
         {

@@ -10,7 +10,9 @@ namespace Brarovo.CashServer.Services.Data.Orders
     {
         int Number { get; }
         OrderCloseInfo CloseInfo { get; }
+        bool? Storned { get; }
         bool IsFastFoodOrder();
+        bool IsStorned();
         bool IsTableServiceOrder();
         IBaseOrderBuilder CreateBuilder();
         void Save(LockInfo.ILockedObjectsToken token);

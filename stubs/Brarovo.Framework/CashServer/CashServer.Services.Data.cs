@@ -163,6 +163,21 @@ namespace Brarovo.CashServer.Services.Data
 
     public class EInvoicePopupResult
     {
+        public EInvoicePopupResult(OrganizationDetailsInfo organizationDetails, PaCompanyDetails paCompanyDetails, bool printReceiptCheque, bool isSplitVat)
+        {
+            OrganizationDetails = organizationDetails;
+            PaCompanyDetails = paCompanyDetails;
+            PrintReceiptCheque = printReceiptCheque;
+            IsSplitVat = isSplitVat;
+        }
+
+        public OrganizationDetailsInfo OrganizationDetails { get; }
+
+        public PaCompanyDetails PaCompanyDetails { get; }
+
+        public bool PrintReceiptCheque { get; }
+
+        public bool IsSplitVat { get; }
     }
 
     public class ExternalCompanyInfo
@@ -193,8 +208,36 @@ namespace Brarovo.CashServer.Services.Data
         public bool IsConnected { get; }
     }
 
+    /// <summary>The details of a company as a VAT invoice needs them.</summary>
     public class OrganizationDetailsInfo
     {
+        public OrganizationDetailsInfo(Guid id, string name, string address, string code, string accountingReasonCode, string postCode,
+            string country, string region, string city, string street, string house)
+        {
+            Id = id;
+            Name = name;
+            Address = address;
+            Code = code;
+            AccountingReasonCode = accountingReasonCode;
+            PostCode = postCode;
+            Country = country;
+            Region = region;
+            City = city;
+            Street = street;
+            House = house;
+        }
+
+        public Guid Id { get; }
+        public string Name { get; }
+        public string Address { get; }
+        public string Code { get; }
+        public string AccountingReasonCode { get; }
+        public string PostCode { get; }
+        public string Country { get; }
+        public string Region { get; }
+        public string City { get; }
+        public string Street { get; }
+        public string House { get; }
     }
 
     public class PaCompanyDetails
@@ -505,6 +548,7 @@ namespace Brarovo.CashServer.Services.Data
         string Name { get; }
         bool Deleted { get; }
         bool FiscalChequeBeforePayment { get; }
+        IEntity BarcodePrinter { get; }
         IRestaurantSectionGroup Group { get; }
     }
 

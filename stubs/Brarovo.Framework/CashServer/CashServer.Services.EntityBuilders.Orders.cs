@@ -14,6 +14,7 @@ namespace Brarovo.CashServer.Services.EntityBuilders.Orders
         IReadOnlyList<ICookingOrderItem> Items { get; }
         IRestaurantSection RestaurantSection { get; }
         OrderBraratroCard51Info BraratroCard51Info { get; }
+        ChequeAdditionalInfo ChequeAdditionalInfo { get; set; }
         bool IsDeliveryOrBanquetOrder();
         bool IsFiscalizedBeforePayment();
         bool IsReserveOrder();

@@ -186,6 +186,8 @@ namespace Brarovo.CashServer.Services
     public interface ILockService
     {
         ILockHolder GetLock(ILockedObjectsToken token, IEnumerable<ILockable> lockables);
+        ILockHolder GetLock(ILockedObjectsToken token, bool waitUntilLocked, params ILockable[] entitiesToLock);
+        ILockHolder GetLock(ILockedObjectsToken token, bool waitUntilLocked, IEnumerable<ILockable> entitiesToLock);
     }
 
     public interface ILockServiceDebugInfoProvider
