@@ -7,6 +7,7 @@ using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.CashServer.Services.Data.PriceList;
 using Brarovo.CashServer.Services.Search;
 using Brarovo.Framework.Common.CardProcessor;
+using Brarovo.Front.Common.MessageBox;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
@@ -67,12 +68,17 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IUpdatableSearchController GetSyncStringSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup);
         IDisposable GetSearchDefaultButton<T, TModel>(IPopup popup, IStringSearchModel<T, TModel> model);
         IDisposable GetModelStateKeeper<TModel>(IModelStateKeeper<TModel> modelStateKeeper);
+        IDisposable GetMessageBoxAutoClosing<T>(IPopup popup, IMessageBoxModel<T> model);
+        IKeyboardController GetMultipleChooser<T>(IPopup popup, IMultipleChooserModel<T> model);
+        IKeyboardController GetChooserScreenWithSearch<T>(IPopup popup, IStringSearchModel<T, StringSearchModel<T>> model);
+        IDisposable GetMessageBoxAutoClosing(IKitchenItemNotificationModel defaultReturnedValue, IPopup popup, TimeSpan? autoCloseAfterSec);
         ICookedProductsController CookedProducts { get; }
         ICookingTimeModeNotificationsController CookingTimeModeNotifications { get; }
         IKeyboardController GetAdditionalOperations(IAdditionalOperationsModel model);
         IDisposable GetAddressesSearchCustomButton(IPopup popup, IStringSearchModel<IAddressModel, StringSearchModel<IAddressModel>> model);
         IDisposable GetAddressesSearchCustomButtonNewRuDaData(IPopup popup, IStringSearchModel<IAddress, StringSearchModel<IAddress>> model);
         IDisposable GetAddressesSearchCustomButtonRuDaData(IPopup popup, IStringSearchModel<IAddressModel, StringSearchModel<IAddressModel>> model);
+        IKeyboardController GetAdvancedProductSearch(IPopup popup, IStringSearchModel<IProductModel, StringSearchModel<IProductModel>> model);
         IDisposable GetAlerts(ITableModel model, IPopup popup, ILockedObjectsToken lockedObjectsToken);
         IDisposable GetAllWaiterOrders(IAllWaiterOrdersModel model, IPopup popup);
         IDisposable GetAmountEdit(IAmountEditModel model, IPopup popup);
@@ -181,7 +187,6 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetManualLinkCashDrawers(IManualLinkCashDrawersModel manualLinkCashDrawersModel);
         IDisposable GetManualResetLocks(IManualResetLocksModel manualResetLocksModel, ILockServiceDebugInfoProvider arg2);
         IDisposable GetMarketingSourceSearchCustomButton(IPopup popup, IStringSearchModel<IMarketingSource, StringSearchModel<IMarketingSource>> model);
-        IDisposable GetMessageBoxAutoClosing(IKitchenItemNotificationModel defaultReturnedValue, IPopup popup, TimeSpan? autoCloseAfterSec);
         IKeyboardController GetMessageBoxKeyboard(IPopup popup);
         IDisposable GetMoveDishesToAnotherGuest(IMoveDishesToAnotherGuestModel model, IPopup popup, ILockedObjectsToken lockedObjectsToken);
         IDisposable GetMultiCashRegistersPaymentModeSelection(IPopup popup);
@@ -255,6 +260,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetTimePayServiceTimeLimitEdit(ITimePayServiceTimeLimitEditModel model, IPopup popup);
         IDisposable GetTimeSpanEdit(ITimeSpanEditModel model, IPopup popup);
         IDisposable GetUnbindCashDrawer(ICafeSession cafeSession, ICashDrawerHolder cashDrawerHolder, IPopup popup);
+        IDisposable GetUserSearchCustomButton(IPopup popup, IStringSearchModel<UserSelectionResult, StringSearchModel<UserSelectionResult>> model, IInputObservable inputEvents, Func<UserSelectionResult, ValidationResult> validationCallback);
         IDisposable GetVatInvoice(IVatInvoiceViewModel model, IPopup popup);
         IDisposable GetVirtualCashRegisterEdit(IHardwareVirtualCashRegisterEditModel virtualCashRegisterEditModel, IPopup popup);
         IDisposable GetWaiterOrdersPopup(IWaiterSelectedSlotGroupOrdersModel model, IPopup popup);

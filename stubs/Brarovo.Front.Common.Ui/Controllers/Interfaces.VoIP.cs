@@ -4,6 +4,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Controllers.Interfaces.VoIP
 {

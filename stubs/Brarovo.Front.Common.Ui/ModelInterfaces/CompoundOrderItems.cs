@@ -2,6 +2,7 @@
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CompoundOrderItems
 {

@@ -11,7 +11,10 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
 {
-    public interface ICourier { }
+    public interface ICourier
+    {
+        bool IsExternalCourier { get; }
+    }
     public interface IDeliveryModel : IDisposable
     {
         IBaseOrderBuilder Builder { get; }

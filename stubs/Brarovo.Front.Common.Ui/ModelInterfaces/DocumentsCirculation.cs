@@ -3,6 +3,7 @@
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation
 {

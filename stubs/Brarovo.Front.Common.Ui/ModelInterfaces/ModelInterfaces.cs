@@ -16,6 +16,7 @@ using Brarovo.CashServer.Services.Data.ReportSettings.CustomReports;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Data;
 using Brarovo.Framework.Common.CardProcessor;
+using Brarovo.Framework.Common.Search;
 using Brarovo.Front.Common.MessageBox;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Settings;
@@ -44,6 +45,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.QuantityChanger;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Reserves;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Sections;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings.CustomReports;
@@ -59,6 +61,27 @@ using System.Windows.Media;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
 {
+    public class CreateNewAddressModel
+    {
+        public string Line1 { get; set; }
+        public string Line2 { get; set; }
+        public string House { get; set; }
+        public string AdditionalInfo { get; set; }
+        public string Building { get; set; }
+        public string Doorphone { get; set; }
+        public string Entrance { get; set; }
+        public string ExternalCartographyId { get; set; }
+        public string Flat { get; set; }
+        public string Floor { get; set; }
+        public string Index { get; set; }
+        public string Region { get; set; }
+        public string StreetName { get; set; }
+        public string CityName { get; set; }
+        public string HintTitle { get; set; }
+        public string HintSubtitle { get; set; }
+        public string Distance { get; set; }
+        public bool IsMain { get; set; }
+    }
     public class CreateNewStreetModel
     {
         public string Name { get; set; }
@@ -73,12 +96,25 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IAdditionalOperationsModel : IDisposable { }
     public interface IAddressModel : IDisposable
     {
+        string AdditionalInfo { get; }
+        string Building { get; }
         string CityName { get; }
+        string Distance { get; }
+        string Doorphone { get; }
+        string Entrance { get; }
         Guid ExternalCartographyId { get; }
+        string Flat { get; }
+        string Floor { get; }
+        string HintSubtitle { get; }
         string HintTitle { get; }
+        string House { get; }
         int Index { get; }
         bool IsMain { get; }
+        string Line1 { get; }
+        string Line2 { get; }
+        string Region { get; }
         string StreetName { get; }
+        string StringView { get; }
     }
     public interface IAddressSearchRuDaDataModel : IDisposable { }
     public interface IAllKitchenProductsWrapperModel : IDisposable
@@ -90,7 +126,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         bool ClosedOrdersContainsId(Guid closedOrderId);
         ICurrentClosedOrdersModel CurrentClosedOrders { get; }
-        ICurrentOpenedOrdersModel CurrentOpenedOrders { get; }
+        IEnumerable<IOpenedOrderInfoModel> CurrentOpenedOrders { get; }
         ICurrentUserVisibleDocumentsModel CurrentUserVisibleDocuments { get; }
         IClosedOrderBaseModel GetClosedOrderById(Guid closedOrderId);
         IOrderModel GetOrderDisposable(IBaseOrderEntity orderEntity);
@@ -195,7 +231,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ICouponEditModel : IDisposable { }
     public interface ICurrentCafeSessionOrderDetailsModel : IDisposable { }
     public interface ICurrentCafeSessionOrdersModel : IDisposable { }
-    public interface ICurrentOpenedOrdersModel { }
     public interface ICurrentUserPermissionsModel
     {
         int Count { get; }
@@ -217,6 +252,15 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ICustomerInBlackListWarningModel { }
     public interface ICustomerModel : IDisposable
     {
+        string CounteragentAccountingReasonCode { get; }
+        string CounteragentAddress { get; }
+        string CounteragentCode { get; }
+        string CounteragentFullAddressCity { get; }
+        string CounteragentFullAddressCountry { get; }
+        string CounteragentFullAddressHouse { get; }
+        string CounteragentFullAddressPostCode { get; }
+        string CounteragentFullAddressRegion { get; }
+        string CounteragentFullAddressStreet { get; }
         Guid Id { get; }
         bool IsNew { get; }
         string Name { get; }
@@ -312,10 +356,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         NumberValueInputModelMode Mode { get; set; }
     }
     public interface IInventoryAmountEditModel : IDisposable { }
-    public interface IItemsModel
-    {
-        void FirstOrDefault();
-    }
     public interface IKitchenProductsFilterEditModel : IDisposable { }
     public interface IKzRefundChequeInfoModel { }
     public interface IListInfoModel : IDisposable { }
@@ -360,6 +400,11 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IChooserModel<T> GetChooser<T>(IEnumerable<T> items, Func<T, string> nameFunc, int maxColumns = 0);
         IMessageBoxModel<T> MessageBox<T>();
         IChangeModel GetChange<TOption>(string currentCurrencySum, string additionalCurrenciesSum, IChooserModel<TOption> options);
+        IStringSearchModel<T, TModel> GetStringSearch<T, TModel>(IEnumerable<T> itemsSource, SearchAlgorithm<T> searchAlgorithm, bool isSearchOnlyByStartsWith, bool isAllowEmptySearchString, Func<TModel, string> getStringSearchDetailedInfo, Func<SearchMatches<T>, TModel> createSearchResultItem, string title, string createNewFormat = null, string cancelButtonText = null, bool allowCreate = false, bool isAllowExactMatch = false, bool useCaseSensitiveFiltering = false, bool isResultListVisible = false, bool showSearchResultHints = false, Func<TModel, bool> whereFunc = null, Func<T, bool> selectItemFunc = null, IDeliveryModel delivery = null, bool isVisibleSkipButton = false, bool isVisibleOfflineButton = false, bool isAddButtonWithDialog = false, bool needAlwaysShowSearchDetailedInfo = false);
+        IStringSearchModel<T, TModel> GetStringSearch<T, TModel>(IEnumerable<T> itemsSource, SearchAlgorithm<T> searchAlgorithm, bool isSearchOnlyByStartsWith, bool isAllowEmptySearchString, Func<TModel, string> getStringSearchDetailedInfo, Func<SearchMatches<T>, TModel> createSearchResultItem, string title, string createNewFormat, int columnsCount, string cancelButtonText, bool allowCreate, bool isAllowExactMatch, bool useCaseSensitiveFiltering, bool isResultListVisible, bool showSearchResultHints);
+        IStringSearchModel<T, TModel> GetStringSearch<T, TModel>(IEnumerable<T> itemsSource, SearchAlgorithm<T> searchAlgorithm, bool useCreditCardNumbersFilter, bool showOnlyFirstSearchResult, Func<TModel, string> getStringSearchDetailedInfo, Func<SearchMatches<T>, TModel> getSearchResult, string title, string newCustomerButtonTitle, IEnumerable<T> loopItemsSource, bool isVisibleSkipButton, bool reloadButtonVisible, bool highlightMatchFirstWord = false, Func<TModel, bool> whereTailFilter = null, Func<string, string> searchQueryFilter = null, string loopItemTag = null, bool showSearchString = false, int columnsCount = 0, Func<string, bool> cannotBeEmptyValidator = null, bool changeOnTextChanged = false);
+        IStringSearchModel<T, TModel> GetAddressSearchRuDaData<T, TModel>(IEnumerable<T> itemsSource, SearchAlgorithm<T> searchAlgorithm, bool isSearchOnlyByStartsWith, bool isAllowEmptySearchString, Func<TModel, string> getStringSearchDetailedInfo, Func<SearchMatches<T>, TModel> createSearchResultItem, string title, ICustomerModel customer, string customButtonTitle, int columnsCount, string cancelButtonText, bool isVisibleEditButton, bool allowCreate, bool isAllowExactMatch, bool useCaseSensitiveFiltering, bool isSearchLineHidden, bool isVisibleItemEditButton, bool isManuallySearch = false);
+        StringSearchModel<T> GetSearchResultItem<T>(SearchMatches<T> matches, Func<T, string> getName, bool highlight = false);
         IActiveSessionModel ActiveSession { get; }
         IAllOrdersModel AllOrders { get; }
         IAllProductsModel AllProducts { get; }
@@ -420,7 +465,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         DateTime GetDateNumpadEdit(DateTime selectedDate, string title, string okBtnText, string cancelBtnText);
         DateTime GetDateTimeEdit(DateTime selectedDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate);
-        DateTime GetDateTimeEdit(DateTime time, string deliveryDateTimeSwitchToIntervals, DateTime minDate);
+        IDateTimeEditModel GetDateTimeEdit(DateTime time, DateTime minDate, string errMsg);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate, DateTime maxDate, string okBtnText, string cancelBtnText);
         IDeliveryIntervalsDateTimeEditModel GetDeliveryIntervalsDateTimeEdit(DateTime time, DateTime minDate, Either<IDeliveryModel, bool> arg3);
         IDeliveryOrderTypeChooserModel GetDeliveryOrderTypeChooser(IOrderType[] availableOrderTypes, IOrderType[] preSelectedOrderTypes);
@@ -553,6 +598,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface INewMessagesModel : IDisposable { }
     public interface IOpenedOrderInfoModel
     {
+        bool FastFoodOpenedOrdersFilter();
         Guid Id { get; }
     }
     public interface IOrderItemModel
@@ -598,12 +644,14 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IPreliminaryOrderDetailsModel : IDisposable { }
     public interface IPreliminaryPaymentModel : IDisposable
     {
-        IItemsModel Items { get; }
+        IEnumerable<IPaymentItem> Items { get; }
+        IPaymentItem SelectedItem { get; set; }
         void Update(bool enableNotifications);
     }
     public interface IPrepaymentModel : IDisposable
     {
-        IItemsModel Items { get; }
+        IEnumerable<IPaymentItem> Items { get; }
+        IPaymentItem SelectedItem { get; set; }
     }
     public interface IPrintDeliveryStickersForRegularOrderModel : IDisposable { }
     public interface IProductFullInfoModel : IDisposable { }
@@ -689,7 +737,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         void Update();
     }
-    public interface IWaiterModel { }
+    public interface IWaiterModel
+    {
+        string Name { get; }
+    }
     public interface IWaiterSelectedSlotGroupOrdersModel : IDisposable { }
     public interface IWriteoffTypeChooseModel : IDisposable
     {

@@ -1,18 +1,19 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
-using Brarovo.CashServer.Services.Data;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using System;
+using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
 {
-    public interface ICardDiscountType { }
-    public interface IStringSearchModel<T1, T2> : IDisposable
+    public interface ICardDiscountType
     {
-        void SelectIfMatched(ICity selectedCity);
-        void SelectIfMatched(IEgaisProductInfo initiallySelectedProduct);
-        void SelectIfMatched(IMarketingSource selectedSource);
-        void SelectIfMatched(IRegion initiallySelectedRegion);
+        string Name { get; }
+    }
+    public interface IStringSearchModel<T, TModel> : IDisposable
+    {
+        string SearchString { get; set; }
+        void SelectIfMatched(T item);
     }
     public enum ProductSearchDialogResult
     {

@@ -1,9 +1,11 @@
 // Stand-in for the product's chooser models (Brarovo.Front.Model): the items of a chooser popup, the selected one, and
-// the model factory's methods that fill a chooser from a list.
+// the model factory's methods that fill a chooser from a list or make a search result row.
 using System;
 using System.Collections.Generic;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search;
+using Brarovo.Framework.Common.Search;
 
 namespace Brarovo.Front.Model
 {
@@ -51,6 +53,9 @@ namespace Brarovo.Front.Model
     /// <summary>The model factory's methods that take their items from the caller.</summary>
     internal sealed class ModelFactoryMethods
     {
+        public StringSearchModel<T> GetSearchResultItem<T>(SearchMatches<T> matches, Func<T, string> getName, bool highlight)
+            => new StringSearchModel<T>(matches, getName(matches.Object), highlight);
+
         public IChooserModel<T> GetChooser<T>(IEnumerable<IButtonItemModel<T>> items)
         {
             var model = new ChooserModel<T>();
