@@ -6,6 +6,10 @@ namespace Brarovo.CashServer.Services.Data.Discounts
     {
         public string Number { get; set; }
 
+        public string Name { get; set; }
+
+        public string Surname { get; set; }
+
         public ICustomerEntity Customer { get; set; }
 
         public string CounteragentName { get; set; }

@@ -147,6 +147,7 @@ namespace Brarovo.CashServer.Services.Data
     public interface IStreet : IEntity
     {
         string Name { get; }
+        ICity City { get; }
     }
 
     public interface IContainer : IEntity

@@ -163,6 +163,11 @@ namespace Brarovo.CashServer.Services.Data
 
     public class EInvoicePopupResult
     {
+        /// <summary>No e-invoice details (the user skipped them).</summary>
+        public EInvoicePopupResult()
+        {
+        }
+
         public EInvoicePopupResult(OrganizationDetailsInfo organizationDetails, PaCompanyDetails paCompanyDetails, bool printReceiptCheque, bool isSplitVat)
         {
             OrganizationDetails = organizationDetails;
@@ -411,6 +416,16 @@ namespace Brarovo.CashServer.Services.Data
     public interface ICustomerEntity : IEntity
     {
         string Name { get; }
+        string Surname { get; }
+    }
+
+    public static class CustomerNameExtensions
+    {
+        /// <summary>"Name Surname", or the one that is given.</summary>
+        public static string NameSurname(this string name, string surname) =>
+            string.Join(" ", new[] { name, surname }.Where(part => !string.IsNullOrWhiteSpace(part)));
+
+        public static string NameSurname(this ICustomerEntity customer) => customer.Name.NameSurname(customer.Surname);
     }
 
     public interface IMarketingSource : IEntity
@@ -448,6 +463,7 @@ namespace Brarovo.CashServer.Services.Data
     public interface IEgaisProductInfo
     {
         string AlcCode { get; }
+        string FullName { get; }
     }
 
     public interface IMeasuringUnit : IEntity

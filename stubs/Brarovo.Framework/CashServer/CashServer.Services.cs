@@ -18,7 +18,6 @@ using Brarovo.CashServer.Services.Data.PriceList;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.CashServer.Services.Licensing;
 using Brarovo.CashServer.Services.Upgrade;
-using Brarovo.CashServer.Services.Core;
 using Brarovo.Common.Services.DeliveryServices.Restrictions;
 using Brarovo.Data;
 using Brarovo.Framework.Common;
