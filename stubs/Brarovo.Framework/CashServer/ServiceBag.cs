@@ -1,8 +1,8 @@
 // Stand-in for the product's cash-server services: one plain implementation of any service or entity interface of this
 // library. Property setters store the value; getters return what was stored, else (and kept from then on) a new plain
-// object for an interface of this library, an empty array for a sequence, else the default. Methods return a new plain
-// object where they return an interface of this library, an empty array for a sequence, else the default; event
-// accessors and Dispose do nothing. The lock service is a working one (LocalLockService), and a service the host
+// object for an interface of this library, an empty array or list for a sequence, a finished task, a sequence of
+// notifications that never come, a disposable that does nothing, else the default. Methods return the same kinds of
+// values; event accessors and Dispose do nothing. The lock service is a working one (LocalLockService), and a service the host
 // registered (for example the front-end's IUserInteractionService) is taken from the host's container.
 using System;
 using System.Collections.Generic;
@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Threading.Tasks;
 using Brarovo.Framework.Common.DependencyInjection;
 
 namespace Brarovo.CashServer.Services
@@ -75,12 +76,38 @@ namespace Brarovo.CashServer.Services
             if (registered != null) return registered;
             if (type.IsInterface && type.Assembly == typeof(ServiceBag).Assembly) return Create(type);
             if (type.IsValueType) return Activator.CreateInstance(type);
-            if (type.IsGenericType && type.GetGenericArguments().Length == 1)
+            if (type == typeof(IDisposable)) return NoDisposable.Instance;
+            if (type == typeof(Task)) return Task.CompletedTask;
+            if (type.IsGenericType)
             {
-                var array = Array.CreateInstance(type.GetGenericArguments()[0], 0);
-                if (type.IsInstanceOfType(array)) return array;
+                var definition = type.GetGenericTypeDefinition();
+                var arguments = type.GetGenericArguments();
+                if (definition == typeof(Task<>))
+                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(arguments).Invoke(null, new[] { NewValue(arguments[0]) });
+                if (definition == typeof(IObservable<>))
+                    return Activator.CreateInstance(typeof(SilentObservable<>).MakeGenericType(arguments));
+                if (arguments.Length == 1)
+                {
+                    var array = Array.CreateInstance(arguments[0], 0);
+                    if (type.IsInstanceOfType(array)) return array;
+                }
+                if (!type.IsInterface && !type.IsAbstract && type.Namespace == typeof(List<>).Namespace && type.GetConstructor(Type.EmptyTypes) != null)
+                    return Activator.CreateInstance(type);
             }
             return null;
+        }
+
+        /// <summary>A sequence of notifications that never come (nothing here raises them).</summary>
+        private sealed class SilentObservable<T> : IObservable<T>
+        {
+            public IDisposable Subscribe(IObserver<T> observer) => NoDisposable.Instance;
+        }
+
+        private sealed class NoDisposable : IDisposable
+        {
+            public static readonly NoDisposable Instance = new NoDisposable();
+
+            public void Dispose() { }
         }
     }
 }
