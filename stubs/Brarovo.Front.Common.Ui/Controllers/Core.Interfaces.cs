@@ -72,6 +72,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IKeyboardController GetMultipleChooser<T>(IPopup popup, IMultipleChooserModel<T> model);
         IKeyboardController GetChooserScreenWithSearch<T>(IPopup popup, IStringSearchModel<T, StringSearchModel<T>> model);
         IDisposable GetMessageBoxAutoClosing(IKitchenItemNotificationModel defaultReturnedValue, IPopup popup, TimeSpan? autoCloseAfterSec);
+        IUserPersonalPageController GetUserPersonalPage(IPersonalInformationModel model, Action updateView);
         ICookedProductsController CookedProducts { get; }
         ICookingTimeModeNotificationsController CookingTimeModeNotifications { get; }
         IKeyboardController GetAdditionalOperations(IAdditionalOperationsModel model);
@@ -84,6 +85,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetAmountEdit(IAmountEditModel model, IPopup popup);
         IKeyboardController GetAssemblyChartDetailsController(IPopup popup, IContainingProductAssemblyChartsModel productModel);
         IDisposable GetAttendanceEdit(IAttendanceEditModel attendanceEditModel, IPopup popup);
+        IDisposable GetAttendancesEdit(IEmployeeModel model);
         IAttendancesViewController GetAttendancesView(IEmployeesAttendancesModel model);
         IDisposable GetBarcodeEdit(IBarcodeModel model, IInputObservable inputEvents);
         IDisposable GetBarcodeMessageBox(IBarcodeMessageBoxModel barcodeModel, IInputObservable inputEvents, IPopup popup);
@@ -104,6 +106,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetClientCardInput(IClientCardInputModel clientCardInputModel, IPopup popup);
         ICafeSessionController GetCloseCafeSession(ICloseCafeSessionModel closeCafeSessionModel, ForceCloseCafeSessionMode forceCloseCafeSessionMode, bool arg3);
         IDisposable GetClosedOrderDetails(IDeliveryWithClosedOrderModel closedOrderDetailsViewModel, ILockedObjectsToken lockedObjectsToken);
+        IDisposable GetClosedOrdersNavigation(IReadOnlyObservableCollection<IClosedOrderBaseModel> filteredOrdersNavigation);
         IDisposable GetComboEdit(BaseComboInputParams args, IProductTreeFilter productFilter, IPopup popup);
         IDisposable GetComboSimpleProductEdit(IComboSimpleProductEditModel model);
         IDisposable GetCommodityMarkEdit(ICommodityMarkEditModel model, IPopup popup, IInputObservable inputEvents);
@@ -160,6 +163,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetExternalScalesEdit(IHardwareExternalScalesEditModel externalScalesEditModel, IPopup popup);
         ExternalUiOperationsController GetExternalUiOperations();
         IDisposable GetFastFoodOrdersNavigation();
+        IDisposable GetFastMenu(IFastMenuModel fastMenu);
         IDisposable GetFrontStatus(IFrontStatus frontStatus, IPopup popup);
         IDisposable GetGenericNumpad(IGenericNumpadModel model, IPopup popup);
         IDisposable GetGuestAuthorization(IInputObservable inputEvents);
@@ -274,7 +278,10 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         void NotifyPopupClosed();
         void NotifyPopupOpened();
     }
-    public interface ICookingTimeModeNotificationsController { }
+    public interface ICookingTimeModeNotificationsController
+    {
+        IDisposable SwitchOn(IAllKitchenProductsModel allKitchenProducts);
+    }
     public interface IPaymentItem
     {
         Guid Id { get; }

@@ -56,6 +56,7 @@ using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
@@ -81,10 +82,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         public string HintSubtitle { get; set; }
         public string Distance { get; set; }
         public bool IsMain { get; set; }
+        public Guid StreetId { get; set; }
     }
     public class CreateNewStreetModel
     {
         public string Name { get; set; }
+        public ICity City { get; set; }
     }
     public interface IActiveSessionModel : IDisposable
     {
@@ -93,7 +96,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IsPersonalSessionOpened { get; }
         IUser LastUser { get; }
     }
-    public interface IAdditionalOperationsModel : IDisposable { }
+    public interface IAdditionalOperationsModel : IDisposable
+    {
+        IPersonalInformationModel PersonalInformation { get; }
+    }
     public interface IAddressModel : IDisposable
     {
         string AdditionalInfo { get; }
@@ -136,18 +142,24 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IAllProductsModel : IDisposable
     {
         IEnumerable<IProductModel> GetAllProducts();
+        IDisposable TrackProductBatchesExpirationInfo();
     }
     public interface IAllWaiterOrdersModel : IDisposable { }
     public interface IAllWaitersModel : IDisposable
     {
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
         bool IsTabsByWaiterActive { get; set; }
+        IWaiterModel SelectedWaiter { get; set; }
     }
     public interface IAmountEditModel : IDisposable
     {
         IContainer CurrentContainer { get; }
         IInputValueModel InputValue { get; }
         bool PrintBarcodeLabelRequired { get; }
+    }
+    public interface IAuthCardModel
+    {
+        IUser User { get; }
     }
     public interface IBarcodeMessageBoxModel : IMessageBoxModel<(BarcodeMessageBoxVariants, string)> { }
     public interface IBarcodeModel : IDisposable
@@ -243,11 +255,17 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ICustomerAdditionalInfoModel : IDisposable
     {
         string Email { get; set; }
+        IList<ICustomerEmailModel> Emails { get; }
     }
     public interface ICustomerBlackListInfoEditModel { }
     public interface ICustomerEditModel : IDisposable
     {
         ICustomerModel Customer { get; }
+    }
+    public interface ICustomerEmailModel
+    {
+        string Email { get; }
+        bool IsMain { get; set; }
     }
     public interface ICustomerInBlackListWarningModel { }
     public interface ICustomerModel : IDisposable
@@ -263,6 +281,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         string CounteragentFullAddressStreet { get; }
         Guid Id { get; }
         bool IsNew { get; }
+        ICustomerEmailModel MainEmail { get; }
         string Name { get; }
     }
     public interface ICustomerReadOnlyInfoModel : IDisposable { }
@@ -308,6 +327,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IsSplitVat { get; }
         int PaDocumentNumber { get; }
         PaCompanyDocumentType PaDocumentType { get; }
+        bool PrintReceiptCheque { get; }
     }
     public interface IEgaisIncomingInvoiceItemEditModel : IDisposable
     {
@@ -324,6 +344,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IsServerAvailable { get; }
     }
     public interface IExternalCompanySearchModel : IDisposable { }
+    public interface IFastMenuModel { }
     public interface IFutureDeliveriesModel : IDisposable
     {
         bool IsHasNewFutureOrdersItems { get; set; }
@@ -369,6 +390,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IMenuModel
     {
         IDynamicRegionModel DynamicRegion { get; }
+        IFastMenuModel FastMenu { get; }
     }
     public interface IMessageBoxModel
     {
@@ -465,7 +487,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         DateTime GetDateNumpadEdit(DateTime selectedDate, string title, string okBtnText, string cancelBtnText);
         DateTime GetDateTimeEdit(DateTime selectedDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate);
-        IDateTimeEditModel GetDateTimeEdit(DateTime time, DateTime minDate, string errMsg);
+        DateTime GetDateTimeEdit(DateTime time, string deliveryDateTimeSwitchToIntervals, DateTime minDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate, DateTime maxDate, string okBtnText, string cancelBtnText);
         IDeliveryIntervalsDateTimeEditModel GetDeliveryIntervalsDateTimeEdit(DateTime time, DateTime minDate, Either<IDeliveryModel, bool> arg3);
         IDeliveryOrderTypeChooserModel GetDeliveryOrderTypeChooser(IOrderType[] availableOrderTypes, IOrderType[] preSelectedOrderTypes);
@@ -595,7 +617,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IMoveDishesToAnotherGuestModel : IDisposable { }
     public interface INewDocumentCreationModel : IDisposable { }
-    public interface INewMessagesModel : IDisposable { }
+    public interface INewMessagesModel : IDisposable
+    {
+        IDisposable SuspendNotifications();
+    }
     public interface IOpenedOrderInfoModel
     {
         bool FastFoodOpenedOrdersFilter();
@@ -638,7 +663,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IPastOrdersModel : IDisposable { }
     public interface IPayOnWaiterModel : IDisposable { }
-    public interface IPermissionsModel : IDisposable { }
+    public interface IPermissionsModel : IDisposable
+    {
+        IAuthCardModel AuthCard { get; }
+    }
     public interface IPersonalInformationModel : IDisposable { }
     public interface IPhoneModel { }
     public interface IPreliminaryOrderDetailsModel : IDisposable { }
@@ -662,6 +690,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         string Text { get; set; }
     }
+    public interface IReadOnlyObservableCollection<out T> : IReadOnlyList<T>, INotifyCollectionChanged { }
     public interface IReaderDeviceEditModel : IDisposable { }
     public interface IRecalculateCashDrawerModel : IDisposable { }
     public interface IRemovalTypeChooseModel : IDisposable
@@ -676,6 +705,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IReturnProductsModel : IDisposable
     {
         IMenuModel Menu { get; }
+        IReadOnlyObservableCollection<IReturnProductItem> Products { get; }
     }
     public interface ISearchResultItemModel : IDisposable { }
     public interface ISelectedWriteoffTypeModel
@@ -700,11 +730,16 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IStopListSettingsModel : IDisposable { }
     public interface IStreetModel : IDisposable
     {
+        ICity City { get; }
         string Name { get; }
     }
     public interface IStringSearchModel : IDisposable { }
     public interface ISubstitutionCardModel : IDisposable { }
-    public interface ITableModel { }
+    public interface ITableModel
+    {
+        IOpenedOrderInfoModel Order { get; }
+        IOpenedOrderInfoModel SelectedAlertedOrder { get; set; }
+    }
     public interface ITechSupportModel : IDisposable { }
     public interface ITimePayServiceTimeLimitEditModel : IDisposable
     {

@@ -26,7 +26,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement
     {
         string Title { get; set; }
     }
-    public interface IEmployeeModel { }
+    public interface IEmployeeModel : IDisposable
+    {
+        IEmployeeModel CreateCopy();
+    }
     public interface IOperationalDayWizardModel : IDisposable
     {
         ITimeIntervalModel TimeInterval { get; }

@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
@@ -13,7 +14,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput
         void SetValue(string defaultValue);
         string StringValue { get; }
     }
-    public interface IMagnetCardListenerModel : IDisposable { }
+    public interface IMagnetCardListenerModel : IDisposable
+    {
+        MagnetTrackData Card { get; }
+    }
     public interface IMoneyNumpadStateModel
     {
         decimal? DecimalValue { get; }
