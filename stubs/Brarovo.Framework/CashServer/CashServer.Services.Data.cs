@@ -515,11 +515,6 @@ namespace Brarovo.CashServer.Services.Data
     {
     }
 
-    public class PluginMenuButton
-    {
-        public string Caption { get; set; }
-    }
-
     /// <summary>Tells the plug-ins of the front-end what screen is shown and what changed.</summary>
     public interface IApiNotifications
     {

@@ -80,7 +80,8 @@ namespace Brarovo.CashServer.Services
     public interface IApiExtensionsService
     {
         IApiNotifications Notifications { get; }
-        IReadOnlyList<KeyValuePair<string, PluginMenuButton>> PluginsMenuButtons { get; }
+        /// <summary>The plug-ins' buttons of the additional operations menu; their context is the reactive Unit value.</summary>
+        IReadOnlyList<Api.Buttons.IPluginButton<object, Api.IScreenToNavigate>> PluginsMenuButtons { get; }
     }
 
     public interface IAutoAdditionSettingsService
@@ -235,7 +236,7 @@ namespace Brarovo.CashServer.Services
 
     public interface IPaymentService
     {
-        IReadOnlyList<IPaymentType> GetAvailablePayments(IBaseOrder order, IReadOnlyDictionary<string, decimal> currencyRates);
+        IPaymentType[] GetAvailablePayments(IBaseOrder order, IReadOnlyDictionary<string, decimal> currencyRates);
     }
 
     public interface IPaymentActionsService

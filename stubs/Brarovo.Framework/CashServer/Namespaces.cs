@@ -35,11 +35,6 @@ namespace Brarovo.CashServer.Reports
     internal static class NamespaceMarker { }
 }
 
-namespace Brarovo.CashServer.Services.Api.Buttons
-{
-    internal static class NamespaceMarker { }
-}
-
 namespace Brarovo.CashServer.Services.Cards
 {
     internal static class NamespaceMarker { }
