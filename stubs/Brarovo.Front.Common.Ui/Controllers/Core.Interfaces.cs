@@ -105,7 +105,8 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetCitiesSearchCustomButton(IPopup popup, IStringSearchModel<ICity, StringSearchModel<ICity>> model);
         IDisposable GetClientCardInput(IClientCardInputModel clientCardInputModel, IPopup popup);
         ICafeSessionController GetCloseCafeSession(ICloseCafeSessionModel closeCafeSessionModel, ForceCloseCafeSessionMode forceCloseCafeSessionMode, bool arg3);
-        IDisposable GetClosedOrderDetails(IDeliveryWithClosedOrderModel closedOrderDetailsViewModel, ILockedObjectsToken lockedObjectsToken);
+        IDisposable GetClosedOrderDetails(IClosedOrderDetailsViewModel model, ILockedObjectsToken lockedObjectsToken);
+        IDisposable GetClosedOrderDetails(IClosedOrderDetailsViewModel closedOrderDetailsViewModel, ILockedObjectsToken lockedObjectsToken, IDisposable controllerClosedOrderRemovingObserver);
         IDisposable GetClosedOrdersNavigation(IReadOnlyObservableCollection<IClosedOrderBaseModel> filteredOrdersNavigation);
         IDisposable GetComboEdit(BaseComboInputParams args, IProductTreeFilter productFilter, IPopup popup);
         IDisposable GetComboSimpleProductEdit(IComboSimpleProductEditModel model);

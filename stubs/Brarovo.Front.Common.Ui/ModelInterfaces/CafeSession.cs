@@ -13,7 +13,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
     public class CashRegistersWithOpenCafeSessionsInfo
     {
         public IReadOnlyList<string> CashRegistersNamesWithOpenCafeSessions { get; set; }
-        public int VerifyAttendanceResult { get; set; }
+        public VerifyAttendanceResult VerifyAttendanceResult { get; set; }
     }
     public class FrontConnectionException : Exception
     {

@@ -131,7 +131,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IAllOrdersModel : IDisposable
     {
         bool ClosedOrdersContainsId(Guid closedOrderId);
-        ICurrentClosedOrdersModel CurrentClosedOrders { get; }
+        IReadOnlyObservableCollection<IClosedOrderBaseModel> CurrentClosedOrders { get; }
         IEnumerable<IOpenedOrderInfoModel> CurrentOpenedOrders { get; }
         ICurrentUserVisibleDocumentsModel CurrentUserVisibleDocuments { get; }
         IClosedOrderBaseModel GetClosedOrderById(Guid closedOrderId);
@@ -194,7 +194,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool NeedEmail { get; }
         bool NeedReceipt { get; }
         bool NeedSMS { get; }
-        IPhoneModel Phone { get; }
+        string Phone { get; }
         string RetailAddress { get; }
     }
     public interface IChooserModel : IDisposable { }
@@ -295,7 +295,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
     }
     public interface IDeliveryProblemDataEditModel : IDisposable { }
-    public interface IDeliveryWithClosedOrderModel : IDisposable { }
+    public interface IDeliveryWithClosedOrderModel : IClosedOrderDetailsViewModel { }
     public interface IDeliveryWithOpenedOrderEditModel : IDisposable
     {
         IMenuModel Menu { get; }
@@ -466,6 +466,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IClientCardInputModel GetClientCardInput(string requiredCardTrack);
         ICloseCafeSessionModel GetCloseCafeSession(ICloseCafeSessionWizardModel closeCafeSessionWizardModel, ICafeSessionInfoModel cafeSessionInfoModel);
         ICloseCafeSessionWizardModel GetCloseCafeSessionWizard(ICafeSessionSettings cafeSessionSettings, ICashRegister cashRegister);
+        IClosedOrderDetailsViewModel GetClosedOrderDetailsView(IClosedOrderBaseModel closedOrder, IReadOnlyObservableCollection<IClosedOrderBaseModel> filteredOrdersNavigation);
         ICommodityMarkEditModel GetCommodityMarkEditModel(IClosedOrderBaseModel order, IProduct returnProduct);
         ICommodityMarkEditModel GetCommodityMarkEditModel(ICorrectionChequeItemModel correctionChequeItemModel, IReadOnlyList<ICorrectionChequeItemModel> correctionChequeItems, bool isDeleteMark, int minMarksCount, int maxMarksCount);
         ICommodityMarkEditModel GetCommodityMarkEditModel(IBaseOrder order, IDishOrderEntry dishOrderEntry, IProductOrderItem parentOrderItem, bool canBeIgnored, bool isDeleteMark, IReadOnlyCollection<string> intermediateMarkBarcodes, bool isSingleScanMode, int minMarksCount, int maxMarksCount);
@@ -485,9 +486,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ICustomerReadOnlyInfoModel GetCustomerReadOnlyInfo(ICustomerEntity customer, IBaseOrderBuilder orderBuilder, bool canUnbindCustomer, UserWalletsInfo userWalletsInfo, PersonalDataProcessingSettings settings);
         ICustomerReferrerEditModel GetCustomerReferrerEditModel(ILoyaltyModel loyalty, AuthorizationData customerAuthData);
         DateTime GetDateNumpadEdit(DateTime selectedDate, string title, string okBtnText, string cancelBtnText);
-        DateTime GetDateTimeEdit(DateTime selectedDate);
+        IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate);
-        DateTime GetDateTimeEdit(DateTime time, string deliveryDateTimeSwitchToIntervals, DateTime minDate);
+        IDateTimeEditModel GetDateTimeEdit(DateTime time, DateTime minDate, string errMsg);
+        IDateTimeEditModel GetDateTimeEdit(DateTime time, string switchButtonText, DateTime minDate);
         IDateTimeEditModel GetDateTimeEdit(DateTime selectedDate, DateTime minDate, DateTime maxDate, string okBtnText, string cancelBtnText);
         IDeliveryIntervalsDateTimeEditModel GetDeliveryIntervalsDateTimeEdit(DateTime time, DateTime minDate, Either<IDeliveryModel, bool> arg3);
         IDeliveryOrderTypeChooserModel GetDeliveryOrderTypeChooser(IOrderType[] availableOrderTypes, IOrderType[] preSelectedOrderTypes);
@@ -668,7 +670,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IAuthCardModel AuthCard { get; }
     }
     public interface IPersonalInformationModel : IDisposable { }
-    public interface IPhoneModel { }
     public interface IPreliminaryOrderDetailsModel : IDisposable { }
     public interface IPreliminaryPaymentModel : IDisposable
     {
