@@ -234,6 +234,12 @@ namespace Brarovo.Front.Localization.Resources
         public static string ProductSearching => "Product searching";
     }
 
+    public static class Resources
+    {
+        public static string BraratroDeliveryDemandsFirstReplication => "Deliveries need the first replication with the loyalty server";
+        public static string ChooseMarketingSource => "Choose marketing source";
+    }
+
     public static class ReaderDevicesSettingsLocalResources
     {
         public static string ReaderDeviceApplicationDeviceSelectPopupTitle => "Reader device application device select popup title";

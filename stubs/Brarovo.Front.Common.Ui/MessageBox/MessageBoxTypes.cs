@@ -9,13 +9,17 @@ namespace Brarovo.Front.Common.MessageBox
         Yes,
         No,
         Retry,
-        Ignore
+        Ignore,
+        Reset,
+        Checked,
+        SendBarcode
     }
 
     public enum MessageBoxButtons
     {
         OK,
         OKCancel,
+        OkCancel = OKCancel,
         Cancel,
         Close,
         YesNo,

@@ -15,7 +15,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework
 
         public static ActionLog Instance { get; } = new ActionLog();
 
-        public IEnumerable<string> GetLogStrings()
+        public string[] GetLogStrings()
         {
             lock (entries)
                 return entries.ToArray();

@@ -22,7 +22,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework
 
     public interface IMessageBox : IMessageBoxBase
     {
-        DialogResult Show(string text, string caption, MessageBoxButtons buttons, bool canShowAtShutdown = false, TimeSpan? autoCloseTimeout = null, string okBtnText = null, string cancelBtnText = null, string retryBtnText = null, string ignoreBtnText = null, string yesBtnText = null, string noBtnText = null, string closeBtnText = null, string reason = null);
+        DialogResult Show(string text, string caption, MessageBoxButtons buttons = MessageBoxButtons.OK, bool canShowAtShutdown = false, TimeSpan? autoCloseTimeout = null, string okBtnText = null, string cancelBtnText = null, string retryBtnText = null, string ignoreBtnText = null, string yesBtnText = null, string noBtnText = null, string closeBtnText = null, string reason = null);
         IAuthData ShowCheckPermissions(IEnumerable<Permission> permissions, bool showConfirmPopupAnyway, PermissionsCheckMode checkMode = PermissionsCheckMode.Some, string cancelBtnText = null);
         IAuthData ShowCheckPermissions(IEnumerable<Permission> permissions, string description, PermissionsCheckMode checkMode = PermissionsCheckMode.Some);
         IAuthData ShowCheckPermission(Permission permission);
@@ -67,7 +67,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework
         bool IsSilent { get; }
         IUser User { get; }
         bool UserAllowed(Permission permission);
-        IAuthData CheckPermission(Permission permission, bool force);
+        IAuthData CheckPermission(Permission permission, bool force = false);
         IAuthData CheckPermission(Permission permission, string description);
     }
 }
@@ -177,6 +177,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings
 {
     public interface ISettingsStepState : IDisposable
     {
+        ISettingsStepModelBase Model { get; }
         void OnEnterStep();
         void OnLeaveStep();
     }

@@ -44,6 +44,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework
     public interface IViewFactory
     {
         TView GetView<TView>(object dataContext) where TView : View, new();
+
+        void ResetCache();
     }
 
     public sealed class PopupChangedEventArgs : EventArgs

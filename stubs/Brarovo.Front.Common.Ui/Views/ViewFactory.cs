@@ -10,6 +10,11 @@ namespace Brarovo.Front.Views
         {
             return new TView { DataContext = dataContext };
         }
+
+        /// <summary>Views are created anew for every request, so no cached view or resource is left to drop.</summary>
+        public void ResetCache()
+        {
+        }
     }
 
     public static class ViewFactoryServiceCollectionExtensions

@@ -89,8 +89,8 @@ namespace Brarovo.Front.Views
     public class NumpadPopupView : View { }
     public class OpenCafeSessionView : View { }
     public class OpenOrderSelectView : View { }
-    public class OrderEditFastFoodView : View { }
-    public class OrderEditView : View { }
+    public class OrderEditFastFoodView : View { public bool TopBarExpanded { get; set; } }
+    public class OrderEditView : View { public bool SelectOrderMode { get; set; } public bool TopBarExpanded { get; set; } }
     public class OrderItemProductCommentEditView : View { public View Init() => this; }
     public class OrderItemProductOpenPriceEditView : View { public View Init() => this; }
     public class OrderMoveOperationsPopupView : View { }

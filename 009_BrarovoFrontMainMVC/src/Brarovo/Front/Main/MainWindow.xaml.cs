@@ -154,7 +154,7 @@ namespace Brarovo.Front.Main
                     // appears as 30.
                     var message = string.Format(UpdateProgressLocalResources.UpdateVersionMessageWithTimeout,
                         (int)timeout.TotalSeconds);
-                    messageBox.ShowWarning(message, timeout: timeout);
+                    messageBox.ShowWarning(message, autoCloseTimeout: timeout);
 
                     var serverUrl = ServiceFactory.Instance.Config.CashServerConfig.ServerUrl;
                     var deploymentUpdate = ServiceFactory.Instance.Config.CashServerConfig.DeploymentUpdate;
