@@ -36,6 +36,8 @@ namespace Brarovo.Front.Common.Ui
                 services.AddSingleton(serviceFactory.CashRegister);
                 services.AddSingleton(serviceFactory.LocalDevices);
                 services.AddSingleton(serviceFactory.License);
+                services.AddSingleton(serviceFactory.Documents);
+                services.AddSingleton(serviceFactory.Orders);
                 services.AddHostedService<CashServerStartup>();
             });
         }
