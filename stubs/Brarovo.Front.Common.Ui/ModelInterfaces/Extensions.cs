@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
@@ -9,26 +10,17 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions
 {
-    public interface IBaseReserveModel
-    {
-        bool IsBanquet { get; }
-        Guid OrderId { get; }
-    }
     public interface IReserveModel : IDisposable
     {
-        IBaseReserveModel BaseReserve { get; }
+        IReserveEntity BaseReserve { get; }
         ICustomerModel Customer { get; }
         bool IsNew { get; }
-        ITablesModel Tables { get; }
+        IReadOnlyCollection<ITableModel> Tables { get; }
     }
     public interface IReservesSectionSchemaModel
     {
         DateTime Date { get; set; }
         DateTime MinDate { get; set; }
         void UpdateNearestReserves();
-    }
-    public interface ITablesModel
-    {
-        void ToDebugStringSafe();
     }
 }

@@ -12,6 +12,7 @@ using Brarovo.CashServer.Services.Data.Hardware;
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.CashServer.Services.Data.PreliminaryOrders;
+using Brarovo.CashServer.Services.Data.PriceList;
 using Brarovo.CashServer.Services.Data.ReportSettings.CustomReports;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Data;
@@ -92,7 +93,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IActiveSessionModel : IDisposable
     {
         IUser CurrentUser { get; }
-        ICurrentUserPermissionsModel CurrentUserPermissions { get; }
+        IReadOnlyCollection<Permission> CurrentUserPermissions { get; }
         bool IsPersonalSessionOpened { get; }
         IUser LastUser { get; }
     }
@@ -133,7 +134,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool ClosedOrdersContainsId(Guid closedOrderId);
         IReadOnlyObservableCollection<IClosedOrderBaseModel> CurrentClosedOrders { get; }
         IEnumerable<IOpenedOrderInfoModel> CurrentOpenedOrders { get; }
-        ICurrentUserVisibleDocumentsModel CurrentUserVisibleDocuments { get; }
+        IReadOnlyCollection<IDocumentEntity> CurrentUserVisibleDocuments { get; }
         IClosedOrderBaseModel GetClosedOrderById(Guid closedOrderId);
         IOrderModel GetOrderDisposable(IBaseOrderEntity orderEntity);
         IOpenedOrderInfoModel SelectedOrderInfo { get; set; }
@@ -198,10 +199,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         string RetailAddress { get; }
     }
     public interface IChooserModel : IDisposable { }
-    public interface ICloseTimeModel
-    {
-        string ToString(string arg1);
-    }
     public interface IClosedOrderBaseModel
     {
         Guid Id { get; }
@@ -210,7 +207,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IClosedOrderInfoModel
     {
         IBaseOrder BaseOrder { get; }
-        ICloseTimeModel CloseTime { get; }
+        DateTime CloseTime { get; }
         bool HasFiscalPayments { get; }
         bool IsFastFoodOrder { get; }
         string Number { get; }
@@ -228,7 +225,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool CanShowPopup { get; }
         void NotifyPopupClosed();
         void NotifyPopupOpened();
-        IVisibleCookedProductsModel VisibleCookedProducts { get; }
+        IReadOnlyCollection<IKitchenOrderItemModel> VisibleCookedProducts { get; }
     }
     public interface ICookingItemModel
     {
@@ -239,18 +236,9 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         IDynamicRegionModel DynamicRegion { get; }
     }
-    public interface ICountModel { }
     public interface ICouponEditModel : IDisposable { }
     public interface ICurrentCafeSessionOrderDetailsModel : IDisposable { }
     public interface ICurrentCafeSessionOrdersModel : IDisposable { }
-    public interface ICurrentUserPermissionsModel
-    {
-        int Count { get; }
-    }
-    public interface ICurrentUserVisibleDocumentsModel
-    {
-        ICountModel Count { get; }
-    }
     public interface ICustomReportSettingsWizardModel : IDisposable { }
     public interface ICustomerAdditionalInfoModel : IDisposable
     {
@@ -650,6 +638,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IgnoreServicePrintOnOrderExit { get; }
         bool IsFastFoodOrder { get; }
         bool IsReserveOrder { get; }
+        IBasePriceListDocument SelectedPriceListDocumentBySchedule { get; set; }
         void SetMode(OrderEditMode edit);
         int TotalSum { get; }
         void Update(IBaseOrderEntity arg1);
@@ -764,10 +753,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         int ChequeNumber { get; }
         ICustomerModel Customer { get; }
-    }
-    public interface IVisibleCookedProductsModel
-    {
-        int Count { get; }
     }
     public interface IWaiterDebtsModel : IDisposable
     {

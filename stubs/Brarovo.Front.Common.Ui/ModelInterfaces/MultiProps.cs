@@ -11,10 +11,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.MultiProps
     public interface ICustomerMultiPropertyValueEditModel { }
     public interface IStringListEditModel
     {
-        IValuesModel Values { get; }
-    }
-    public interface IValuesModel
-    {
-        IList<ICustomerMultiPropertyValueEditModel> ToList();
+        IEnumerable<ICustomerMultiPropertyValueEditModel> Values { get; }
     }
 }

@@ -9,12 +9,6 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
 {
-    public interface IBaseProductModel
-    {
-        string CategoryName { get; }
-        string FastCode { get; }
-        string Num { get; }
-    }
     public interface IEgaisMarkUnsealModel : IDisposable
     {
         IEnumerable<string> Codes { get; }
@@ -23,13 +17,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
     }
     public interface IProductModel
     {
-        IBaseProductModel BaseProduct { get; }
+        IProduct BaseProduct { get; }
         string LocalizedName { get; }
         string Name { get; }
     }
     public interface IProductPriceProvider
     {
-        void GetPrice(IBaseProductModel baseProduct);
+        void GetPrice(IProduct baseProduct);
     }
     public interface IProductSearchModel : IDisposable { }
     public interface IProductSizeModel
