@@ -287,6 +287,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     {
         Guid Id { get; }
     }
+    public interface ISplitProductResult { }
     public enum OrdersViewMode
     {
         AllTables,

@@ -707,7 +707,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         string Title { get; set; }
     }
     public interface IShutdownScreenModel : IDisposable { }
-    public interface ISplitProductModel : IDisposable { }
+    public interface ISplitProductModel : IDisposable
+    {
+        ISplitProductResult GetResult();
+    }
     public interface IStatusBarModel : IDisposable
     {
         Brush TopBarPanelBrush { get; set; }
