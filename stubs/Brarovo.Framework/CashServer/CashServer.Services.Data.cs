@@ -6,6 +6,8 @@ using System.Linq;
 using Brarovo.CashServer.Services.Data.Deliveries;
 using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.Data;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen;
 
 namespace Brarovo.CashServer.Services.Data
 {
@@ -541,6 +543,9 @@ namespace Brarovo.CashServer.Services.Data
         void NotifyOnSectionSchemaScreenChanged();
         void NotifyOnTabsByWaiterScreenChanged();
         void NotifyOnUnknownScreenChanged();
+        void NotifyOnOrderPayScreenChanged(IBaseOrderEntity order, PaymentSplitMode? paymentSplitMode);
+        /// <summary>Runs the plug-ins' handlers; false when one of them refuses the payment screen.</summary>
+        bool TryTriggerNavigatingToPaymentScreenExtension(NavigatingToPaymentScreenNotification notification);
     }
 
     public enum UserStartPage

@@ -22,6 +22,11 @@ using Brarovo.Common.Services.DeliveryServices.Restrictions;
 using Brarovo.Data;
 using Brarovo.Framework.Common;
 using Brarovo.Framework.Data;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.LoyaltyActionsMenu;
+using Brarovo.Front.Controllers.Core.Interfaces;
 
 namespace Brarovo.CashServer.Services
 {
@@ -37,6 +42,7 @@ namespace Brarovo.CashServer.Services
     public interface IServiceFactory
     {
         IApiExtensionsService ApiExtensions { get; }
+        IAttendancesVerificationService AttendancesVerification { get; }
         IAutoAdditionSettingsService AutoAdditionSettings { get; }
         IBackgroundImageService BackgroundImage { get; }
         IBraratroCard51Service BraratroCard51 { get; }
@@ -53,6 +59,7 @@ namespace Brarovo.CashServer.Services
         IDocumentService Documents { get; }
         IEgaisFrontDocumentsService EgaisFrontDocuments { get; }
         IEntitiesService FrontEntities { get; }
+        IFrontStatusService FrontStatus { get; }
         IKeyLockProcessor KeyLockProcessor { get; }
         ILicensingService License { get; }
         ILocalDevicesService LocalDevices { get; }
@@ -84,6 +91,13 @@ namespace Brarovo.CashServer.Services
         IReadOnlyList<Api.Buttons.IPluginButton<object, Api.IScreenToNavigate>> PluginsMenuButtons { get; }
     }
 
+    /// <summary>Marks a cash register's cafe session as opening or closing and tells which others are open.</summary>
+    public interface IAttendancesVerificationService
+    {
+        CashRegistersWithOpenCafeSessionsInfo BeginClosing(Guid cashRegisterId);
+        CashRegistersWithOpenCafeSessionsInfo Open(Guid cashRegisterId);
+    }
+
     public interface IAutoAdditionSettingsService
     {
         AutoAdditionSettings TryGetAdditionSettings();
@@ -98,6 +112,7 @@ namespace Brarovo.CashServer.Services
     {
         bool IsAvailable { get; }
         IDisposable CheckLicenseConnectionOrGetNew();
+        Task<CustomerReferrerInfo> GetCustomerReferrerInfo(AuthorizationData customerAuthData);
         Task<UserWalletsInfo> GetWalletsBalances(AuthorizationData authorizationData);
     }
 
@@ -111,6 +126,7 @@ namespace Brarovo.CashServer.Services
         bool IsAllCafeSessionsClosed { get; }
         bool IsAllCafeSessionsOpen { get; }
         ICafeSession this[ICashRegister cashRegister] { get; }
+        CafeSessionRelatedEntities CollectCafeSessionRelatedEntities(ICafeSession cafeSession);
         string GetCafeSessionInfo(IReadOnlyList<string> cashRegistersNames);
         IReadOnlyList<ICafeSession> GetNotClosedSessions();
         bool HasAnyOrderOnProcessing();
@@ -155,6 +171,7 @@ namespace Brarovo.CashServer.Services
     public interface IDocumentService
     {
         IReadOnlyList<Permission> GetAllDocumentActionPermissions();
+        Permission GetPermissionFor(DocumentType documentType, DocumentAction action);
         IRestaurantSection GetPointOfDocumentCreationForLocalTerminal();
     }
 
@@ -165,6 +182,11 @@ namespace Brarovo.CashServer.Services
         IEnumerable GetEgaisDocumentById(Guid id, EgaisDocumentTypes documentType);
         LockResult Lock(EgaisMarkConfirm document);
         void ReleaseLock(EgaisMarkConfirm document);
+    }
+
+    public interface IFrontStatusService
+    {
+        IFrontStatus CollectFrontStatus();
     }
 
     public interface IKeyLockProcessor
@@ -237,6 +259,7 @@ namespace Brarovo.CashServer.Services
     public interface IPaymentService
     {
         IPaymentType[] GetAvailablePayments(IBaseOrder order, IReadOnlyDictionary<string, decimal> currencyRates);
+        IReadOnlyList<IConfigurablePaymentType> GetConfigurablePaymentTypes();
     }
 
     public interface IPaymentActionsService
@@ -285,6 +308,7 @@ namespace Brarovo.CashServer.Services
     public interface IUsersService
     {
         UserStartPage StartPage { get; set; }
+        OrdersViewMode OrdersView { get; set; }
         IObservable<PersonalSessionsChange> PersonalSessionsChanged { get; }
         string AuthForKDSScreen(IUser user);
         bool HasPersonalSession(IUser user);

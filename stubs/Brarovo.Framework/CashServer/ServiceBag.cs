@@ -2,7 +2,8 @@
 // library. Property setters store the value; getters return what was stored, else (and kept from then on) a new plain
 // object for an interface of this library, an empty array or list for a sequence, a finished task, a sequence of
 // notifications that never come, a disposable that does nothing, else the default. Methods return the same kinds of
-// values; event accessors and Dispose do nothing. The lock service is a working one (LocalLockService), and a service the host
+// values; event accessors and Dispose do nothing. The lock service is a working one (LocalLockService), a cafe session's
+// attendance information and related entities come back empty (nothing to lock), and a service the host
 // registered (for example the front-end's IUserInteractionService) is taken from the host's container.
 using System;
 using System.Collections.Generic;
@@ -12,6 +13,7 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
 using Brarovo.Framework.Common.DependencyInjection;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
 
 namespace Brarovo.CashServer.Services
 {
@@ -21,6 +23,8 @@ namespace Brarovo.CashServer.Services
         private static readonly Dictionary<Type, Func<object>> Implementations = new Dictionary<Type, Func<object>>
         {
             { typeof(ILockService), () => new LocalLockService() },
+            { typeof(CashRegistersWithOpenCafeSessionsInfo), () => new CashRegistersWithOpenCafeSessionsInfo() },
+            { typeof(CafeSessionRelatedEntities), () => new CafeSessionRelatedEntities() },
         };
 
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais;
 
 namespace Brarovo.Data
 {
@@ -128,9 +129,28 @@ namespace Brarovo.Data
     /// <summary>The confirmation of an incoming alcohol invoice for the state system.</summary>
     public class EgaisMarkConfirm
     {
+        public EgaisMarkConfirm(Guid id, Guid? departmentId, EgaisMarkConfirmStatus status, Guid sourceRarId, Guid egaisInvoiceId)
+        {
+            Id = id;
+            DepartmentId = departmentId;
+            Status = status;
+            SourceRarId = sourceRarId;
+            EgaisInvoiceId = egaisInvoiceId;
+        }
+
         public Guid Id { get; set; }
 
+        public Guid? DepartmentId { get; }
+
+        public EgaisMarkConfirmStatus Status { get; set; }
+
+        public Guid SourceRarId { get; }
+
         public Guid EgaisInvoiceId { get; set; }
+
+        public OperationInfo CreatedInfo { get; set; }
+
+        public List<EgaisMarkConfirmItem> Items { get; } = new List<EgaisMarkConfirmItem>();
 
         public string DocumentNumber { get; set; }
 

@@ -7,11 +7,6 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation
 {
-    public enum DocumentAction
-    {
-        APPROVE,
-    }
-    public interface IConfigurablePaymentType { }
     public interface IDocumentEntity { }
     public interface IDocumentModel : IDisposable
     {

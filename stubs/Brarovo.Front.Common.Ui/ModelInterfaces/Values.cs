@@ -160,20 +160,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
     }
 }
 
-namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen
-{
-    public class PaymentScreenContext
-    {
-        public PaymentScreenContext(ICashRegister cashRegister)
-        {
-            CashRegister = cashRegister;
-        }
-
-        public ICashRegister CashRegister { get; }
-        public ChequeAdditionalInfo ChequeAdditionalInfo { get; set; }
-    }
-}
-
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
     /// <summary>The product the product search popup ends with.</summary>
