@@ -167,6 +167,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetFastMenu(IFastMenuModel fastMenu);
         IDisposable GetFrontStatus(IFrontStatus frontStatus, IPopup popup);
         IDisposable GetGenericNumpad(IGenericNumpadModel model, IPopup popup);
+        IDisposable GetGroupModifierEditor(IOrderItemGroupModifierProxy model, IBarcodeProductSearchController barcodeProductSearchController, IPopup popup);
         IDisposable GetGuestAuthorization(IInputObservable inputEvents);
         IDisposable GetGuestNumpad(IGenericNumpadModel model, IPopup popup);
         IDisposable GetHardwareSetupController(IHardwareListModel hardwareListModel);
@@ -283,9 +284,20 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     {
         IDisposable SwitchOn(IAllKitchenProductsModel allKitchenProducts);
     }
+    public interface IOrderItemGroupModifierProxy { }
     public interface IPaymentItem
     {
         Guid Id { get; }
     }
     public interface ISplitProductResult { }
+    public enum OrdersViewMode
+    {
+        AllTables,
+        ByWaiter,
+        OperatedByWaiter,
+        Sections,
+        Tables,
+        Tabs,
+        TabsByWaiter,
+    }
 }

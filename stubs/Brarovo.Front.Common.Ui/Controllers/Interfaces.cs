@@ -1,6 +1,7 @@
 // Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
@@ -47,7 +48,10 @@ namespace Brarovo.Front.Controllers.Interfaces
     {
         object Model { get; }
     }
-    public interface IDeliveriesScreenController : IDisposable { }
+    public interface IDeliveriesScreenController : IDisposable
+    {
+        void InitialLoadData(bool resetSearchStringAndDataPeriod, ProblemDeliveriesFilterInfo problemDeliveriesFilterInfo);
+    }
     public interface IDeliveryEditController : IDisposable
     {
         void DeliveryCloseFast();

@@ -33,4 +33,5 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
     {
         string WaitingForCourierDeliveriesFilterSearchString { get; set; }
     }
+    public class ProblemDeliveriesFilterInfo { }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using System;
@@ -7,7 +8,15 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation
 {
-    public interface IDocumentEntity { }
+    public enum DocumentAction
+    {
+        APPROVE,
+    }
+    public interface IConfigurablePaymentType { }
+    public interface IDocumentEntity
+    {
+        DocumentType DocumentType { get; }
+    }
     public interface IDocumentModel : IDisposable
     {
         IDocumentEntity Document { get; }

@@ -4,5 +4,6 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.LoyaltyActionsMenu
 {
+    public class CustomerReferrerInfo { }
     public interface ILoyaltyModel { }
 }

@@ -282,7 +282,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
     }
-    public interface IDeliveryProblemDataEditModel : IDisposable { }
     public interface IDeliveryWithClosedOrderModel : IClosedOrderDetailsViewModel { }
     public interface IDeliveryWithOpenedOrderEditModel : IDisposable
     {

@@ -12,4 +12,5 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment
     {
         IEnumerable<object> PaymentItems { get; }
     }
+    public enum PaymentSplitMode { }
 }
