@@ -6,7 +6,6 @@ namespace Brarovo.Front.Api.Exceptions
 {
     public enum PaymentActionFailedExceptionReason
     {
-        Unknown,
         UnsufficientRightsForRussianFiscalInt,
         NoPrecheckPrinted,
         OrderStatusIsNotClosed,

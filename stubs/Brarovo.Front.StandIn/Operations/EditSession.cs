@@ -41,7 +41,7 @@ namespace Brarovo.Front.StandIn
 
             public INewDeliveryOrderStub CreateDeliveryOrder(Guid orderId, Guid deliveryId, int? number, DateTime openTime, string phone, AddressDto address,
                 DateTime? preorderDate, IOrderType orderType, IClientStub client, IUser deliveryOperator, TimeSpan? timeToClose, string phoneExtension)
-                => Record(orderId, (employee, result) => result.Add(front.CreateDeliveryOrder(orderId, number, phone, address, preorderDate, orderType, client)));
+                => Record(orderId, (employee, result) => result.Add(front.CreateDeliveryOrder(orderId, number, orderType)));
 
             public INewOrderGuestItemStub AddOrderGuest(IOrderStub order, string name = null)
             {
@@ -79,20 +79,14 @@ namespace Brarovo.Front.StandIn
                 => Record(id, (employee, result) =>
                 {
                     var client = new Client { Id = id, Name = name };
-                    client.Phones.AddRange(phones);
                     front.clients.Add(id, client);
                     if (!string.IsNullOrEmpty(cardNumber))
-                        front.discountCards.Add(new DiscountCard { Id = Guid.NewGuid(), Number = cardNumber, Owner = name });
+                        front.discountCards.Add(new DiscountCard { Id = Guid.NewGuid(), Number = cardNumber });
                     result.Add(client);
                 });
 
             public void ChangeClientAddresses(IReadOnlyList<AddressDto> addresses, int defaultAddressIndex, IClientStub client)
-                => Record(Guid.NewGuid(), (employee, result) =>
-                {
-                    var target = Find(front.clients, client.Id, "client");
-                    target.Addresses.Clear();
-                    target.Addresses.AddRange(addresses);
-                });
+                => Record(Guid.NewGuid(), (employee, result) => Find(front.clients, client.Id, "client"));
 
             public INewReserveStub CreateReserve(DateTime estimatedStartTime, string comment, IClientStub client, ITable table, TimeSpan? duration)
             {
@@ -103,8 +97,6 @@ namespace Brarovo.Front.StandIn
                     {
                         Id = id,
                         Status = ReserveStatus.NotConfirmed,
-                        EstimatedStartTime = estimatedStartTime,
-                        Comment = comment,
                         Client = Find(front.clients, client.Id, "client"),
                         Table = front.tables.Single(t => t.Id == table.Id)
                     };

@@ -6,15 +6,13 @@ using Brarovo.Front.Api.Data.Brd;
 using Brarovo.Front.Api.Data.Orders;
 using Brarovo.Front.Api.Data.Assortment;
 using Brarovo.Front.Api.Data.Security;
-using Brarovo.Front.Api.Editors.Stubs;
 
 namespace Brarovo.Front.StandIn
 {
     internal sealed partial class OperationService
     {
         /// <summary>A delivery keeps the number the call centre gave it, or takes the next order number.</summary>
-        private DeliveryOrder CreateDeliveryOrder(Guid orderId, int? number, string phone, AddressDto address, DateTime? preorderDate, IOrderType orderType,
-            IClientStub client)
+        private DeliveryOrder CreateDeliveryOrder(Guid orderId, int? number, IOrderType orderType)
         {
             if (!cafeSessionOpen)
                 throw new InvalidOperationException("The cafe session is closed.");
@@ -22,11 +20,7 @@ namespace Brarovo.Front.StandIn
             {
                 Id = orderId,
                 Number = number ?? ++lastOrderNumber,
-                OrderType = orderType == null ? orderTypes.First(t => t.OrderServiceType == OrderServiceTypes.Common) : orderTypes.Single(t => t.Id == orderType.Id),
-                Client = client == null ? null : Find(clients, client.Id, "client"),
-                Phone = phone,
-                Address = address,
-                PreorderDate = preorderDate
+                OrderType = orderType == null ? orderTypes.First(t => t.OrderServiceType == OrderServiceTypes.Common) : orderTypes.Single(t => t.Id == orderType.Id)
             };
             orders.Add(delivery.Id, delivery);
             return delivery;
@@ -62,8 +56,6 @@ namespace Brarovo.Front.StandIn
                 Id = Guid.NewGuid(),
                 IsBanquet = true,
                 Status = ReserveStatus.Confirmed,
-                EstimatedStartTime = estimatedStartTime,
-                Comment = comment,
                 Client = Find(clients, client.Id, "client"),
                 Table = target.Table,
                 Order = target
@@ -89,7 +81,7 @@ namespace Brarovo.Front.StandIn
         {
             if (discountCards.Any(c => c.Number == number))
                 throw new InvalidOperationException($"Discount card {number} exists already.");
-            discountCards.Add(new DiscountCard { Id = Guid.NewGuid(), Number = number, Owner = ownerName });
+            discountCards.Add(new DiscountCard { Id = Guid.NewGuid(), Number = number });
         }
     }
 }

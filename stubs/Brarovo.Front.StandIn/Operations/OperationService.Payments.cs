@@ -15,16 +15,13 @@ namespace Brarovo.Front.StandIn
 {
     internal sealed partial class OperationService
     {
-        private PaymentItem AddPayment(decimal sum, IPaymentItemAdditionalData additionalData, IPaymentType paymentType, IOrder order, ICredentials credentials,
-            bool isExternal, bool isPrepay = false, bool isProcessed = false)
+        private PaymentItem AddPayment(decimal sum, IPaymentType paymentType, IOrder order, ICredentials credentials, bool isPrepay = false, bool isProcessed = false)
         {
             var payment = new PaymentItem
             {
                 Id = Guid.NewGuid(),
                 Sum = sum,
                 Type = Find(paymentTypes, paymentType.Id, "payment type"),
-                AdditionalData = additionalData,
-                IsExternal = isExternal,
                 IsPrepay = isPrepay,
                 IsProcessed = isProcessed
             };
@@ -33,18 +30,18 @@ namespace Brarovo.Front.StandIn
         }
 
         public IPaymentItem AddPaymentItem(decimal sum, IPaymentItemAdditionalData additionalData, IPaymentType paymentType, IOrder order, ICredentials credentials)
-            => AddPayment(sum, additionalData, paymentType, order, credentials, false);
+            => AddPayment(sum, paymentType, order, credentials);
 
         public IPaymentItem AddPreliminaryPaymentItem(decimal sum, IPaymentItemAdditionalData additionalData, IPaymentType paymentType, IOrder order, ICredentials credentials)
-            => AddPayment(sum, additionalData, paymentType, order, credentials, true);
+            => AddPayment(sum, paymentType, order, credentials);
 
         public IPaymentItem AddExternalPaymentItem(decimal sum, bool processed, IPaymentItemAdditionalData additionalData, IRelatedOrganizationDetails relatedOrganizationDetails,
             IPaymentType paymentType, IOrder order, ICredentials credentials)
-            => AddPayment(sum, additionalData, paymentType, order, credentials, true, isProcessed: processed);
+            => AddPayment(sum, paymentType, order, credentials, isProcessed: processed);
 
         public IPaymentItem AddExternalPaymentItem(decimal sum, bool isPrepay, IPaymentItemAdditionalData additionalDataHolder, IOrganizationDetails organizationDetails,
             IPaymentType paymentType, IOrder order, ICredentials credentials)
-            => AddPayment(sum, additionalDataHolder, paymentType, order, credentials, true, isPrepay: isPrepay);
+            => AddPayment(sum, paymentType, order, credentials, isPrepay: isPrepay);
 
         public void ProcessPrepay(IOrder order, IPaymentItem paymentItem, ICredentials credentials)
         {

@@ -49,7 +49,7 @@ namespace Brarovo.Front.StandIn
         private readonly List<Employee> employees = new List<Employee>();
         private readonly Dictionary<Guid, Credentials> credentials = new Dictionary<Guid, Credentials>();
         private readonly HashSet<Guid> personalSessions = new HashSet<Guid>();
-        private readonly TerminalsGroup terminalsGroup = new TerminalsGroup { Id = Guid.NewGuid(), Name = "Основная группа" };
+        private readonly TerminalsGroup terminalsGroup = new TerminalsGroup { Id = Guid.NewGuid() };
         private readonly List<RestaurantSection> sections = new List<RestaurantSection>();
         private readonly List<Table> tables = new List<Table>();
         /// <summary>Sections whose unprinted items go to the kitchen when the fiscal cheque is printed before payment.</summary>
@@ -100,20 +100,18 @@ namespace Brarovo.Front.StandIn
             AddPaymentType(TestConstants.DinersPaymentTypeId, TestConstants.DinersPaymentTypeName, PaymentTypeKind.Card);
             AddPaymentType(TestConstants.NonFiscalPaymentTypeId, TestConstants.NonFiscalPaymentTypeName, PaymentTypeKind.NonFiscal);
 
-            removalTypes[TestConstants.WithoutWritingOffTypeId] = new RemovalType { Id = TestConstants.WithoutWritingOffTypeId, Name = "Без списания" };
-            removalTypes[TestConstants.WithWritingOffTypeId] = new RemovalType { Id = TestConstants.WithWritingOffTypeId, Name = "Со списанием", WriteOff = true };
-            discountTypes[TestConstants.OneHundredPercentDiscountId] = new DiscountType
-                { Id = TestConstants.OneHundredPercentDiscountId, Name = "Скидка 100%", Percent = TestConstants.OneHundredPercentDiscount };
+            removalTypes[TestConstants.WithoutWritingOffTypeId] = new RemovalType { Id = TestConstants.WithoutWritingOffTypeId };
+            removalTypes[TestConstants.WithWritingOffTypeId] = new RemovalType { Id = TestConstants.WithWritingOffTypeId };
+            discountTypes[TestConstants.OneHundredPercentDiscountId] = new DiscountType { Id = TestConstants.OneHundredPercentDiscountId, Percent = TestConstants.OneHundredPercentDiscount };
 
-            orderTypes.Add(new OrderType { Id = TestConstants.CommonOrderTypeId, Name = TestConstants.CommonOrderTypeName, OrderServiceType = OrderServiceTypes.Common });
-            orderTypes.Add(new OrderType { Id = TestConstants.DeliveryByCourierOrderTypeId, Name = "Доставка курьером", OrderServiceType = OrderServiceTypes.DeliveryByCourier });
-            orderTypes.Add(new OrderType { Id = Guid.NewGuid(), Name = "Доставка самовывоз", OrderServiceType = OrderServiceTypes.DeliveryByClient });
+            orderTypes.Add(new OrderType { Id = TestConstants.CommonOrderTypeId, OrderServiceType = OrderServiceTypes.Common });
+            orderTypes.Add(new OrderType { Id = TestConstants.DeliveryByCourierOrderTypeId, OrderServiceType = OrderServiceTypes.DeliveryByCourier });
+            orderTypes.Add(new OrderType { Id = Guid.NewGuid(), OrderServiceType = OrderServiceTypes.DeliveryByClient });
             deliveryCancelCauses.Add(new DeliveryCancelCause { Id = Guid.NewGuid(), Name = TestConstants.ClientRejectionName });
             streets.Add(new Street { Id = TestConstants.BolshayaKrasnayaStreetId, Name = TestConstants.BolshayaKrasnayaStreetName });
             var trofimov = new Client { Id = TestConstants.TrofimovId, Name = $"{TestConstants.TrofimovSurname} {TestConstants.TrofimovName}" };
-            trofimov.Phones.Add(new PhoneDto { PhoneValue = TestConstants.TrofimovMainPhone, IsMain = true });
             clients[trofimov.Id] = trofimov;
-            discountCards.Add(new DiscountCard { Id = Guid.NewGuid(), Number = TestConstants.TrofimovCard, Owner = trofimov.Name });
+            discountCards.Add(new DiscountCard { Id = Guid.NewGuid(), Number = TestConstants.TrofimovCard });
         }
 
         private void AddEmployee(Guid id, string name, string pin, params string[] rights)

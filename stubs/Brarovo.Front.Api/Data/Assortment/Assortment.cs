@@ -19,18 +19,14 @@ namespace Brarovo.Front.Api.Data.Assortment
 
     public interface IProductScale
     {
-        Guid Id { get; }
     }
 
     public interface IProductSize
     {
-        Guid Id { get; }
-        string Name { get; }
     }
 
     public interface IProductGroup
     {
-        Guid Id { get; }
     }
 
     public interface ITemplatedModifierParams
@@ -43,18 +39,15 @@ namespace Brarovo.Front.Api.Data.Assortment
     public interface IRemovalType
     {
         Guid Id { get; }
-        string Name { get; }
     }
 
     public interface IDiscountType
     {
         Guid Id { get; }
-        string Name { get; }
     }
 
     public interface IPriceCategory
     {
-        Guid Id { get; }
     }
 
     [Serializable]
@@ -70,14 +63,11 @@ namespace Brarovo.Front.Api.Data.Assortment
     [Serializable]
     public sealed class RemovalType : Entity, IRemovalType
     {
-        public string Name { get; set; }
-        public bool WriteOff { get; set; }
     }
 
     [Serializable]
     public sealed class DiscountType : Entity, IDiscountType
     {
-        public string Name { get; set; }
         public decimal Percent { get; set; }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the Front plugin API: clients, reserves and banquets, addresses, streets, discount cards, delivery cancel causes.
 using System;
-using System.Collections.Generic;
 using Brarovo.Front.Api.Data.Orders;
 using Brarovo.Front.Api.Data.Organization.Sections;
 using Brarovo.Front.Api.Editors.Stubs;
@@ -12,19 +11,16 @@ namespace Brarovo.Front.Api.Data.Brd
         NotConfirmed,
         Confirmed,
         Started,
-        Closed,
         Cancelled
     }
 
     public enum ReserveCancelReason
     {
         ByOperator,
-        ByClient
     }
 
     public interface IClient : IClientStub
     {
-        string Name { get; }
     }
 
     public interface IReserve
@@ -37,14 +33,11 @@ namespace Brarovo.Front.Api.Data.Brd
 
     public interface IDiscountCard
     {
-        Guid Id { get; }
-        string Number { get; }
     }
 
     public interface IStreet
     {
         Guid Id { get; }
-        string Name { get; }
     }
 
     public interface IRegion
@@ -79,8 +72,6 @@ namespace Brarovo.Front.Api.Data.Brd
     public sealed class Client : Entity, IClient
     {
         public string Name { get; set; }
-        public List<PhoneDto> Phones { get; } = new List<PhoneDto>();
-        public List<AddressDto> Addresses { get; } = new List<AddressDto>();
     }
 
     [Serializable]
@@ -88,8 +79,6 @@ namespace Brarovo.Front.Api.Data.Brd
     {
         public ReserveStatus Status { get; set; }
         public bool IsBanquet { get; set; }
-        public DateTime EstimatedStartTime { get; set; }
-        public string Comment { get; set; }
         public Client Client { get; set; }
         public Table Table { get; set; }
         public Order Order { get; set; }
@@ -100,7 +89,6 @@ namespace Brarovo.Front.Api.Data.Brd
     public sealed class DiscountCard : Entity, IDiscountCard
     {
         public string Number { get; set; }
-        public string Owner { get; set; }
     }
 
     [Serializable]

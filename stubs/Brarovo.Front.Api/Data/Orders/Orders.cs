@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Brarovo.Front.Api.Data.Assortment;
-using Brarovo.Front.Api.Data.Brd;
 using Brarovo.Front.Api.Data.Organization.Sections;
 using Brarovo.Front.Api.Data.Payments;
 using Brarovo.Front.Api.Editors.Stubs;
@@ -36,7 +35,6 @@ namespace Brarovo.Front.Api.Data.Orders
     public interface IOrderType
     {
         Guid Id { get; }
-        string Name { get; }
         OrderServiceTypes OrderServiceType { get; }
     }
 
@@ -63,7 +61,6 @@ namespace Brarovo.Front.Api.Data.Orders
 
     public interface IOrderGuestItem : IOrderGuestItemStub
     {
-        string Name { get; }
     }
 
     public interface IOrderRootItem
@@ -85,7 +82,6 @@ namespace Brarovo.Front.Api.Data.Orders
     [Serializable]
     public sealed class OrderType : Entity, IOrderType
     {
-        public string Name { get; set; }
         public OrderServiceTypes OrderServiceType { get; set; }
     }
 
@@ -115,10 +111,6 @@ namespace Brarovo.Front.Api.Data.Orders
     public sealed class DeliveryOrder : Order, IDeliveryOrder
     {
         public DeliveryStatus DeliveryStatus { get; set; }
-        public IClient Client { get; set; }
-        public string Phone { get; set; }
-        public AddressDto Address { get; set; }
-        public DateTime? PreorderDate { get; set; }
     }
 
     [Serializable]
@@ -169,19 +161,11 @@ namespace Brarovo.Front.Api.Data.Orders
     {
         public ChequeAdditionalInfo(bool needReceipt, string phone, string email, string settlementPlace, string buyerName, bool isBuyerForeign)
         {
-            NeedReceipt = needReceipt;
             Phone = phone;
             Email = email;
-            SettlementPlace = settlementPlace;
-            BuyerName = buyerName;
-            IsBuyerForeign = isBuyerForeign;
         }
 
-        public bool NeedReceipt { get; }
         public string Phone { get; }
         public string Email { get; }
-        public string SettlementPlace { get; }
-        public string BuyerName { get; }
-        public bool IsBuyerForeign { get; }
     }
 }

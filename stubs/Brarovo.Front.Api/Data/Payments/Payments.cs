@@ -34,14 +34,7 @@ namespace Brarovo.Front.Api.Data.Payments
     {
         public CardPaymentItemAdditionalData(string additionalData, string cardNumber, string cardTypeName)
         {
-            AdditionalData = additionalData;
-            CardNumber = cardNumber;
-            CardTypeName = cardTypeName;
         }
-
-        public string AdditionalData { get; }
-        public string CardNumber { get; }
-        public string CardTypeName { get; }
     }
 
     [Serializable]
@@ -57,9 +50,6 @@ namespace Brarovo.Front.Api.Data.Payments
         public decimal Sum { get; set; }
         public bool IsPrepay { get; set; }
         public bool IsProcessed { get; set; }
-        /// <summary>Added by the caller outside the Front (external or preliminary payment).</summary>
-        public bool IsExternal { get; set; }
         public IPaymentType Type { get; set; }
-        public IPaymentItemAdditionalData AdditionalData { get; set; }
     }
 }

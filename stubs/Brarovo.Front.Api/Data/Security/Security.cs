@@ -9,8 +9,6 @@ namespace Brarovo.Front.Api.Data.Security
 
     public interface IUser
     {
-        Guid Id { get; }
-        string Name { get; }
     }
 
     [Serializable]

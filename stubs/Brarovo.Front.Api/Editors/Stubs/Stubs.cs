@@ -37,7 +37,6 @@ namespace Brarovo.Front.Api.Editors.Stubs
 
     public interface INewOrderCompoundItemStub
     {
-        Guid Id { get; }
     }
 
     public interface IClientStub

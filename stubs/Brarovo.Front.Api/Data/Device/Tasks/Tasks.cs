@@ -10,7 +10,6 @@ namespace Brarovo.Front.Api.Data.Device.Tasks
         /// <summary>The correction is made on the cashier's own initiative.</summary>
         Self,
         SelfInitiated = Self,
-        ByPrescription
     }
 
     public enum FfdDocumentType
