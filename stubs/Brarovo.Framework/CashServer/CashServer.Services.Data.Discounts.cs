@@ -15,7 +15,30 @@ namespace Brarovo.CashServer.Services.Data.Discounts
         public string CounteragentName { get; set; }
     }
 
+    /// <summary>A customer as the customer edit popup ends with it: the customer, its discount card, its type and its
+    /// price category.</summary>
     public class CustomerWithDiscountCardInfo
     {
+        public CustomerWithDiscountCardInfo(ICustomerEntity customer, CustomerDiscountCard cardInfo, CustomerType type, IClientPriceCategory priceCategory)
+        {
+            Customer = customer;
+            CardInfo = cardInfo;
+            Type = type;
+            PriceCategory = priceCategory;
+        }
+
+        public ICustomerEntity Customer { get; }
+
+        public CustomerDiscountCard CardInfo { get; }
+
+        public CustomerType Type { get; }
+
+        public IClientPriceCategory PriceCategory { get; }
+    }
+
+    public enum CustomerType
+    {
+        Person,
+        Company,
     }
 }

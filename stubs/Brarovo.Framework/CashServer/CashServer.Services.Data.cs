@@ -6,6 +6,7 @@ using System.Linq;
 using Brarovo.CashServer.Services.Data.Deliveries;
 using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.Data;
+using Brarovo.Framework.Common;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen;
 
@@ -449,6 +450,10 @@ namespace Brarovo.CashServer.Services.Data
     {
         string Name { get; }
         string Num { get; }
+        string FastCode { get; }
+        string CategoryName { get; }
+        /// <summary>The product's barcodes, each with the size it sells (null for any size).</summary>
+        IReadOnlyList<Pair<string, IProductSize>> Barcodes { get; }
         bool IsService { get; }
         bool IsValidForBarcode { get; }
         bool UseBalanceForSell { get; }
