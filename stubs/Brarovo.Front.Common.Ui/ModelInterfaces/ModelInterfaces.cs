@@ -7,6 +7,7 @@ using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.BraratroCard51;
 using Brarovo.CashServer.Services.Data.BraratroCard51.Contracts;
 using Brarovo.CashServer.Services.Data.Deliveries;
+using Brarovo.CashServer.Services.Data.Discounts;
 using Brarovo.CashServer.Services.Data.Documents;
 using Brarovo.CashServer.Services.Data.Hardware;
 using Brarovo.CashServer.Services.Data.LockInfo;
@@ -249,6 +250,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ICustomerEditModel : IDisposable
     {
         ICustomerModel Customer { get; }
+        IClientPriceCategory PriceCategory { get; }
+        CustomerType Type { get; }
     }
     public interface ICustomerEmailModel
     {
@@ -258,6 +261,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ICustomerInBlackListWarningModel { }
     public interface ICustomerModel : IDisposable
     {
+        ICustomerEntity BaseCustomer { get; }
+        CustomerDiscountCard CardInfo { get; }
         string CounteragentAccountingReasonCode { get; }
         string CounteragentAddress { get; }
         string CounteragentCode { get; }

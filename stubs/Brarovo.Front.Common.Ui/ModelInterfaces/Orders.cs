@@ -9,7 +9,6 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders
 {
-    public interface IDeliveryProblemDataEditModel : IDisposable { }
     public interface IOrderEditFastFoodViewModel : IDisposable
     {
         IMenuModel Menu { get; }

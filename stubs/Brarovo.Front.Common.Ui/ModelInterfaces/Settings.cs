@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data.Settings;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
@@ -18,5 +19,9 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Settings
         string Code { get; }
         IBaseValueInputModel PinpadNumpadState { get; }
     }
-    public interface ISettingsStepModelBase { }
+    public interface ISettingsStepModelBase
+    {
+        void Load(ISettings settings);
+        void Save(ISettings settings);
+    }
 }
