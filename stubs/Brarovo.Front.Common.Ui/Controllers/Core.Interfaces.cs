@@ -290,14 +290,4 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         Guid Id { get; }
     }
     public interface ISplitProductResult { }
-    public enum OrdersViewMode
-    {
-        AllTables,
-        ByWaiter,
-        OperatedByWaiter,
-        Sections,
-        Tables,
-        Tabs,
-        TabsByWaiter,
-    }
 }

@@ -9,17 +9,6 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
 {
-    public class CafeSessionRelatedEntities { }
-    public class CashRegistersWithOpenCafeSessionsInfo
-    {
-        public IReadOnlyList<string> CashRegistersNamesWithOpenCafeSessions { get; set; }
-        public VerifyAttendanceResult VerifyAttendanceResult { get; set; }
-    }
-    public class FrontConnectionException : Exception
-    {
-        public FrontConnectionException() { }
-        public FrontConnectionException(string message) : base(message) { }
-    }
     public interface ICafeSessionInfoModel : IDisposable { }
     public interface ICloseCafeSessionModel : IDisposable { }
     public interface ICloseCafeSessionWizardModel : IDisposable
@@ -35,13 +24,5 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
     {
         public SessionStepCanceledException() { }
         public SessionStepCanceledException(string message) : base(message) { }
-    }
-    public enum VerifyAttendanceResult
-    {
-        ERROR,
-        NULL,
-        OnlyClosingCafeSessions,
-        SUCCESS,
-        Undefined,
     }
 }

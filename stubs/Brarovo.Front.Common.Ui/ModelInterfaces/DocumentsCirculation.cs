@@ -8,11 +8,6 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation
 {
-    public enum DocumentAction
-    {
-        APPROVE,
-    }
-    public interface IConfigurablePaymentType { }
     public interface IDocumentEntity
     {
         DocumentType DocumentType { get; }

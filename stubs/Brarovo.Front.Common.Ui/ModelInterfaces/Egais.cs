@@ -8,19 +8,6 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais
 {
-    public class EgaisIncomingInvoice
-    {
-        public Guid Id { get; set; }
-        public Guid SourceRarId { get; set; }
-        public DateTime WbDate { get; set; }
-        public int WbNumber { get; set; }
-    }
-    public class EgaisIncomingInvoiceItem { }
-    public class EgaisMarkConfirmItem { }
-    public enum EgaisMarkConfirmStatus
-    {
-        UPDATING,
-    }
     public interface IEgaisIncomingInvoiceEditModel { }
     public interface IEgaisIncomingInvoiceInfoModel
     {
@@ -28,5 +15,4 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Egais
     }
     public interface IEgaisIncomingInvoiceItemInfoModel { }
     public interface IEgaisInvoiceStatusInfo { }
-    public class OperationInfo { }
 }

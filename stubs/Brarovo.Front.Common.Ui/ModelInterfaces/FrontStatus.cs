@@ -12,6 +12,5 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus
     {
         bool CanExit { get; }
     }
-    public interface IFrontStatus { }
     public interface IFrontStatusModel : IDisposable { }
 }

@@ -4,6 +4,5 @@ using System;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.LoyaltyActionsMenu
 {
-    public class CustomerReferrerInfo { }
     public interface ILoyaltyModel { }
 }

@@ -12,5 +12,4 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment
     {
         IEnumerable<object> PaymentItems { get; }
     }
-    public enum PaymentSplitMode { }
 }
