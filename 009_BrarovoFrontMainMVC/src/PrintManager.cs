@@ -40,13 +40,6 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.PersonalAccount;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Localization.Resources;
-using Brarovo.Front.PrintTemplates;
-using Brarovo.Front.PrintTemplates.Documents;
-using Brarovo.Front.PrintTemplates.Sections;
-using Brarovo.Front.PrintTemplates.TestData;
-using Brarovo.Front.Views.Cheques;
-using Brarovo.Front.Views.Cheques.Reports;
-using Brarovo.Front.Views.Cheques.Reports.Legacy;
 using CashServerPrintManager = Brarovo.CashServer.Agent.Print.PrintManager;
 
 namespace Brarovo.Front.Main.MVC

@@ -9,7 +9,6 @@ using Brarovo.Data;
 using Brarovo.Data.ChequeSale;
 using Brarovo.Data.NomenclatureModifiers;
 using Brarovo.Front.Common.Ui.MvcFramework;
-using Brarovo.Front.Common.Ui.MvcFramework.Domain.DiscountRulesMatch;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Containers;
@@ -28,9 +27,7 @@ using Brarovo.Framework.Common.CashDevices;
 using Brarovo.Framework.Configuration;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Localization;
-using Brarovo.Front.Localization.Resx;
 using Brarovo.Front.Localization.Resources;
-using Brarovo.Front.Main.Data.Device;
 using Brarovo.CashServer.Services.Extensions;
 using Brarovo.Front.Common.MvcFramework;
 

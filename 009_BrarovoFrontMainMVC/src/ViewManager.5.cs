@@ -21,7 +21,6 @@ using Brarovo.Data;
 using Brarovo.Framework.Common;
 using Brarovo.Framework.Data;
 using Brarovo.Front.Common;
-using Brarovo.Front.Common.Ui.Core.Collections;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation;

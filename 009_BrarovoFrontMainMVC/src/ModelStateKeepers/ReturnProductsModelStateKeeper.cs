@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.Framework.Common;
-using Brarovo.Front.Common.Ui.Core.Collections;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MVCFramework.ModelInterfaces.StateKeepers;
 using Brarovo.Front.Controllers.Core;

@@ -3,7 +3,6 @@ using System.Linq;
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.CashServer.Services.Extensions;
 using Brarovo.Data;
-using Brarovo.Front.Common.Ui.Core.Collections;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;

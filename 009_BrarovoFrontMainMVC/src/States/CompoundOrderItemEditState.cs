@@ -3,7 +3,6 @@ using Brarovo.CashServer.Services;
 using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.Framework.Common;
 using Brarovo.Front.Common.Ui.MvcFramework;
-using Brarovo.Front.Common.Ui.MvcFramework.Container;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CompoundOrderItems;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Resource;

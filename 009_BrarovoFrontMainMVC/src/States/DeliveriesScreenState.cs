@@ -5,7 +5,6 @@ using Brarovo.Data.Properties;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Controllers.Interfaces;
-using Brarovo.Front.Hall.ObjectModel;
 using Brarovo.Front.Localization.Resources;
 using Brarovo.Front.Views;
 using Brarovo.CashServer.Services.Extensions;

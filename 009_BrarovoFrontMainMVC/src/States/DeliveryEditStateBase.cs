@@ -5,7 +5,6 @@ using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Interfaces;
-using Brarovo.Front.Hall.Services;
 using Brarovo.Front.Views;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.Deliveries;

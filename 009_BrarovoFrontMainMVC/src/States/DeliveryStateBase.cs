@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Brarovo.Data;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Controllers.Interfaces.VoIP;
-using Brarovo.Front.Hall.Services;
 using Brarovo.Front.Views;
 using Brarovo.CashServer.Services.Data.LockInfo;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.Orders;
-using Brarovo.Front.Common.Ui.Core.Collections;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ValueInput;
 using Brarovo.Front.Controllers.Core.Interfaces;

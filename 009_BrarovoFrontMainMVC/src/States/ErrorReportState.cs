@@ -1,7 +1,6 @@
 using Brarovo.Front.Common.Ui;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.FrontStatus;
 using Brarovo.Front.Controllers.Core.Interfaces;
-using Brarovo.Front.Main.ErrorReport;
 using Brarovo.Front.Views;
 using Brarovo.Front.Common.Ui.MvcFramework;
 

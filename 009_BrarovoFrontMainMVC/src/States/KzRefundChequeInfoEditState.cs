@@ -3,7 +3,6 @@ using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Views;
-using Brarovo.Front.Views.RefundCheque;
 using System;
 
 namespace Brarovo.Front.Main.MVC.States

@@ -13,7 +13,6 @@ using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Views;
 using Brarovo.CashServer.Services.Exceptions;
-using Brarovo.Front.Common.Ui.MvcFramework.ViewModels;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.CafeSession;
 using Brarovo.Front.Common;

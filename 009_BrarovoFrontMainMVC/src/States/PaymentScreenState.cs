@@ -14,7 +14,6 @@ using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.CashServer.Services.Extensions;
 using Brarovo.Common.Ui.MvcFramework;
 using Brarovo.Framework.Common;
-using Brarovo.Front.CommonUI.Models.Cards;
 using Brarovo.Front.Common.Ui;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;

@@ -9,7 +9,6 @@ using Brarovo.Common.Ui;
 using Brarovo.Framework.Common;
 using Brarovo.Framework.Common.DependencyInjection;
 using Brarovo.Front.Common.Ui.MvcFramework;
-using Brarovo.Front.Common.Ui.MvcFramework.Extensions;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;

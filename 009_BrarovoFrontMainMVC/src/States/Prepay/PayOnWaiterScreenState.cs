@@ -2,7 +2,6 @@ using System;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.CashServer.Services.Extensions;
 using Brarovo.Framework.Common;
-using Brarovo.Front.Api.UI;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Prepay;
 using Brarovo.Front.Controllers.Core.Interfaces;

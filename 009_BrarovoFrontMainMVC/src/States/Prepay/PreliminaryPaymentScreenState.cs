@@ -3,7 +3,6 @@ using System.Linq;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.Data;
-using Brarovo.Front.Api.UI;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Prepay;

@@ -1,5 +1,4 @@
 using System;
-using Brarovo.Front.Api.UI;
 using Brarovo.Front.Common.MessageBox;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ProductAssemblyChart;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Brarovo.Front.Api.UI;
-using Brarovo.Front.Common.Navigation;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ProductStocks;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus;
 

@@ -7,7 +7,6 @@ using Brarovo.CashServer.Services.Search;
 using Brarovo.Data;
 using Brarovo.Framework.Common;
 using Brarovo.Framework.Common.Search;
-using Brarovo.Front.Common.ApplicationProvider;
 using Brarovo.Front.Common.MessageBox;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
@@ -15,7 +14,6 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Localization.Resources;
-using Brarovo.Front.Views.Search;
 
 namespace Brarovo.Front.Main.MVC.States.SearchStates
 {

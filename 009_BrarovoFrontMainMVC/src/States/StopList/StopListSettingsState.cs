@@ -2,7 +2,6 @@ using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Views;
-using Brarovo.Front.Views.StopList;
 
 namespace Brarovo.Front.Main.MVC.States.StopList
 {

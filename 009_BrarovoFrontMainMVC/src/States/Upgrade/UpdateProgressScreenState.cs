@@ -4,7 +4,6 @@ using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Views;
-using Brarovo.Front.Views.Upgrade;
 
 namespace Brarovo.Front.Main.MVC.States.Upgrade
 {

@@ -1,6 +1,5 @@
 using Brarovo.Front.Common.Ui;
 using Brarovo.Front.Views;
-using Brarovo.Front.Views.Upgrade;
 
 namespace Brarovo.Front.Main.MVC.States.Upgrade
 {

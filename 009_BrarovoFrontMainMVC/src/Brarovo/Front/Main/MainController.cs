@@ -28,7 +28,6 @@ using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Popups;
-using Brarovo.Front.Common.Utils;
 using Brarovo.Front.Controllers;
 using Brarovo.Front.Controllers.Core;
 using Brarovo.Front.Controllers.Core.Extensions;

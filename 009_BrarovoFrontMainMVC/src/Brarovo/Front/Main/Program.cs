@@ -26,7 +26,6 @@ using Brarovo.Front.Api.Host.Core;
 using Brarovo.Front.Common;
 using Brarovo.Front.Common.Core;
 using Brarovo.Front.Common.Ui;
-using Brarovo.Front.Common.Ui.WorkflowFacilities;
 using Brarovo.Front.Controllers;
 using Brarovo.Front.Main.MVC;
 using Brarovo.Front.Model;
