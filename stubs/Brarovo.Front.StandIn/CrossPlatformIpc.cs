@@ -12,7 +12,8 @@ namespace Brarovo.Front.StandIn
     {
         private static IRpcServerChannel rpcServer;
 
-        static partial void StartOtherChannels(PluginHostingService hostingService)
+        /// <summary>Publishes the hosting service over the RPC library too.</summary>
+        private static void StartRpcChannel(PluginHostingService hostingService)
         {
             rpcServer = RpcChannelFactory.CreateServerChannel(ServicePortName);
             rpcServer.ObjectRepository.RegisterSingleton(new RpcPluginHostingService(hostingService));

@@ -6,19 +6,17 @@ using Brarovo.Front.Api;
 
 namespace Brarovo.Front.StandIn
 {
-    internal sealed partial class FrontServiceProvider : MarshalByRefObject, IServiceProvider
+    internal sealed class FrontServiceProvider : MarshalByRefObject, IServiceProvider
     {
         private readonly Dictionary<Type, object> services = new Dictionary<Type, object>();
 
         public FrontServiceProvider(CultureInfo culture, string configsDirectory)
         {
-            services[typeof(IOperationService)] = new OperationService(culture);
+            var operations = new OperationService(culture);
+            services[typeof(IOperationService)] = operations;
+            services[typeof(INotificationService)] = operations.Notifications;
             services[typeof(IPluginIntegrationService)] = new PluginIntegrationService(configsDirectory);
-            OnCreated();
         }
-
-        /// <summary>Adds the further services of the Front to <see cref="services"/>.</summary>
-        partial void OnCreated();
 
         public override object InitializeLifetimeService() => null;
 

@@ -35,7 +35,7 @@ namespace Brarovo.Front.StandIn
             var hostingService = new PluginHostingService(new FrontServiceProvider(culture, configsDirectory));
             var objectUri = $"v{typeof(IPluginHostingService).Assembly.GetName().Version}/PluginHostingService";
             RemotingServices.Marshal(hostingService, objectUri, typeof(IPluginHostingService));
-            StartOtherChannels(hostingService);
+            StartRpcChannel(hostingService);
             Console.WriteLine($"Ready: ipc://{ServicePortName}/{objectUri}");
 
             string line;
@@ -49,8 +49,5 @@ namespace Brarovo.Front.StandIn
             // Without standard input the Front runs until its process is killed.
             Thread.Sleep(Timeout.Infinite);
         }
-
-        /// <summary>Publishes the hosting service on the other transports the Front serves.</summary>
-        static partial void StartOtherChannels(PluginHostingService hostingService);
     }
 }

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Brarovo.Front.Api;
 using Brarovo.Front.Api.Data.Assortment;
 using Brarovo.Front.Api.Data.Brd;
 using Brarovo.Front.Api.Data.Device.Tasks;
@@ -17,14 +16,6 @@ using Brarovo.Front.Api.Tests.Framework.Common;
 
 namespace Brarovo.Front.StandIn
 {
-    internal sealed partial class FrontServiceProvider
-    {
-        partial void OnCreated()
-        {
-            services[typeof(INotificationService)] = ((OperationService)services[typeof(IOperationService)]).Notifications;
-        }
-    }
-
     internal sealed partial class OperationService
     {
         /// <summary>The right to print the fiscal cheque before payment.</summary>
@@ -74,7 +65,8 @@ namespace Brarovo.Front.StandIn
 
         public NotificationService Notifications { get; } = new NotificationService();
 
-        partial void OnCreated()
+        /// <summary>Seeds the state the other operations work on.</summary>
+        private void Seed()
         {
             AddEmployee(TestConstants.AdminId, TestConstants.AdminName, TestConstants.AdminPin, FiscalizeBeforePaymentRight, TestConstants.FOmoCode, TestConstants.FCcbCode, TestConstants.FCpotbCode);
             AddEmployee(TestConstants.WaiterId, TestConstants.WaiterName, TestConstants.WaiterPin);

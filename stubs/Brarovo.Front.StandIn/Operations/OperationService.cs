@@ -13,11 +13,8 @@ namespace Brarovo.Front.StandIn
         public OperationService(CultureInfo culture)
         {
             hostTerminalSettings = new HostTerminalSettings(culture ?? throw new ArgumentNullException(nameof(culture)));
-            OnCreated();
+            Seed();
         }
-
-        /// <summary>Seeds the state the other operations work on.</summary>
-        partial void OnCreated();
 
         public override object InitializeLifetimeService() => null;
 
