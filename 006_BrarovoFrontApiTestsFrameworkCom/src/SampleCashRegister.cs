@@ -20,13 +20,6 @@ namespace Brarovo.Front.Api.Tests.Framework
         private volatile bool throwWhileDoCheque;
         private volatile bool throwWhileDoFfdCorrection;
 
-        public SampleCashRegister(Guid deviceId)
-        {
-            DeviceId = deviceId;
-        }
-
-        public Guid DeviceId { get; }
-
         public void DoCheque(ChequeTask task) => Register(throwWhileDoCheque, cheques, task);
 
         public void DoPrepay(ChequeTask task) => Register(throwWhileDoCheque, prepays, task);

@@ -18,7 +18,7 @@ namespace Brarovo.Front.Api.Tests.Framework
 
         public ICashRegister Create(Guid deviceId)
         {
-            SampleCashRegister = new SampleCashRegister(deviceId);
+            SampleCashRegister = new SampleCashRegister();
             return SampleCashRegister;
         }
 
