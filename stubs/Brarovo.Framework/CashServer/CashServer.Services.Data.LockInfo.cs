@@ -122,7 +122,7 @@ namespace Brarovo.CashServer.Services.Data.LockInfo
 
         public string Name { get; }
 
-        public IReadOnlyList<IPaymentType> PaymentTypes { get; }
+        public IPaymentType[] PaymentTypes { get; }
 
         public override string ToString() => Name;
     }

@@ -79,14 +79,6 @@ namespace Brarovo.CashServer.Services.Data
         PrintNothing,
     }
 
-    public enum TaxationSystem
-    {
-        Common,
-        Simplified,
-        SimplifiedIncomeMinusExpense,
-        Patent,
-    }
-
     public enum UploadScheme
     {
         Immediately,
@@ -344,6 +336,7 @@ namespace Brarovo.CashServer.Services.Data
         int Number { get; }
         Guid CustomerId { get; }
         Guid OrderId { get; }
+        bool IsBanquet { get; }
     }
 
     public interface ICafeSession : IEntity
@@ -499,9 +492,18 @@ namespace Brarovo.CashServer.Services.Data
         public string GetErrorMessage() => ErrorMessage;
     }
 
+    /// <summary>Personal sessions closed or given another role, by the users' ids.</summary>
     public class PersonalSessionsChange
     {
         public bool ChangedByOtherTerminal { get; set; }
+
+        public ICollection<Guid> ClosedSessionUserIds { get; } = new HashSet<Guid>();
+
+        public ICollection<Guid> ChangedRoleUserIds { get; } = new HashSet<Guid>();
+
+        public bool ContainsSessionCloseFor(IUser user) => user != null && ClosedSessionUserIds.Contains(user.Id);
+
+        public bool ContainsSessionChangeRoleFor(IUser user) => user != null && ChangedRoleUserIds.Contains(user.Id);
     }
 
     public class AlcoholAndProduct

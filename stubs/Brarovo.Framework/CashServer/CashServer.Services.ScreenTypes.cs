@@ -65,6 +65,18 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession
     }
 }
 
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegisters
+{
+    /// <summary>The taxation system a fiscal cash register is set up for.</summary>
+    public enum TaxationSystem
+    {
+        Common,
+        Simplified,
+        SimplifiedIncomeMinusExpense,
+        Patent,
+    }
+}
+
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation
 {
     public enum DocumentAction

@@ -47,6 +47,17 @@ namespace Brarovo.Framework.Common
 
         public static bool IsNullOrWhiteSpace(this string value) => string.IsNullOrWhiteSpace(value);
 
+        /// <summary>Whether the type is, or derives from, a type made from the generic type definition.</summary>
+        public static bool IsGenericSubclassOf(this Type type, Type genericTypeDefinition)
+        {
+            for (var current = type; current != null; current = current.BaseType)
+            {
+                if (current.IsGenericType && current.GetGenericTypeDefinition() == genericTypeDefinition)
+                    return true;
+            }
+            return false;
+        }
+
         /// <summary>A shared boxed value, so that setting a bool property allocates nothing.</summary>
         public static object ToBoxedBool(this bool value) => value ? True : False;
 

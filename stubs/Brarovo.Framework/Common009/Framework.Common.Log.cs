@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using log4net;
 using log4net.Core;
 
@@ -61,5 +62,24 @@ namespace Brarovo.Framework.Common.Log
     public static class LogExtensions
     {
         public static void Trace(this ILog log, string message) => log.Logger.Log(typeof(LogExtensions), Level.Trace, message, null);
+
+        /// <summary>The items for a log line, comma-separated; "null" for a missing sequence or item, and the error text for an
+        /// item whose ToString fails.</summary>
+        public static string ToDebugStringSafe<T>(this IEnumerable<T> items)
+        {
+            if (items == null)
+                return "null";
+            return string.Join(", ", items.Select(item =>
+            {
+                try
+                {
+                    return item?.ToString() ?? "null";
+                }
+                catch (Exception e)
+                {
+                    return "<" + e.Message + ">";
+                }
+            }));
+        }
     }
 }

@@ -27,7 +27,7 @@ namespace Brarovo.Framework.Common
     public static class ExceptionHelper
     {
         /// <summary>Keeps the original stack trace of an exception that is thrown again (throw ExceptionHelper.PrepareForRethrow(e)).</summary>
-        public static Exception PrepareForRethrow(Exception exception)
+        public static Exception PrepareForRethrow(this Exception exception)
         {
             try
             {

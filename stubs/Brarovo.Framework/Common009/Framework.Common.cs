@@ -110,9 +110,13 @@ namespace Brarovo.Framework.Common
 
         public bool HasValue { get; }
 
+        public bool IsEmpty => !HasValue;
+
         public T Value => HasValue ? value : throw new InvalidOperationException("Maybe has no value.");
 
         public T GetValueOrDefault(T defaultValue = default(T)) => HasValue ? value : defaultValue;
+
+        public Maybe<TResult> Select<TResult>(Func<T, TResult> selector) => HasValue ? new Maybe<TResult>(selector(value)) : Maybe<TResult>.Empty;
 
         public static implicit operator Maybe<T>(T value) => new Maybe<T>(value);
     }

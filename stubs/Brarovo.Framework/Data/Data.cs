@@ -126,6 +126,19 @@ namespace Brarovo.Data
         public string Name { get; set; }
     }
 
+    /// <summary>A taxation system the restaurant's organization may sell under.</summary>
+    public class TaxationSystem
+    {
+        public TaxationSystem(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        public override string ToString() => Name;
+    }
+
     /// <summary>The confirmation of an incoming alcohol invoice for the state system.</summary>
     public class EgaisMarkConfirm
     {
