@@ -153,7 +153,7 @@ namespace Brarovo.Front.Main.MVC
         /// <typeparam name="TObj"> Тип элементов
         /// <param name="help"> Текст подсказки
         /// <returns> Выбранный элемент где None - кнопка закрыть
-        public Maybe<TObj> ShowChooserPopup<TObj>(IEnumerable<TObj> items, Func<TObj, string> nameFunc, string title, object help)
+        public Maybe<TObj> ShowChooserPopup<TObj>(IEnumerable<TObj> items, Func<TObj, string> nameFunc, string title, object help = null)
         {
             return ShowChooserPopup(items, Maybe<TObj>.Empty, nameFunc, title, help);
         }

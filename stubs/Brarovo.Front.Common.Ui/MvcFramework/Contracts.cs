@@ -86,8 +86,8 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IPermissionChecker PermissionChecker { get; }
         ScreenCategory CurrentScreenCategory { get; }
         void ExecuteWithProgressBar(Action action, string message, IObservable<string> messages = null, bool canShowAtShutdown = false);
-        void ExecuteWithProgressBar(Action<Action<string>> action, string message, bool canShowAtShutdown = false);
-        TResult ExecuteWithProgressBar<TResult>(Func<Action<string>, TResult> func, string message, bool canShowAtShutdown = false);
+        // Without a default for canShowAtShutdown: a parameterless anonymous method then means the Action overload.
+        void ExecuteWithProgressBar(Action<Action<string>> action, string message, bool canShowAtShutdown);
         TResult ExecuteWithProgressBar<TResult>(Func<Task<TResult>> funcTask, string message, IObservable<string> messages = null, bool canShowAtShutdown = false);
         TResult ExecuteWithProgressBar<TResult>(Func<TResult> func, string message, IObservable<string> messages = null, bool canShowAtShutdown = false);
         void ExecuteWithProgressBar(Task task, string message, IObservable<string> messages = null);
