@@ -23,11 +23,6 @@ namespace SamplePlugin
         }
     }
 
-    /// <summary>A class without the plugin interface.</summary>
-    public sealed class NotAPlugin
-    {
-    }
-
     public sealed class Settings : ApplicationSettingsBase
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
