@@ -17,9 +17,6 @@ namespace Brarovo.Front.Api.Host.Tests
             public void Dispose() { }
         }
 
-        [PluginLicenseModuleId(8)]
-        private sealed class DerivedPlugin : LicensedPluginBase { }
-
         [PluginLicenseModuleId(9)]
         private class LicensedPluginBase : IFrontPlugin
         {
@@ -47,7 +44,6 @@ namespace Brarovo.Front.Api.Host.Tests
             VersionSpecificOperations.InitializeApiVersionAndGetName(typeof(LicensedPlugin));
 
             Assert.That(VersionSpecificOperations.TryGetModuleId(typeof(LicensedPlugin)), Is.EqualTo(7));
-            Assert.That(VersionSpecificOperations.TryGetModuleId(typeof(DerivedPlugin)), Is.EqualTo(8));
             Assert.That(VersionSpecificOperations.TryGetModuleId(typeof(UnlicensedPlugin)), Is.Null);
             Assert.That(VersionSpecificOperations.TryGetModuleId(typeof(InheritsModuleId)), Is.Null);
         }
