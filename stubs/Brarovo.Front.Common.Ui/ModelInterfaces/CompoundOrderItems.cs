@@ -6,13 +6,22 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CompoundOrderItems
 {
-    public class ComboGroupResrictions { }
+    public class ComboGroupResrictions
+    {
+        public ComboGroupResrictions(IGroupSpecificationModel groupSpecification)
+        {
+            GroupSpecification = groupSpecification;
+        }
+        public IGroupSpecificationModel GroupSpecification { get; }
+    }
     public class CompoundItemCreateParams { }
     public interface IComboCompoundProductEditModel
     {
         object CompoundEditModel { get; set; }
+        IGroupSpecificationModel GroupSpecification { get; }
     }
     public interface ICompoundOrderItem { }
+    public interface IGroupSpecificationModel { }
     public interface IOrderItemComboModel { }
     public interface IOrderItemCompoundModel { }
 }

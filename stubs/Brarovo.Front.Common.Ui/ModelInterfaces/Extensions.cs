@@ -15,6 +15,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Extensions
         IReserveEntity BaseReserve { get; }
         ICustomerModel Customer { get; }
         bool IsNew { get; }
+        string Status { get; }
         IReadOnlyCollection<ITableModel> Tables { get; }
     }
     public interface IReservesSectionSchemaModel

@@ -376,6 +376,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ILoginModel : IDisposable
     {
         int BlockPage { get; }
+        ImageSource BrarovoImage { get; set; }
     }
     public interface IManualLinkCashDrawersModel : IDisposable { }
     public interface IManualResetLocksModel : IDisposable { }
