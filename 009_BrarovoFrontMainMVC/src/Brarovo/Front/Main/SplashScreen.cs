@@ -1,9 +1,6 @@
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Media.Imaging;
+using Brarovo.Front.Common.Ui.Extensions;
 
 namespace Brarovo.Front.Main
 {
@@ -16,17 +13,6 @@ namespace Brarovo.Front.Main
 
         public void Open(Bitmap image)
         {
-            var source = new BitmapImage();
-            using (var stream = new MemoryStream())
-            {
-                image.Save(stream, ImageFormat.Png);
-                stream.Position = 0;
-                source.BeginInit();
-                source.CacheOption = BitmapCacheOption.OnLoad;
-                source.StreamSource = stream;
-                source.EndInit();
-            }
-
             window = new Window
             {
                 WindowStyle = WindowStyle.None,
@@ -35,7 +21,7 @@ namespace Brarovo.Front.Main
                 Topmost = true,
                 SizeToContent = SizeToContent.WidthAndHeight,
                 WindowStartupLocation = WindowStartupLocation.CenterScreen,
-                Content = new System.Windows.Controls.Image { Source = source, Stretch = System.Windows.Media.Stretch.None }
+                Content = new System.Windows.Controls.Image { Source = image.ToBitmapImage(), Stretch = System.Windows.Media.Stretch.None }
             };
             window.Show();
         }
