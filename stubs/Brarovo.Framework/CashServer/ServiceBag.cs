@@ -2,9 +2,10 @@
 // library. Property setters store the value; getters return what was stored, else (and kept from then on) a new plain
 // object for an interface of this library, an empty array or list for a sequence, a finished task, a sequence of
 // notifications that never come, a disposable that does nothing, else the default. Methods return the same kinds of
-// values; event accessors and Dispose do nothing. The lock service is a working one (LocalLockService), a cafe session's
-// attendance information and related entities come back empty (nothing to lock), and a service the host
-// registered (for example the front-end's IUserInteractionService) is taken from the host's container.
+// values; event accessors and Dispose do nothing. The lock service is a working one (LocalLockService), the plug-in
+// notifications go nowhere (ApiNotifications), a cafe session's attendance information and related entities come back
+// empty (nothing to lock), and a service the host registered (for example the front-end's IUserInteractionService) is
+// taken from the host's container.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -23,6 +24,7 @@ namespace Brarovo.CashServer.Services
         private static readonly Dictionary<Type, Func<object>> Implementations = new Dictionary<Type, Func<object>>
         {
             { typeof(ILockService), () => new LocalLockService() },
+            { typeof(Data.IApiNotifications), () => new Data.ApiNotifications() },
             { typeof(CashRegistersWithOpenCafeSessionsInfo), () => new CashRegistersWithOpenCafeSessionsInfo() },
             { typeof(CafeSessionRelatedEntities), () => new CafeSessionRelatedEntities() },
         };
