@@ -7,7 +7,6 @@ namespace Brarovo.Front.Api
     {
         private static IServiceProvider services;
         private static IOperationService operations;
-        private static Action shutdown;
 
         /// <summary>
         /// May be called again; each call replaces the services of the previous one.
@@ -15,7 +14,6 @@ namespace Brarovo.Front.Api
         public static void Initialize(IServiceProvider services, Action shutdown, ILog log)
         {
             PluginContext.services = services ?? throw new ArgumentNullException(nameof(services));
-            PluginContext.shutdown = shutdown ?? throw new ArgumentNullException(nameof(shutdown));
             Log = log ?? throw new ArgumentNullException(nameof(log));
             operations = (IOperationService)services.GetService(typeof(IOperationService));
         }
@@ -24,7 +22,6 @@ namespace Brarovo.Front.Api
         {
             services = null;
             operations = null;
-            shutdown = null;
             Log = null;
         }
 
