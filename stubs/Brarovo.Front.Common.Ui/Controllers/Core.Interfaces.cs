@@ -64,7 +64,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IKeyboardController GetChooser<T>(IPopup popup, IChooserModel<T> model);
         IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> products, BarcodeProductSearchScope scope);
         IUpdatableSearchController GetAsyncExternalAddressSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup);
-        IUpdatableSearchController GetAsyncStringSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup, SearchCustomersType searchCustomersType);
+        IUpdatableSearchController GetAsyncStringSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup, SearchCustomersType searchCustomersType = default(SearchCustomersType));
         IUpdatableSearchController GetSyncStringSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup);
         IDisposable GetSearchDefaultButton<T, TModel>(IPopup popup, IStringSearchModel<T, TModel> model);
         IDisposable GetModelStateKeeper<TModel>(IModelStateKeeper<TModel> modelStateKeeper);
@@ -108,7 +108,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetClosedOrderDetails(IClosedOrderDetailsViewModel model, ILockedObjectsToken lockedObjectsToken);
         IDisposable GetClosedOrderDetails(IClosedOrderDetailsViewModel closedOrderDetailsViewModel, ILockedObjectsToken lockedObjectsToken, IDisposable controllerClosedOrderRemovingObserver);
         IDisposable GetClosedOrdersNavigation(IReadOnlyObservableCollection<IClosedOrderBaseModel> filteredOrdersNavigation);
-        IDisposable GetComboEdit(BaseComboInputParams args, IProductTreeFilter productFilter, IPopup popup);
+        IComboEditController GetComboEdit(BaseComboInputParams args, IProductTreeFilter productFilter, IPopup popup);
         IDisposable GetComboSimpleProductEdit(IComboSimpleProductEditModel model);
         IDisposable GetCommodityMarkEdit(ICommodityMarkEditModel model, IPopup popup, IInputObservable inputEvents);
         IKeyboardController GetCommodityMarkKeyboard(IPopup popup, ICommodityMarkEditModel model);
@@ -138,13 +138,13 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetCustomerReferrerEdit(ICustomerReferrerEditModel model, IPopup popup, CustomerReferrerInfo existingCustomerReferrer);
         IDisposable GetCustomerSearchCustomButton(IPopup popup, IStringSearchModel<ICustomerEntity, StringSearchModel<ICustomerEntity>> model);
         IDisposable GetCustomerSearchWithEditCustomButton(IPopup loopItemControl, IStringSearchModel<ICustomerEntity, StringSearchModel<ICustomerEntity>> model, IUpdatableSearchController updatableController);
-        IDisposable GetCustomersOperations();
+        ICustomersOperationsController GetCustomersOperations();
         IDisposable GetDateNumpad(IDateNumpadModel model, IPopup popup);
         IDisposable GetDateTimeEdit(IDateTimeEditModel model, IPopup popup);
         IDeliveriesScreenController GetDeliveriesList(IDeliveriesModel model);
         IDisposable GetDeliveryDateTimeEdit(IDeliveryIntervalsDateTimeEditModel model, IPopup popup);
         IDeliveryEditController GetDeliveryEdit(IDeliveryModel model, ILockedObjectsToken lockedObjectsToken);
-        IDisposable GetDeliveryOperations();
+        IDeliveryOperationsController GetDeliveryOperations();
         IKeyboardController GetDeliveryOrderEdit(IMenuModel menu, IDeliveryModel model, IProductSearchModel productSearch, ILockedObjectsToken lockedObjectsToken, IInputObservable inputEvents);
         IDisposable GetDeliveryOrderTypeChooser(IDeliveryOrderTypeChooserModel model);
         IDisposable GetDiscountsPopup(IDiscountsEditModel model, IInputObservable inputEvents, IPopup popup, ILockedObjectsToken lockedObjectsToken);
@@ -211,7 +211,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetOrderItemsRemovalTypeChoose(IRemovalTypeChooseModel removalTypeChooseModel, IPopup popup);
         IDisposable GetOrderItemsWriteoffTypeChoose(IWriteoffTypeChooseModel writeoffTypeChooseModel, string title, Func<IUser, bool> condition, IPopup popup);
         IDisposable GetOrderMoveOperationsPopup(IPopup popup, IOrderModel order, ILockedObjectsToken lockedObjectsToken);
-        IDisposable GetOrderOperations();
+        IOrderOperationsController GetOrderOperations();
         IDisposable GetOrderTableSelection(IPopup popup, IOrderModel order);
         IDisposable GetOrderToClientCardBinding(IOrderModel order, ILockedObjectsToken lockedObjectsToken);
         IDisposable GetOrdersBySection();
@@ -233,7 +233,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetPrinterEdit(IHardwarePrinterEditModel printerEditModel, IPopup popup);
         IDisposable GetProcessedDocument(IDocumentModel documentModel);
         IDisposable GetProductAssemblyChart(IProductPriceProviderModel productPriceProvider);
-        IDisposable GetProductAssemblyChartOperations();
+        IProductAssemblyChartOperationsController GetProductAssemblyChartOperations();
         IKeyboardController GetProductSearch(IProductSearchModel productSearch, IInputObservable inputEvents);
         IKeyboardController GetProductSearch(IProductSearchModel model, IInputObservable inputEvents, IPopup popup);
         IKeyboardController GetProductStockActions(IPopup popup, IProductStockActionsModel model);

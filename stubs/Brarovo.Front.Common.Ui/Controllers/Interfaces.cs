@@ -1,8 +1,12 @@
 // Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
+using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.LockInfo;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ProductAssemblyChart;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Controllers.Core.Interfaces;
@@ -44,9 +48,18 @@ namespace Brarovo.Front.Controllers.Interfaces
     {
         void Init();
     }
+    public interface IComboEditController : IDisposable
+    {
+        object Model { get; }
+    }
     public interface ICompoundOrderItemEditController : IDisposable
     {
         object Model { get; }
+    }
+    public interface ICustomersOperationsController : IDisposable
+    {
+        ICustomerEntity SearchOrGetNewCustomer();
+        ICustomerEntity SearchOrGetNewOrganization(bool checkPermission = false, bool showCreateNew = false, string searchControlPlaceholder = null, bool needToCreateCustomer = false, bool canCustomerCategoryTypeSeletedByDefault = false, bool showRepresentatives = false);
     }
     public interface IDeliveriesScreenController : IDisposable
     {
@@ -57,6 +70,10 @@ namespace Brarovo.Front.Controllers.Interfaces
         void DeliveryCloseFast();
         void FastCancelDeliveryWithOpenedOrder(OrderCancelInfo orderCancelInfo);
         void Init();
+    }
+    public interface IDeliveryOperationsController : IDisposable
+    {
+        bool CanCurrentUserCloseDelivery();
     }
     public interface IEgaisIncomingInvoicesScreenController : IDisposable
     {
@@ -69,11 +86,26 @@ namespace Brarovo.Front.Controllers.Interfaces
         bool OpenCafeSession(ILockedObjectsToken lockedObjectsToken);
         bool OpenFiscalRegisterSession();
     }
+    public interface IOrderOperationsController : IDisposable
+    {
+        ICashRegister GetCashRegisterForReturnFiscalChequeBeforePayment(IBaseOrderBuilder orderBuilder);
+        void ResetAllCustomersDiscountsAndPriceCategoriesIfRequired(IBaseOrderBuilder ord, bool isReserveOrder, ILockedObjectsToken lockedObjectsToken);
+        void SaveLinkedReserveIfNeeded(IOrderModel order, ILockedObjectsToken lockedObjectsToken);
+        void ServicePrintOnOrderExit(IBaseOrderBuilder ord, bool arg2, ILockedObjectsToken lockedObjectsToken);
+        bool? ShouldOrderBePaidOnMainCashRegister(IBaseOrderBuilder orderBuilder);
+        bool TryFillCommonOrderTypeIfRequired(IBaseOrderBuilder orderBuilder, OrderTypeFillRequirements objectManipulation, ILockedObjectsToken token, bool arg4);
+        bool TryNavigateToProblemPaymentOrder(IBaseOrderEntity problemPaymentOrder, ILockedObjectsToken token, DeliveryAdditionalPaymentData deliveryAdditionalPaymentInfo, OrganizationDetailsInfo organizationDetailsInfo, IReadOnlyDictionary<Guid, OrganizationDetailsInfo> detailedOrganizationDetailsInfo);
+        bool TryNavigateToProblemPrepayOrder(IBaseOrderEntity orderWithProblemPrepay, Brarovo.Data.CashRegister orderCashRegister, ILockedObjectsToken lockedObjectsToken);
+    }
     public interface IPaymentScreenController : IDisposable
     {
         void ButtonPayClick();
         bool CanNavigateFrom();
         void NotifyPaymentScreenUpdated();
+    }
+    public interface IProductAssemblyChartOperationsController : IDisposable
+    {
+        IProductAssemblyChartModel GetAssemblyChartFor(IProduct product, bool arg2);
     }
     public interface ISubstitutionCardController : IDisposable
     {

@@ -19,8 +19,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons
         int ColumnsCount { get; set; }
         IList<IButtonItemModel<T>> Items { get; }
         IButtonItemModel<T> SelectedItem { get; set; }
-        void AddItem(T item, string description = null, bool isEnabled = true, string text = null);
-        void AddItem(T item, string caption);
+        IChooserModel<T> AddItem(T item, string description = null, bool isEnabled = true, string text = null, bool isSelected = false, string caption = null, string name = null);
     }
     public interface IChooserScreenState { }
     public interface IMultipleChooserModel<T> : IDisposable

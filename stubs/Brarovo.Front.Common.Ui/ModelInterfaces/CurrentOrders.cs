@@ -9,7 +9,10 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CurrentOrders
 {
-    public interface IBaseCurrentOrdersModel { }
+    public interface IBaseCurrentOrdersModel : IDisposable
+    {
+        string SearchString { get; set; }
+    }
     public interface ICurrentClosedOrdersModel : IBaseCurrentOrdersModel
     {
         bool Contains(IClosedOrderBaseModel closedOrder);

@@ -42,6 +42,7 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.LoyaltyActionsMenu;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.MoveDishesToAnotherGuest;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ProductAssemblyChart;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ProductStocks;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus;
@@ -110,13 +111,13 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         string Distance { get; }
         string Doorphone { get; }
         string Entrance { get; }
-        Guid ExternalCartographyId { get; }
+        string ExternalCartographyId { get; }
         string Flat { get; }
         string Floor { get; }
         string HintSubtitle { get; }
         string HintTitle { get; }
         string House { get; }
-        int Index { get; }
+        string Index { get; }
         bool IsMain { get; }
         string Line1 { get; }
         string Line2 { get; }
@@ -317,7 +318,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         ICustomerModel Customer { get; }
         bool IsPA { get; }
         bool IsSplitVat { get; }
-        int PaDocumentNumber { get; }
+        string PaDocumentNumber { get; }
         PaCompanyDocumentType PaDocumentType { get; }
         bool PrintReceiptCheque { get; }
     }
@@ -364,7 +365,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IHardwareVirtualCashRegisterEditModel : IDisposable { }
     public interface IInputValueModel
     {
-        decimal? DecimalValue { get; }
+        decimal DecimalValue { get; }
         decimal FractionalMaxValue { get; set; }
         NumberValueInputModelMode Mode { get; set; }
     }
@@ -510,6 +511,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IFrontStatusModel GetFrontStatus(IFrontStatus frontStatus);
         IGenericNumpadModel GetGenericNumpad(int? minValue, int? maxValue, string minValueValidationContentTemplate, string maxValueValidationContentTemplate, string title);
         IGenericNumpadModel GetGenericNumpad(int? minValue, int? maxValue, string minimumCommonCountMessageTemplate, string maximumCommonCountMessageTemplate, string title, bool allowZeroValue);
+        IGenericNumpadModel GetGenericNumpad(int? min, int? max, string emptyErrorMessage, string maxOverflowMessage, string title, bool isDecimalPointEnabled, string okBtnText, string cancelBtnText);
         IHardwareCashRegisterEditModel GetHardwareCashRegisterEditModel(IHardwareInfo hardwareInfo, AgentPostResult settings);
         IHardwareExternalScalesEditModel GetHardwareExternalScalesEditModel(IHardwareInfo hardwareInfo);
         IHardwareListModel GetHardwareListModel();
@@ -567,6 +569,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenItemsGroupModel serveModel);
         IKitchenProductActionModel GetProductAction(IAllKitchenProductsModel allKitchenProductsModel, IKitchenOrderItemModel productModel);
         IProductFullInfoModel GetProductFullInfoModel(IOrderItemModel orderItemModel);
+        IProductFullInfoModel GetProductFullInfoModel(IProduct currentProduct, IProductAssemblyChartModel assemblyChart, IProductSize selectedProductSize);
         IProductPriceProviderModel GetProductPriceProvider();
         IProductSearchModel GetProductSearch(IReadOnlyCollection<IProductModel> products, IProductPriceProvider productPriceProvider, bool arg3, Func<IProductModel, bool> selectProductFunc);
         IProductSizeModel GetProductSizeModel(IProduct product, IProductSize size);
@@ -759,7 +762,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     }
     public interface IVatInvoiceViewModel : IDisposable
     {
-        int ChequeNumber { get; }
+        string ChequeNumber { get; }
         ICustomerModel Customer { get; }
     }
     public interface IWaiterDebtsModel : IDisposable

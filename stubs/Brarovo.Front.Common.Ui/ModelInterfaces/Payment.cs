@@ -1,5 +1,6 @@
 // Stand-in for the product's model interfaces library (Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces):
 // only the members the front-end calls, typed as its callers use them.
+using Brarovo.CashServer.Services.Data;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Controllers.Core.Interfaces;
@@ -8,8 +9,13 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment
 {
+    public interface IClosedOrderPaymentItemModel
+    {
+        decimal Sum { get; }
+        IPaymentType Type { get; }
+    }
     public interface IEditClosedOrderPaymentsModel : IDisposable
     {
-        IEnumerable<object> PaymentItems { get; }
+        IEnumerable<IClosedOrderPaymentItemModel> PaymentItems { get; }
     }
 }

@@ -7,7 +7,10 @@ using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus
 {
-    public interface IKitchenProductsBaseModel { }
+    public interface IKitchenProductsBaseModel : IDisposable
+    {
+        void ResetSelection();
+    }
     public interface IProductTreeFilter
     {
         Func<object, bool> Check { get; }

@@ -23,7 +23,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products
     }
     public interface IProductPriceProvider
     {
-        void GetPrice(IProduct baseProduct);
+        decimal? GetPrice(IProduct baseProduct);
     }
     public interface IProductSearchModel : IDisposable { }
     public interface IProductSizeModel

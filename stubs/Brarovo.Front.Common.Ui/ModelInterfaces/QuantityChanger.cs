@@ -10,6 +10,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.QuantityChanger
 {
     public interface IQuantityChangerModel : IDisposable
     {
-        IEnumerable<object> Items { get; }
+        IEnumerable<IQuantityItemModel> Items { get; }
+    }
+    public interface IQuantityItemModel
+    {
+        int Quantity { get; }
     }
 }

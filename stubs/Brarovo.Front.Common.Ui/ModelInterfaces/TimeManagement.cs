@@ -41,6 +41,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement
     }
     public interface ITimeSpanEditModel : IDisposable
     {
-        DateTime Time { get; }
+        TimeSpan Time { get; }
     }
 }

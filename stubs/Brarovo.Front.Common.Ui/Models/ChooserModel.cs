@@ -37,14 +37,14 @@ namespace Brarovo.Front.Model
         public IList<IButtonItemModel<T>> Items { get; } = new List<IButtonItemModel<T>>();
         public IButtonItemModel<T> SelectedItem { get; set; }
 
-        public void AddItem(T item, string description = null, bool isEnabled = true, string text = null)
+        public IChooserModel<T> AddItem(T item, string description = null, bool isEnabled = true, string text = null,
+            bool isSelected = false, string caption = null, string name = null)
         {
-            Items.Add(new ButtonItemModel<T>(item, text ?? item?.ToString(), isEnabled, description));
-        }
-
-        public void AddItem(T item, string caption)
-        {
-            Items.Add(new ButtonItemModel<T>(item, caption));
+            var button = new ButtonItemModel<T>(item, text ?? caption ?? name ?? item?.ToString(), isEnabled, description);
+            Items.Add(button);
+            if (isSelected)
+                SelectedItem = button;
+            return this;
         }
 
         public void Dispose() { }
@@ -68,7 +68,7 @@ namespace Brarovo.Front.Model
         {
             var model = new ChooserModel<T> { ColumnsCount = maxColumns };
             foreach (var item in items)
-                model.AddItem(item, nameFunc(item));
+                model.AddItem(item, text: nameFunc(item));
             return model;
         }
     }
