@@ -68,14 +68,8 @@ namespace Brarovo.Front.StandIn
         {
             if (order.Guests.All(g => g.Id != guestId))
                 throw new ArgumentException($"Order #{order.Number} has no guest {guestId}.");
-            var item = new OrderProductItem
-            {
-                Id = itemId,
-                Product = Find(products, product.Id, "product"),
-                GuestId = guestId,
-                Amount = amount,
-                Price = Find(products, product.Id, "product").Price
-            };
+            var known = Find(products, product.Id, "product");
+            var item = new OrderProductItem { Id = itemId, Product = known, GuestId = guestId, Amount = amount, Price = known.Price };
             order.Items.Add(item);
             return item;
         }
@@ -170,7 +164,7 @@ namespace Brarovo.Front.StandIn
         /// </summary>
         public IOrder StornoOrder(IOrder order, ICredentials credentials)
         {
-            GetEmployee(credentials);
+            var employee = GetEmployee(credentials);
             var closed = GetOrder(order.Id);
             if (closed.Status != OrderStatus.Closed)
                 throw new PaymentActionFailedException($"Storno of order #{closed.Number} ({closed.Id}) failed.",
@@ -179,7 +173,7 @@ namespace Brarovo.Front.StandIn
             refund.IsRefund = true;
             DoOnRegister(closed, "Storno", register => register.DoCheque(refund));
 
-            var copy = CreateOrder(Guid.NewGuid(), closed.Table, GetEmployee(credentials));
+            var copy = CreateOrder(Guid.NewGuid(), closed.Table, employee);
             foreach (var guest in closed.Guests)
                 AddGuest(copy, guest.Id, guest.Name);
             foreach (var item in closed.Items.Where(i => !i.Deleted))

@@ -165,9 +165,9 @@ namespace Brarovo.Front.StandIn
             Amount = i.Amount,
             Price = i.Price,
             Sum = i.Sum,
-            IsTaxable = ((Api.Data.Assortment.Product)i.Product).TaxPercent.HasValue,
+            IsTaxable = i.Product.TaxPercent.HasValue,
             TaxId = string.Empty,
-            Vat = ((Api.Data.Assortment.Product)i.Product).TaxPercent
+            Vat = i.Product.TaxPercent
         });
 
         private static void AddChequePayment(ChequeTask task, PaymentItem payment)

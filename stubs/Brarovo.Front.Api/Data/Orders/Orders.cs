@@ -122,7 +122,7 @@ namespace Brarovo.Front.Api.Data.Orders
     [Serializable]
     public sealed class OrderProductItem : Entity, IOrderProductItem
     {
-        public IProduct Product { get; set; }
+        public Product Product { get; set; }
         public Guid GuestId { get; set; }
         public decimal Amount { get; set; }
         public decimal Price { get; set; }
