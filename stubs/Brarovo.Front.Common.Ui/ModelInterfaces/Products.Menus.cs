@@ -13,7 +13,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products.Menus
     }
     public interface IProductTreeFilter
     {
-        Func<object, bool> Check { get; }
+        bool Check(IProductModel product);
         IEnumerable<IProductModel> FilteredNestedProductsWithoutDishGroup { get; }
     }
 }
