@@ -4,11 +4,13 @@ using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using System;
 using System.Collections.Generic;
+using System.Windows.Controls.Primitives;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Buttons
 {
     public interface IButtonsModel : IDisposable
     {
+        IEnumerable<ButtonBase> Buttons { get; set; }
         string Title { get; set; }
     }
     public interface IChooserModel<T> : IDisposable

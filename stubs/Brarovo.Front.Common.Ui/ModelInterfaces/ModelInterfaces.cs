@@ -453,7 +453,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IBraratroCard5VerificationModel GetBraratroCard5Verification(IBaseOrder order, string phoneNumber, string currentVerificationCode, int initialTimeoutSec);
         IBraratroCardCertificateAuthModel GetBraratroCardCertificateAuth();
         IBraratroCardCertificateInfoModel GetBraratroCardCertificateInfo(CertificateInfo certificateInfo);
-        IButtonsModel GetButtons(IEnumerable<ButtonBase> buttons);
         ICafeSessionInfoModel GetCafeSessionInfo(ICafeSession cafeSession, ICafeSessionSettings cafeSessionSettings, CafeSessionRelatedEntities relatedEntities, ILockedObjectsToken lockedObjectsToken);
         ICardReaderConfigurationModel GetCardReaderConfiguration();
         IChequeAdditionalInfoViewModel GetChequeAdditionalInfo(ChequeReceiveType chequeOptions, string chequeDefaultEmail, ChequeAdditionalInfo chequeInfo, bool isVirtualCashRegister, bool needPrintReceipt);
