@@ -540,8 +540,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IMoveDishesToAnotherGuestModel GetMoveDishesToAnotherGuestModel(IBaseOrderEntity order, bool canMoveGuestToNewOrder, IBaseOrderGuest selectedGuest, IReadOnlyCollection<IBaseOrderGuest> excludedGuests);
         INewDocumentCreationModel GetNewDocumentCreation(IEnumerable<IConfigurablePaymentType> configurablePaymentTypes, IProduct product, decimal amount);
         INumberReportSettingsPropertyEditModel GetNumberReportSettingsPropertyEdit(INumberReportSettingsPropertyModel property);
-        INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode integer, decimal maxValue);
-        INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode @int, decimal mAX_COUNT, int arg3, int defaultCount);
+        INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode mode, decimal maxValue);
+        INumberValueInputModel GetNumberValueInput(NumberValueInputModelMode mode, decimal maxValue, int minValue, int defaultCount);
         IOpenCafeSessionWizardModel GetOpenCafeSession(ICashRegister cashRegister, ICafeSessionSettings cafeSessionSettings);
         IOpenOrderSelectModel GetOpenOrderSelect(IEnumerable<IOpenedOrderInfoModel> boundOrders);
         IOperationalDayWizardModel GetOperationalDayWizard();
