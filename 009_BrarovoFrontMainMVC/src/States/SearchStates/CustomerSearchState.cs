@@ -31,7 +31,7 @@ namespace Brarovo.Front.Main.MVC.States.SearchStates
 		/// customer type, not from a passed list.
 		/// </summary>
 		public CustomerSearchState(SearchAlgorithm<ICustomerEntity> searchAlgorithmFreezed, Func<StringSearchModel<ICustomerEntity>, string> getStringSearchDetailedInfo, string searchString, ISet<Guid> highlightedCustomerIds, bool isVisibleSkipButton, Func<StringSearchModel<ICustomerEntity>, bool> whereFunc, string title, string newCustomerButtonTitle, SearchCustomersType searchCustomersType = SearchCustomersType.AllCustomers)
-			: base(Enumerable.Empty<ICustomerEntity>(), searchAlgorithmFreezed, getStringSearchDetailedInfo, true, searchString, searchCustomers: searchCustomersType)
+			: base(Enumerable.Empty<ICustomerEntity>(), searchAlgorithmFreezed, getStringSearchDetailedInfo, true, searchString, searchCustomersType: searchCustomersType)
 		{
 			// The set is read for every result row, so it is required here rather than failing
 			// later during a search.

@@ -28,7 +28,7 @@ namespace Brarovo.Front.Main.MVC.States.SearchStates
 		/// the search algorithm.
 		/// </summary>
 		public CustomerSearchWithEditState(SearchAlgorithm<ICustomerEntity> searchAlgorithmFreezed, Func<StringSearchModel<ICustomerEntity>, string> getStringSearchDetailedInfo, string searchString, Func<StringSearchModel<ICustomerEntity>, bool> whereFunc, string title, string newCustomerButtonTitle)
-			: base(Enumerable.Empty<ICustomerEntity>(), searchAlgorithmFreezed, getStringSearchDetailedInfo, true, searchString, searchCustomers: SearchCustomersType.AllCustomers)
+			: base(Enumerable.Empty<ICustomerEntity>(), searchAlgorithmFreezed, getStringSearchDetailedInfo, true, searchString, searchCustomersType: SearchCustomersType.AllCustomers)
 		{
 			this.whereFunc = whereFunc;
 			this.title = title;

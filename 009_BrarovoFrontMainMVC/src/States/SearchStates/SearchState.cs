@@ -51,7 +51,7 @@ namespace Brarovo.Front.Main.MVC.States.SearchStates
             SearchAlgorithm<T> searchAlgorithmFreezed,
             Func<TModel, string> getStringSearchDetailedInfo,
             bool isAsyncSearch,
-            string initialSearchString,
+            string initialSearchString = "",
             SearchCustomersType searchCustomersType = SearchCustomersType.NoCustomers)
         {
             if (itemsSource == null)

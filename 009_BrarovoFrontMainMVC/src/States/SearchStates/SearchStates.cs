@@ -29,7 +29,7 @@ namespace Brarovo.Front.Main.MVC.States.SearchStates
 
         /// <inheritdoc />
         public StreetSearchState(SearchAlgorithm<IStreet> searchAlgorithmFreezed, Func<StringSearchModel<IStreet>, string> getStringSearchDetailedInfo, string initialSearchString, bool showCity)
-            : base(Enumerable.Empty<IStreet>(), searchAlgorithmFreezed, getStringSearchDetailedInfo, isSearchOnlyByStartsWith: true, initialSearchString: initialSearchString, searchCustomersType: SearchCustomersType.ByPhoneOrName)
+            : base(Enumerable.Empty<IStreet>(), searchAlgorithmFreezed, getStringSearchDetailedInfo, isAsyncSearch: true, initialSearchString: initialSearchString, searchCustomersType: SearchCustomersType.ByPhoneOrName)
         {
             // Only affects how each result is labelled; the item source passed to the base is
             // always empty, so results come from the search algorithm alone.
@@ -149,7 +149,7 @@ namespace Brarovo.Front.Main.MVC.States.SearchStates
                                Func<StringSearchModel<UserSelectionResult>, string> getStringSearchDetailedInfo,
                                string title,
                                Func<UserSelectionResult, ValidationResult> validationCallback)
-            : base(usersSource, searchAlgorithmFreezed, getStringSearchDetailedInfo, isSearchOnlyByStartsWith: true, initialSearchString: string.Empty, searchCustomersType: SearchCustomersType.ByPhoneOrName)
+            : base(usersSource, searchAlgorithmFreezed, getStringSearchDetailedInfo, isAsyncSearch: true, initialSearchString: string.Empty, searchCustomersType: SearchCustomersType.ByPhoneOrName)
         {
             // Title is required because it is the popup header.
             if (title == null) throw new ArgumentNullException("title");
@@ -217,7 +217,7 @@ namespace Brarovo.Front.Main.MVC.States.SearchStates
         public WaiterSearchState(IEnumerable<IWaiterModel> itemsSource,
                                  SearchAlgorithm<IWaiterModel> searchAlgorithmFreezed,
                                  Func<StringSearchModel<IWaiterModel>, string> getStringSearchDetailedInfo)
-            : base(itemsSource, searchAlgorithmFreezed, getStringSearchDetailedInfo, isSearchOnlyByStartsWith: false, initialSearchString: string.Empty, searchCustomersType: SearchCustomersType.ByPhoneOrName)
+            : base(itemsSource, searchAlgorithmFreezed, getStringSearchDetailedInfo, isAsyncSearch: false, initialSearchString: string.Empty, searchCustomersType: SearchCustomersType.ByPhoneOrName)
         {
             waiters = itemsSource.ToList();
         }
