@@ -1,5 +1,6 @@
 // Stand-in for the product's screen and popup views (Brarovo.Front.Views*): plain UserControls that show their model (the DataContext the view factory sets).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.Deployment;
@@ -49,6 +50,7 @@ namespace Brarovo.Front.Views
     public class DiscountsView : View { }
     public class DocumentEditView : View { }
     public class EInvoiceEditView : View { }
+    public class EditClosedOrderPaymentsPopupView : View { private Func<IEnumerable> paymentsProvider; public IEnumerable Payments => paymentsProvider?.Invoke(); public void Initialize<TPayment>(Func<IEnumerable<TPayment>> paymentsProvider) => this.paymentsProvider = paymentsProvider; }
     public class EgaisMarkUnsealView : View { }
     public class ErrorReportView : View { }
     public class ExtendedNumericInputView : View { }
@@ -100,6 +102,7 @@ namespace Brarovo.Front.Views
     public class OrganizationDetailsEditView : View { }
     public class PastOrdersScreenView : View { }
     public class PayInOutView : View { }
+    public class PaymentScreenView : View { private Func<IEnumerable> paymentsProvider; public IEnumerable Payments => paymentsProvider?.Invoke(); public void Initialize<TPayment>(Func<IEnumerable<TPayment>> paymentsProvider) => this.paymentsProvider = paymentsProvider; public void Uninitialize() => paymentsProvider = null; }
     public class PermissionsView : View { public View Init() => this; }
     public class PhoneKeyboardWindowView : View { }
     public class PreliminaryOrderPopupView : View { }
