@@ -131,28 +131,20 @@ namespace Brarovo.Front.Api.Data.Orders
         public decimal Sum => Price * Amount;
     }
 
-    public enum WriteoffKind
-    {
-        WithoutWriteoff,
-        WriteoffToCafe,
-        Auto
-    }
-
+    /// <summary>How deleted items are written off; the stand-in Front checks only the removal type.</summary>
     [Serializable]
     public sealed class WriteoffOptions
     {
-        private WriteoffOptions(WriteoffKind kind, IRemovalType removalType)
+        private WriteoffOptions(IRemovalType removalType)
         {
-            Kind = kind;
             RemovalType = removalType;
         }
 
-        public WriteoffKind Kind { get; }
         public IRemovalType RemovalType { get; }
 
-        public static WriteoffOptions WithoutWriteoff(IRemovalType removalType) => new WriteoffOptions(WriteoffKind.WithoutWriteoff, removalType);
-        public static WriteoffOptions WriteoffToCafe(IRemovalType removalType) => new WriteoffOptions(WriteoffKind.WriteoffToCafe, removalType);
-        public static WriteoffOptions Auto(IRemovalType removalType) => new WriteoffOptions(WriteoffKind.Auto, removalType);
+        public static WriteoffOptions WithoutWriteoff(IRemovalType removalType) => new WriteoffOptions(removalType);
+        public static WriteoffOptions WriteoffToCafe(IRemovalType removalType) => new WriteoffOptions(removalType);
+        public static WriteoffOptions Auto(IRemovalType removalType) => new WriteoffOptions(removalType);
     }
 
     /// <summary>Where the fiscal register sends the electronic receipt.</summary>
