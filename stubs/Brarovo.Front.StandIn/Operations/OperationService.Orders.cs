@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Brarovo.Front.Api.Data.Assortment;
-using Brarovo.Front.Api.Data.Brd;
-using Brarovo.Front.Api.Data.Device.Tasks;
 using Brarovo.Front.Api.Data.Orders;
 using Brarovo.Front.Api.Data.Organization.Sections;
 using Brarovo.Front.Api.Data.Security;

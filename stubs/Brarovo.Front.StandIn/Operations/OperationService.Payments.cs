@@ -49,7 +49,7 @@ namespace Brarovo.Front.StandIn
             var prepay = GetPayment(target, paymentItem.Id);
             if (!prepay.IsPrepay || prepay.IsProcessed)
                 throw new InvalidOperationException($"Payment {prepay.Id} of order #{target.Number} is not an unprocessed prepayment.");
-            if (((PaymentType)prepay.Type).Kind != PaymentTypeKind.NonFiscal)
+            if (prepay.Type.Kind != PaymentTypeKind.NonFiscal)
             {
                 var task = new ChequeTask { OrderId = target.Id, OrderNumber = target.Number, ResultSum = prepay.Sum };
                 task.Sales.AddRange(Sales(target));
@@ -157,7 +157,7 @@ namespace Brarovo.Front.StandIn
                 delivery.DeliveryStatus = DeliveryStatus.Closed;
         }
 
-        private static IEnumerable<PaymentItem> FiscalPayments(Order order) => order.Payments.Where(p => ((PaymentType)p.Type).Kind != PaymentTypeKind.NonFiscal);
+        private static IEnumerable<PaymentItem> FiscalPayments(Order order) => order.Payments.Where(p => p.Type.Kind != PaymentTypeKind.NonFiscal);
 
         private static IEnumerable<ChequeSale> Sales(Order order) => order.Items.Where(i => !i.Deleted).Select(i => new ChequeSale
         {
@@ -173,7 +173,7 @@ namespace Brarovo.Front.StandIn
         private static void AddChequePayment(ChequeTask task, PaymentItem payment)
         {
             var line = new ChequePayment { Name = payment.Type.Name, Sum = payment.Sum };
-            switch (((PaymentType)payment.Type).Kind)
+            switch (payment.Type.Kind)
             {
                 case PaymentTypeKind.Card: task.CardPayments.Add(line); break;
                 case PaymentTypeKind.Cash: task.CashPayments.Add(line); break;

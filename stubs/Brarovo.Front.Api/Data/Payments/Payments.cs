@@ -50,6 +50,7 @@ namespace Brarovo.Front.Api.Data.Payments
         public decimal Sum { get; set; }
         public bool IsPrepay { get; set; }
         public bool IsProcessed { get; set; }
-        public IPaymentType Type { get; set; }
+        public PaymentType Type { get; set; }
+        IPaymentType IPaymentItem.Type => Type;
     }
 }
