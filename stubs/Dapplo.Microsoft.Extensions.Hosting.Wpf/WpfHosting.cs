@@ -104,7 +104,8 @@ namespace Dapplo.Microsoft.Extensions.Hosting.Wpf
                 foreach (var windowType in builder.WindowTypes)
                 {
                     var window = (Window)serviceProvider.GetRequiredService(windowType);
-                    if (application.MainWindow == null)
+                    // The first window is the main one, even when another window (a splash) was created before it.
+                    if (windowType == builder.WindowTypes[0])
                         application.MainWindow = window;
                     window.Show();
                 }
