@@ -212,10 +212,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         DateTime CloseTime { get; }
         bool HasFiscalPayments { get; }
         bool IsFastFoodOrder { get; }
-        string Number { get; }
+        int Number { get; }
         string SectionName { get; }
-        string Sum { get; }
-        string TableNumber { get; }
+        decimal Sum { get; }
+        int TableNumber { get; }
         string WaiterName { get; }
     }
     public interface ICommentModel
@@ -647,7 +647,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         bool IsReserveOrder { get; }
         IBasePriceListDocument SelectedPriceListDocumentBySchedule { get; set; }
         void SetMode(OrderEditMode edit);
-        int TotalSum { get; }
+        decimal TotalSum { get; }
         void Update(IBaseOrderEntity arg1);
         bool UseBasePriceListDocument { get; set; }
     }
