@@ -1,7 +1,6 @@
 // Stand-in for the Front's notification service: raises BeforeDoCheque to the observers plugins subscribed, and waits for them.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Brarovo.Front.Api;
 using Brarovo.Front.Api.Data.Orders;
 using Brarovo.Front.Api.Data.Payments;
