@@ -147,7 +147,7 @@ namespace Brarovo.Front.Api.Data.Orders
         public static WriteoffOptions Auto(IRemovalType removalType) => new WriteoffOptions(removalType);
     }
 
-    /// <summary>Where the fiscal register sends the electronic receipt.</summary>
+    /// <summary>Where the fiscal register sends the electronic receipt (the stand-in Front reads only these two).</summary>
     [Serializable]
     public sealed class ChequeAdditionalInfo
     {

@@ -29,6 +29,7 @@ namespace Brarovo.Front.Api.Data.Payments
     {
     }
 
+    /// <summary>Card details of a payment; the stand-in Front reads none of them.</summary>
     [Serializable]
     public sealed class CardPaymentItemAdditionalData : IPaymentItemAdditionalData
     {
