@@ -1,0 +1,43 @@
+using Brarovo.CashServer.Services;
+using Brarovo.Common.Ui.Helpers;
+using Brarovo.Framework.Common;
+using Brarovo.Front.Common.Ui;
+using Brarovo.Front.Common.Ui.MvcFramework;
+using Brarovo.Front.Controllers.Core.Interfaces;
+using Brarovo.Front.Main.MVC;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using NUnit.Framework;
+
+namespace Brarovo.Front.Main.Tests
+{
+    /// <summary>The UI registrations on top of the cash-server host, as the program builds its host (without the WPF part).</summary>
+    [TestFixture]
+    public class RegisterMainUiTests
+    {
+        [Test]
+        public void Registrations_Resolve_AndEachAliasSharesItsInstance()
+        {
+            using (var host = new HostBuilder()
+                       .ConfigureBrarovoHost(false, new AppStartupOptions())
+                       .ConfigureServices((context, services) => services.RegisterMainUi(true))
+                       .Build())
+            {
+                var services = host.Services;
+
+                var mainController = services.GetRequiredService<IMainController>();
+                Assert.That(services.GetRequiredService<IMainControllerBase>(), Is.SameAs(mainController));
+                Assert.That(services.GetRequiredService<IMainController>(), Is.SameAs(mainController));
+
+                var printManager = services.GetRequiredService<IPrintManager>();
+                Assert.That(printManager, Is.InstanceOf<PrintManager>());
+                Assert.That(services.GetRequiredService<IPrintManagerCore>(), Is.SameAs(printManager));
+
+                Assert.That(services.GetRequiredService<IImageResizer>(), Is.SameAs(services.GetRequiredService<IImageHelper>()));
+                Assert.That(services.GetRequiredService<IUserInteractionService>(), Is.InstanceOf<UserInteractionService>());
+                Assert.That(services.GetRequiredService<IViewFactory>(), Is.Not.Null);
+                Assert.That(services.GetRequiredService<IApplicationHelper>().UseUiAutomationPeer, Is.True);
+            }
+        }
+    }
+}
