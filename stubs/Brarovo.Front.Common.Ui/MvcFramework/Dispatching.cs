@@ -85,3 +85,21 @@ namespace Brarovo.Framework.Common
         }
     }
 }
+
+namespace Brarovo.Framework.Common
+{
+    public static class TaskExtensions
+    {
+        /// <summary>A fault of the background task is thrown again on the UI thread, where the application reports unhandled errors.</summary>
+        public static void RethrowExceptionToUiThread(this System.Threading.Tasks.Task task)
+        {
+            task.ContinueWith(
+                t =>
+                {
+                    var error = t.Exception.GetBaseException();
+                    UiDispatcher.ExecuteAsync(() => System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw());
+                },
+                System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
+        }
+    }
+}
