@@ -8,7 +8,6 @@ using Brarovo.CashServer.Services.Data.PriceList;
 using Brarovo.CashServer.Services.Search;
 using Brarovo.Framework.Common.CardProcessor;
 using Brarovo.Front.Common.MessageBox;
-using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.BraratroCard51;
@@ -28,7 +27,6 @@ using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Hardware.CashRegister
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Kitchen;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.LoyaltyActionsMenu;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.MultiProps;
-using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.ProductAssemblyChart;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Products;

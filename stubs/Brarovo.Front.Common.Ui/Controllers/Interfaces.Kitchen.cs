@@ -1,6 +1,5 @@
 // Stand-in for the product's controllers library (Brarovo.Front.Controllers): only the members the front-end calls.
 using System;
-using System.Collections.Generic;
 
 namespace Brarovo.Front.Controllers.Interfaces.Kitchen
 {

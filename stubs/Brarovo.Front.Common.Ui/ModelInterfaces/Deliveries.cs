@@ -2,12 +2,7 @@
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data.Deliveries;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
-using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
-using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
-using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
-using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
-using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
 {

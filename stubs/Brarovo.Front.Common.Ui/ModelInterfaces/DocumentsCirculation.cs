@@ -2,9 +2,7 @@
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.LockInfo;
-using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
 using System;
-using System.Collections.Generic;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.DocumentsCirculation
 {

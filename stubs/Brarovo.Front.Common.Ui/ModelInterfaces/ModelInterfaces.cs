@@ -60,7 +60,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
-using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces

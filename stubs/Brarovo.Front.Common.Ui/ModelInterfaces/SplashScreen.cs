@@ -2,10 +2,7 @@
 // only the members the front-end calls, typed as its callers use them.
 using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
-using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
-using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Orders;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment;
-using Brarovo.Front.Controllers.Core.Interfaces;
 using System;
 using System.Collections.Generic;
 

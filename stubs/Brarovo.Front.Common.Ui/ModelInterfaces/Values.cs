@@ -7,7 +7,6 @@ using Brarovo.CashServer.Services.Data;
 using Brarovo.Framework.Common.Search;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search;
-using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Controllers.Core.Interfaces;
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
