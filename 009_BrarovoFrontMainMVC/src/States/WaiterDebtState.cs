@@ -1,6 +1,7 @@
 using Brarovo.CashServer.Services;
 using Brarovo.CashServer.Services.Extensions;
 using Brarovo.Data;
+using Brarovo.Framework.Common;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 using Brarovo.Front.Localization.Resources;
 using Brarovo.Front.Views;

@@ -59,6 +59,8 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     }
     public interface IControllerFactory : IDisposable
     {
+        Brarovo.Front.Controllers.Interfaces.Settings.IStepController GetStep(ISettingsStepModelBase model);
+        Brarovo.Front.Controllers.Interfaces.Settings.IStepController GetTimeIntervalStep(ISettingsStepModelBase model);
         IKeyboardController GetChooser<T>(IPopup popup, IChooserModel<T> model);
         IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> products, BarcodeProductSearchScope scope);
         IUpdatableSearchController GetAsyncExternalAddressSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup);

@@ -27,5 +27,10 @@ namespace Brarovo.Front.Controllers.Extensions
 
 namespace Brarovo.Front.Controllers.Interfaces.Settings
 {
-    internal static class NamespaceMarker { }
+    /// <summary>The controller of one step of a settings wizard.</summary>
+    public interface IStepController : System.IDisposable
+    {
+        void OnEnterStep();
+        void OnLeaveStep();
+    }
 }

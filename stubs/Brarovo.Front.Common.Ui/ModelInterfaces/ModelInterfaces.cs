@@ -147,11 +147,33 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IDisposable TrackProductBatchesExpirationInfo();
     }
     public interface IAllWaiterOrdersModel : IDisposable { }
+    public enum ManageOrdersMode
+    {
+        None,
+        Normal
+    }
+
+    public enum EntryCardMode
+    {
+        None,
+        EmployeesOnly
+    }
+
+    /// <summary>The page the login screen opens instead of the login form, when the terminal is locked to one.</summary>
+    public enum BlockPageType
+    {
+        None,
+        CourierDeliveries,
+        WaitersOrderManagement,
+        TableSectionsOrderManagement
+    }
+
     public interface IAllWaitersModel : IDisposable
     {
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
         bool IsTabsByWaiterActive { get; set; }
         IWaiterModel SelectedWaiter { get; set; }
+        ManageOrdersMode Mode { get; set; }
     }
     public interface IAmountEditModel : IDisposable
     {
@@ -350,6 +372,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface IGroupSettingsModel : IDisposable
     {
         bool EntryCardEnabled { get; }
+        EntryCardMode EntryCardMode { get; }
         bool IsTabMode { get; }
         CashServerRoutine Routine { get; }
     }
@@ -375,7 +398,7 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     public interface ILoadingScreenModel : IDisposable { }
     public interface ILoginModel : IDisposable
     {
-        int BlockPage { get; }
+        BlockPageType BlockPage { get; }
         ImageSource BrarovoImage { get; set; }
     }
     public interface IManualLinkCashDrawersModel : IDisposable { }
