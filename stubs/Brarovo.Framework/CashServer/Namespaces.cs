@@ -1,10 +1,5 @@
 // Stand-in for the product's cash-server client libraries (Brarovo.CashServer.*): namespaces the front-end imports but takes no type from.
 
-namespace Brarovo.CashServer.Cheques
-{
-    internal static class NamespaceMarker { }
-}
-
 namespace Brarovo.CashServer.Configs
 {
     internal static class NamespaceMarker { }
