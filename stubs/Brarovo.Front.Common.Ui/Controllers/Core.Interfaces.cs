@@ -43,6 +43,7 @@ using Brarovo.Front.Controllers.CurrentOrders;
 using Brarovo.Front.Controllers.Interfaces;
 using Brarovo.Front.Controllers.Interfaces.Delivery;
 using Brarovo.Front.Controllers.Interfaces.Kitchen;
+using Brarovo.Front.Controllers.Interfaces.Settings;
 using Brarovo.Front.Controllers.Interfaces.VoIP;
 using System;
 using System.Collections.Generic;
@@ -59,8 +60,6 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     }
     public interface IControllerFactory : IDisposable
     {
-        Brarovo.Front.Controllers.Interfaces.Settings.IStepController GetStep(ISettingsStepModelBase model);
-        Brarovo.Front.Controllers.Interfaces.Settings.IStepController GetTimeIntervalStep(ISettingsStepModelBase model);
         IKeyboardController GetChooser<T>(IPopup popup, IChooserModel<T> model);
         IDisposable GetBarcodeProductSearch(IReadOnlyCollection<IProductModel> products, BarcodeProductSearchScope scope);
         IUpdatableSearchController GetAsyncExternalAddressSearch<T, TModel>(IStringSearchModel<T, TModel> model, IPopup popup);
@@ -253,6 +252,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetSettingsWizard(ISettingsWizardModel model);
         IDisposable GetShutdownScreen(IShutdownScreenModel model);
         IDisposable GetSplitProduct();
+        IStepController GetStep(ISettingsStepModelBase model);
         IDisposable GetStopListEditController(IInputObservable inputEvents);
         IDisposable GetStopListProductAmountEdit(IPopup popup);
         IDisposable GetStopListSettingsController(IStopListSettingsModel model, IPopup popup);
@@ -263,6 +263,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IDisposable GetTables();
         IKeyboardController GetTablesNavigation();
         IKeyboardController GetTechSupport(ITechSupportModel techSupportModel, IPopup popup);
+        IStepController GetTimeIntervalStep(ISettingsStepModelBase model);
         IDisposable GetTimePayServiceTimeLimitEdit(ITimePayServiceTimeLimitEditModel model, IPopup popup);
         IDisposable GetTimeSpanEdit(ITimeSpanEditModel model, IPopup popup);
         IDisposable GetUnbindCashDrawer(ICafeSession cafeSession, ICashDrawerHolder cashDrawerHolder, IPopup popup);

@@ -147,33 +147,12 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
         IDisposable TrackProductBatchesExpirationInfo();
     }
     public interface IAllWaiterOrdersModel : IDisposable { }
-    public enum ManageOrdersMode
-    {
-        None,
-        Normal
-    }
-
-    public enum EntryCardMode
-    {
-        None,
-        EmployeesOnly
-    }
-
-    /// <summary>The page the login screen opens instead of the login form, when the terminal is locked to one.</summary>
-    public enum BlockPageType
-    {
-        None,
-        CourierDeliveries,
-        WaitersOrderManagement,
-        TableSectionsOrderManagement
-    }
-
     public interface IAllWaitersModel : IDisposable
     {
         bool CanEditOrderWithFiscalizationErrorSetting { get; set; }
         bool IsTabsByWaiterActive { get; set; }
-        IWaiterModel SelectedWaiter { get; set; }
         ManageOrdersMode Mode { get; set; }
+        IWaiterModel SelectedWaiter { get; set; }
     }
     public interface IAmountEditModel : IDisposable
     {

@@ -11,18 +11,6 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment
         decimal Sum { get; }
         IPaymentType Type { get; }
     }
-    /// <summary>A payment type offered with the currency it is paid in (null: the main currency).</summary>
-    public sealed class PaymentTypeAndCurrency
-    {
-        public PaymentTypeAndCurrency(IPaymentType paymentType, string currency)
-        {
-            PaymentType = paymentType;
-            Currency = currency;
-        }
-
-        public IPaymentType PaymentType { get; }
-        public string Currency { get; }
-    }
     public interface IEditClosedOrderPaymentsModel : IDisposable
     {
         IEnumerable<IClosedOrderPaymentItemModel> PaymentItems { get; }

@@ -15,6 +15,27 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces
     {
         public string Result { get; set; }
     }
+
+    public enum ManageOrdersMode
+    {
+        None,
+        Normal
+    }
+
+    public enum EntryCardMode
+    {
+        None,
+        EmployeesOnly
+    }
+
+    /// <summary>The page the login screen opens instead of the login form, when the terminal is locked to one.</summary>
+    public enum BlockPageType
+    {
+        None,
+        CourierDeliveries,
+        WaitersOrderManagement,
+        TableSectionsOrderManagement
+    }
 }
 
 namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
@@ -185,5 +206,21 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         public TRight Right { get; }
 
         public static Either<TLeft, TRight> CreateLeft(TLeft left) => new Either<TLeft, TRight>(true, left, default(TRight));
+    }
+}
+
+namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Payment
+{
+    /// <summary>A payment type offered with the currency it is paid in (null: the main currency).</summary>
+    public sealed class PaymentTypeAndCurrency
+    {
+        public PaymentTypeAndCurrency(IPaymentType paymentType, string currency)
+        {
+            PaymentType = paymentType;
+            Currency = currency;
+        }
+
+        public IPaymentType PaymentType { get; }
+        public string Currency { get; }
     }
 }
