@@ -81,7 +81,8 @@ namespace Brarovo.VideoSecurity.Tests
 
 			var recorded = File.ReadAllText(Directory.GetFiles(Path.Combine(Dir, "video"))[0]);
 			Assert.That(Get("videodata2-" + videoTime + "-60-60-0-" + id), Is.EqualTo(recorded));
-			Assert.That(FileCount(), Is.EqualTo(1), "the cut part is deleted once sent");
+			// The cut part is deleted once sent; the server deletes it after the response is complete.
+			WaitFor(() => FileCount() == 1);
 			Assert.That(Get("videodata2-" + videoTime + "-60-60-1-" + id, HttpStatusCode.InternalServerError), Is.EqualTo("Bad file number"));
 
 			Assert.That(Get("deviceinfo-0-0-0-0-" + id), Does.Contain("<Name>Gate</Name>").And.Contain("<CameraIP>127.0.0.1:1</CameraIP>"));
