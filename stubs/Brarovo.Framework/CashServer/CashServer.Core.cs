@@ -45,6 +45,32 @@ namespace Brarovo.CashServer.Services.Core
         void SaveServerInfo();
     }
 
+    /// <summary>The stand-in cash server: stopped until <see cref="Start"/>, which reports Starting and then Started.
+    /// Its information and update queue are plain objects (see <see cref="ServiceBag"/>).</summary>
+    public sealed class LocalCashServer : ICashServer
+    {
+        public ServerState ServerState { get; private set; }
+        public IServerInfo ServerInfo { get; } = ServiceBag.Create<IServerInfo>();
+        public IUpdateTasksQueueManager UpdateTasksQueueManager { get; } = ServiceBag.Create<IUpdateTasksQueueManager>();
+        public event ServerStateChangedHandler OnServerStateChanged;
+
+        public void FlushVersionsToLog() { }
+
+        public void SaveServerInfo() { }
+
+        public void Start()
+        {
+            SetState(ServerState.Starting, "Starting");
+            SetState(ServerState.Started, "Started");
+        }
+
+        private void SetState(ServerState state, string description)
+        {
+            ServerState = state;
+            OnServerStateChanged?.Invoke(description, state, 0);
+        }
+    }
+
     public interface IServerInfo
     {
         IList<StartBookCashSums> StartBookCashSums { get; }

@@ -116,6 +116,15 @@ namespace Brarovo.CashServer.Services
         Task<UserWalletsInfo> GetWalletsBalances(AuthorizationData authorizationData);
     }
 
+    /// <summary>The loyalty service without a loyalty server: not available, and it holds no licence connection.</summary>
+    public sealed class BraratroCard51Service : IBraratroCard51Service
+    {
+        public bool IsAvailable => false;
+        public IDisposable CheckLicenseConnectionOrGetNew() => null;
+        public Task<CustomerReferrerInfo> GetCustomerReferrerInfo(AuthorizationData customerAuthData) => Task.FromResult(new CustomerReferrerInfo());
+        public Task<UserWalletsInfo> GetWalletsBalances(AuthorizationData authorizationData) => Task.FromResult(new UserWalletsInfo());
+    }
+
     public interface IBraratroCard51DiscountsCachingService
     {
         void UpdateOrderSilent(IBaseOrder order);
@@ -344,6 +353,20 @@ namespace Brarovo.CashServer.Services.Licensing
         bool IsRegionalFeatureAllowed(RegionalFeatureId featureId);
         bool IsServerLockedByDemoRestrictions();
         bool IsSplitBillBetweenGuestsActive();
+    }
+
+    /// <summary>The stand-in licence server: it always refuses. No connection is granted, no module has an expiry date,
+    /// no module or feature is present, and the server is locked by the demo restrictions.</summary>
+    public sealed class RefusingLicensingService : ILicensingService
+    {
+        public bool IsMultiQtyMarksActive => false;
+        public Guid? GetCrmOrganizationId() => null;
+        public DateTime? GetModuleExpireDate(LicensingModule module) => null;
+        public Task<IDisposable> GetSingularConnections(int[] moduleIds) => throw new InsufficientLicenseException("The licence server refuses every module.");
+        public bool IsModulePresent(int moduleId) => false;
+        public bool IsRegionalFeatureAllowed(RegionalFeatureId featureId) => false;
+        public bool IsServerLockedByDemoRestrictions() => true;
+        public bool IsSplitBillBetweenGuestsActive() => false;
     }
 
     public class InsufficientLicenseException : Exception

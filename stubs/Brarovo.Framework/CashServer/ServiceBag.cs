@@ -2,7 +2,9 @@
 // library. Property setters store the value; getters return what was stored, else (and kept from then on) a new plain
 // object for an interface of this library, an empty array or list for a sequence, a finished task, a sequence of
 // notifications that never come, a disposable that does nothing, else the default. Methods return the same kinds of
-// values; event accessors and Dispose do nothing. The lock service is a working one (LocalLockService), the plug-in
+// values; event accessors and Dispose do nothing. The lock service is a working one (LocalLockService), the cash server
+// starts when told (LocalCashServer), the licence server always refuses (RefusingLicensingService), the loyalty service is
+// not available and holds no licence connection (BraratroCard51Service), the plug-in
 // notifications go nowhere (ApiNotifications), a cafe session's attendance information and related entities come back
 // empty (nothing to lock), and a service the host registered (for example the front-end's IUserInteractionService) is
 // taken from the host's container.
@@ -10,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
@@ -24,6 +27,9 @@ namespace Brarovo.CashServer.Services
         private static readonly Dictionary<Type, Func<object>> Implementations = new Dictionary<Type, Func<object>>
         {
             { typeof(ILockService), () => new LocalLockService() },
+            { typeof(Core.ICashServer), () => new Core.LocalCashServer() },
+            { typeof(Licensing.ILicensingService), () => new Licensing.RefusingLicensingService() },
+            { typeof(IBraratroCard51Service), () => new BraratroCard51Service() },
             { typeof(Data.IApiNotifications), () => new Data.ApiNotifications() },
             { typeof(CashRegistersWithOpenCafeSessionsInfo), () => new CashRegistersWithOpenCafeSessionsInfo() },
             { typeof(CafeSessionRelatedEntities), () => new CafeSessionRelatedEntities() },
@@ -36,6 +42,13 @@ namespace Brarovo.CashServer.Services
         public static T Create<T>() where T : class => (T)Create(typeof(T));
 
         public static object Create(Type type) => new ServiceBag(type).GetTransparentProxy();
+
+        /// <summary>Gives a property of a plain implementation the value it answers from now on (also a read-only one).</summary>
+        public static void SetValue(object bag, string property, object value)
+        {
+            var proxy = (ServiceBag)RemotingServices.GetRealProxy(bag);
+            lock (proxy.values) proxy.values[property] = value;
+        }
 
         public override IMessage Invoke(IMessage msg)
         {

@@ -1,5 +1,6 @@
 // Stand-in for the product's front-end host set-up (cash-server host, the plugin API host): the cash-server
-// services are the plain stand-ins of ServiceFactory, and once the application has started the stand-in cash server reports itself started.
+// services are the plain stand-ins of ServiceFactory, the config answers the start-up options, and once the application has
+// started the stand-in cash server starts.
 using System;
 using System.Diagnostics;
 using System.Threading;
@@ -29,6 +30,7 @@ namespace Brarovo.Front.Common.Ui
             return hostBuilder.ConfigureServices((context, services) =>
             {
                 var serviceFactory = ServiceFactory.Instance;
+                ServiceBag.SetValue(serviceFactory.Config, nameof(IConfigService.HideWindowOnStart), startupOptions.HideWindowOnStart);
                 services.AddSingleton(startupOptions);
                 services.AddSingleton(serviceFactory);
                 services.AddSingleton(serviceFactory.CashServer);
@@ -43,7 +45,8 @@ namespace Brarovo.Front.Common.Ui
         }
     }
 
-    /// <summary>Raises the cash server's start on the UI thread once the host (and with it the application) has started.</summary>
+    /// <summary>Starts the stand-in cash server once the host (and with it the application) has started; its Started
+    /// state raises the front's cash server start on the UI thread.</summary>
     internal sealed class CashServerStartup : IHostedService
     {
         private readonly ICashServer cashServer;
@@ -57,7 +60,12 @@ namespace Brarovo.Front.Common.Ui
 
         public Task StartAsync(CancellationToken cancellationToken)
         {
-            lifetime.ApplicationStarted.Register(() => UiDispatcher.ExecuteAsync(() => Events.OnCashServerStarted(cashServer)));
+            cashServer.OnServerStateChanged += (description, state, timeout) =>
+            {
+                if (state == ServerState.Started)
+                    UiDispatcher.ExecuteAsync(() => Events.OnCashServerStarted(cashServer));
+            };
+            lifetime.ApplicationStarted.Register(() => (cashServer as LocalCashServer)?.Start());
             return Task.CompletedTask;
         }
 

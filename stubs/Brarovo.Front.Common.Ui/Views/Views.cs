@@ -2,9 +2,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Remoting;
+using System.Windows;
+using System.Windows.Controls;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.Deployment;
 using Brarovo.Front.Common.Ui.MvcFramework;
+using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
 
 namespace Brarovo.Front.Views
 {
@@ -81,7 +86,6 @@ namespace Brarovo.Front.Views
     public class MainCashUnavialiableView : View { }
     public class ManageCashDrawersView : View { }
     public class ManualLinkCashDrawersView : View { }
-    public class MessageBoxView : View { }
     public class MessagesView : View { public View ResetView() => this; }
     public class MoveDishesToAnotherGuestView : View { }
     public class MultiCashRegistersPaymentModeSelectionView : View { public View ResetView() => this; }
@@ -212,6 +216,37 @@ namespace Brarovo.Front.Views.Maintenance
 {
     public class EmergencyCloseCafeSessionView : View { }
     public class ManualResetLocksView : View { }
+}
+
+namespace Brarovo.Front.Views
+{
+    /// <summary>Shows the message box model's title and message, and one button for each button text that is set. A button
+    /// executes <see cref="View.ExitCommand"/> with its result, which closes the popup with that result.</summary>
+    public class MessageBoxView : View
+    {
+        public MessageBoxView()
+        {
+            DataContextChanged += (sender, e) => Content = e.NewValue is IMessageBoxModel model ? Show(model) : null;
+        }
+
+        private static UIElement Show(IMessageBoxModel model)
+        {
+            var type = RemotingServices.IsTransparentProxy(model) ? RemotingServices.GetRealProxy(model).GetProxiedType() : model.GetType();
+            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            foreach (var (text, result) in new[] { (model.LeftButtonContent, "LeftButtonResult"), (model.MiddleButtonContent, "MiddleButtonResult"), (model.RightButtonContent, "RightButtonResult") })
+            {
+                if (string.IsNullOrEmpty(text))
+                    continue;
+                var property = new[] { type }.Concat(type.GetInterfaces()).Select(t => t.GetProperty(result)).FirstOrDefault(p => p != null);
+                buttons.Children.Add(new Button { Content = text, Command = ExitCommand, CommandParameter = property?.GetValue(model), Margin = new Thickness(4) });
+            }
+            var panel = new StackPanel { Margin = new Thickness(16) };
+            panel.Children.Add(new TextBlock { Text = model.Title, FontWeight = FontWeights.Bold });
+            panel.Children.Add(new TextBlock { Text = model.Message, TextWrapping = TextWrapping.Wrap });
+            panel.Children.Add(buttons);
+            return panel;
+        }
+    }
 }
 
 namespace Brarovo.Front.Views.ProductAssemblyChart
