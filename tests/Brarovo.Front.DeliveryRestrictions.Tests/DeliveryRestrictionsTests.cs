@@ -68,6 +68,29 @@ namespace Brarovo.Front.DeliveryRestrictions.Tests
         }
 
         [Test]
+        public void CheckIfDeliveryAllowed_TakesTheZoneItemThatFitsTheDate()
+        {
+            // Zone A on the weekend: 10:00–22:00, minimum 800.
+            restrictions.Restrictions.Add(new DeliveryRestrictionItem { Zone = "A", WeekMap = 96, From = new DayTime(600), To = new DayTime(1320), MinSum = 800, DepartmentId = Department });
+            var request = new DeliveryCheckRestrictionsRequest
+            {
+                Restrictions = restrictions, Zones = new[] { "A" }, DepartmentId = Department,
+                DeliveryDate = Monday.AddHours(13), OrderSum = 600, IsCourierDelivery = true, DeliveryDurationInMinutes = 60
+            };
+            Assert.That(CommonDeliveryRestrictionService.CheckIfDeliveryAllowed(request).Allowed, Is.True);
+
+            request.DeliveryDate = Monday.AddDays(5).AddHours(13);
+            Assert.That(CommonDeliveryRestrictionService.CheckIfDeliveryAllowed(request).Message, Is.EqualTo("Sum 600 is less than zone minimum 800"));
+            request.OrderSum = 800;
+            Assert.That(CommonDeliveryRestrictionService.CheckIfDeliveryAllowed(request).Allowed, Is.True);
+
+            request.DeliveryDate = Monday.AddDays(5).AddHours(23);
+            Assert.That(CommonDeliveryRestrictionService.CheckIfDeliveryAllowed(request).Message, Is.EqualTo("Delivery on Saturday is not allowed (allowed: Mon, Tue, Wed, Thu, Fri)"));
+            request.DisableCheckRestrictions = true;
+            Assert.That(CommonDeliveryRestrictionService.CheckIfDeliveryAllowed(request).Allowed, Is.True);
+        }
+
+        [Test]
         public void CheckMinSum_AppliesToCourierDeliveryOnly()
         {
             Assert.That(restrictions.CheckMinSum(itemA, 400, true, 45).Message, Is.EqualTo("Sum 400 is less than zone minimum 500"));
@@ -125,20 +148,7 @@ namespace Brarovo.Front.DeliveryRestrictions.Tests
         [Test]
         public void Facade_ReachesTheRestrictionService()
         {
-            var request = new DeliveryCheckRestrictionsRequest
-            {
-                Restrictions = restrictions, Zones = new[] { "A", "N" }, DepartmentId = Department,
-                DeliveryDate = Monday.AddHours(12), OrderSum = 400, IsCourierDelivery = true, DeliveryDurationInMinutes = 60
-            };
-            Assert.That(CommonDeliveryRestrictionService.CheckIfDeliveryAllowed(request).Message, Is.EqualTo("Sum 400 is less than zone minimum 500"));
-            request.OrderSum = 600;
-            Assert.That(CommonDeliveryRestrictionService.CheckIfDeliveryAllowed(request).Allowed, Is.True);
-            request.DeliveryDate = Monday.AddDays(5).AddHours(12);
-            Assert.That(CommonDeliveryRestrictionService.CheckIfDeliveryAllowed(request).Message, Does.StartWith("Delivery on Saturday"));
-            request.DisableCheckRestrictions = true;
-            Assert.That(CommonDeliveryRestrictionService.CheckIfDeliveryAllowed(request).Allowed, Is.True);
-
-            request.DeliveryDate = Monday.AddDays(5).AddHours(1);
+            var request = new DeliveryCheckRestrictionsRequest { Restrictions = restrictions, Zones = new[] { "A", "N" }, DeliveryDate = Monday.AddDays(5).AddHours(1) };
             Assert.That(CommonDeliveryRestrictionService.GetAllowedRestrictions(request).AllowedItems, Is.EqualTo(new[] { itemN }));
 
             Assert.That(CommonDeliveryRestrictionService.HousesRangeIncludes(HousesRangeType.Odd, null, false, 1, 9, "7a"), Is.True);

@@ -42,7 +42,8 @@ namespace Brarovo.Front.DeliveryRestrictions.Restrictions {
             if (request.DisableCheckRestrictions)
                 return CheckConditionResult.CreateAllow();
 
-            var item = request.Restrict(validator.FindItemsByZones(request.Restrictions, request.Zones)).FirstOrDefault();
+            var items = request.Restrict(validator.FindItemsByZones(request.Restrictions, request.Zones)).ToArray();
+            var item = items.FirstOrDefault(i => validator.FitToDate(request.Restrictions, i, request.DeliveryDate, request.DeliveryDurationInMinutes).Allowed) ?? items.FirstOrDefault();
             var result = validator.FitToDate(request.Restrictions, item, request.DeliveryDate, request.DeliveryDurationInMinutes);
             return result.Allowed
                 ? validator.CheckMinSum(request.Restrictions, item, request.OrderSum, request.IsCourierDelivery, request.DeliveryDurationInMinutes)
