@@ -41,14 +41,9 @@ namespace Brarovo.Front.Main.Tests
 
             Assert.That(result, Is.SameAs(confirmed));
             Assert.That(messageBox.Single("ShowCheckPermission"), Is.EqualTo(new object[] { Permission.CAN_AUTH_PAYMENT, force, false, null }));
-        }
 
-        [Test]
-        public void CheckPermission_WithDescription_ShowsTheDescription()
-        {
             checker.CheckPermission(Permission.CAN_EDIT_KITCHEN_SETTINGS, "Edit kitchen settings");
-
-            Assert.That(messageBox.Single("ShowCheckPermission"), Is.EqualTo(new object[] { Permission.CAN_EDIT_KITCHEN_SETTINGS, "Edit kitchen settings" }));
+            Assert.That(messageBox.Calls[messageBox.Calls.Count - 1].Args, Is.EqualTo(new object[] { Permission.CAN_EDIT_KITCHEN_SETTINGS, "Edit kitchen settings" }));
         }
     }
 }

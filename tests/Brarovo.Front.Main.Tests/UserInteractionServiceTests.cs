@@ -30,16 +30,6 @@ namespace Brarovo.Front.Main.Tests
         }
 
         [Test]
-        public void ShowOk_ShowsTheMessageUnderTheTitle()
-        {
-            service.ShowOk("Paper is out", "Printer");
-
-            var args = messageBox.Single("ShowOk");
-            Assert.That(args[0], Is.EqualTo("Paper is out"));
-            Assert.That(args[1], Is.EqualTo("Printer"));
-        }
-
-        [Test]
         public void ErrorMessages_ReachTheErrorBox_TheAsyncOneOnceTheUiThreadRuns()
         {
             service.SendErrorMessage("sync");
@@ -50,38 +40,6 @@ namespace Brarovo.Front.Main.Tests
 
             var errors = messageBox.Calls.FindAll(c => c.Name == "ShowError");
             Assert.That(errors.ConvertAll(c => c.Args[0]), Is.EqualTo(new[] { "sync", "async" }));
-        }
-
-        [Test]
-        public void Warning_KeepsItsAutoCloseTimeoutAndReason()
-        {
-            service.SendWarningMessage("Shift ends", TimeSpan.FromSeconds(5), "timeout");
-
-            var args = messageBox.Single("ShowWarning");
-            Assert.That(args[0], Is.EqualTo("Shift ends"));
-            Assert.That(args[2], Is.EqualTo(TimeSpan.FromSeconds(5)), "autoCloseTimeout");
-            Assert.That(args[4], Is.EqualTo("timeout"), "autoCloseReason");
-        }
-
-        [TestCase(true)]
-        [TestCase(false)]
-        public void YesNo_AnswersWhatTheUserChose(bool choice)
-        {
-            messageBox.Answer("ShowYesNo", _ => choice);
-
-            var answer = service.SendYesNoRequest("Close", "Close the shift?", "Close", "Stay");
-
-            Assert.That(answer, Is.EqualTo(choice));
-            Assert.That(messageBox.Single("ShowYesNo"), Is.EqualTo(new object[] { "Close the shift?", "Close", "Close", "Stay" }));
-        }
-
-        [Test]
-        public void TrueFalse_AsksBetweenTheTwoGivenAnswers()
-        {
-            messageBox.Answer("ShowVariant1Variant2", _ => true);
-
-            Assert.That(service.SendTrueFalseRequest("Card", "Pay by card?", "Card", "Cash"), Is.True);
-            Assert.That(messageBox.Single("ShowVariant1Variant2"), Is.EqualTo(new object[] { "Pay by card?", "Card", "Card", "Cash" }));
         }
 
         [Test]

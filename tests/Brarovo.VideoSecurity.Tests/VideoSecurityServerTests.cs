@@ -1,5 +1,5 @@
 using System;
-using System.Net;
+using System.Net.Sockets;
 using NUnit.Framework;
 
 namespace Brarovo.VideoSecurity.Tests
@@ -17,11 +17,9 @@ namespace Brarovo.VideoSecurity.Tests
 				Assert.That(VideoManager.Instance.GetDriver(new Guid(camera.Id)).IsDriverWorked(), Is.True);
 				VideoManager.Instance.CheckDrivers();
 				Assert.That(Smtp.ReceivedEmailCount, Is.EqualTo(0));
-				using(var client = new WebClient())
-				{
-					Assert.That(client.DownloadString("http://127.0.0.1:" + cfg.Port + "/deviceinfo-0-0-0-0-" + camera.Id),
-						Does.Contain("<Name>Gate</Name>"));
-				}
+				// What it answers is checked by OldVideoHttpHandlerTests; here only that the configured port is served.
+				using(var client = new TcpClient("127.0.0.1", cfg.Port))
+					Assert.That(client.Connected, Is.True);
 			}
 		}
 	}

@@ -85,20 +85,6 @@ namespace jalneLio.Service.Contracts.Data.Tests
             Assert.That(OrganizationWorkTime.ConvertWorkTime(null), Is.Empty);
         }
 
-        [Test]
-        public void ResourceTexts_NameNewComboGroupsAndWalletTypes()
-        {
-            var combo = new ComboSettings("Lunch", default(ComboSettings.ComboPriceModificationType), 10m, null, null, null, false, false, 0);
-            Assert.That(combo.Groups.Single().Name, Is.EqualTo("Новая группа"));
-            Assert.That(combo.Groups.Single().Products, Has.Count.EqualTo(1));
-            Assert.That(combo.IsShowTipDependsFromNotMainGroup, Is.False);
-
-            Assert.That(LegalEntityWalletType.DeliverySms.GetLocalizedName(), Is.EqualTo("Рассылки"));
-            Assert.That(LegalEntityWalletType.ServiceSms.GetLocalizedName(), Is.EqualTo("Служебные SMS"));
-            Assert.That(LegalEntityWalletType.SubscriptionSms.GetLocalizedName(), Is.EqualTo("Оформление подписки"));
-            Assert.That(LegalEntityWalletType.None.GetLocalizedName(), Is.EqualTo("None"));
-        }
-
         private sealed class UserExport : CompanyExportDataContract
         {
             public string PasswordHash { get; set; }

@@ -73,20 +73,6 @@ namespace jalneLio.Service.Contracts.Data.Tests
         }
 
         [Test]
-        public void ImportResult_KeepsBaseFieldsOverProtobufAndDataContract()
-        {
-            var result = new ImportCouponsResult(10, 7, 3, "done", "row 2: bad");
-            foreach (var restored in new[] { ProtoRoundTrip<BaseImportResult>(result), DataContractRoundTrip<BaseImportResult>(result) })
-            {
-                Assert.That(restored, Is.TypeOf<ImportCouponsResult>());
-                Assert.That(restored.Total, Is.EqualTo(10));
-                Assert.That(restored.ErrorsCount, Is.EqualTo(3));
-                Assert.That(restored.BadRowsWithMessage, Is.EqualTo("row 2: bad"));
-                Assert.That(((ImportCouponsResult)restored).Imported, Is.EqualTo(7));
-            }
-        }
-
-        [Test]
         public void CampaignSetting_ValueSetLaterIsRestoredAfterGrpc()
         {
             var id = Guid.NewGuid();

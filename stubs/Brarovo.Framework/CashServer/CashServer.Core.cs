@@ -146,8 +146,6 @@ namespace Brarovo.CashServer.Services.Config
         CafeSessionOpenPayInSetup PayInOnSessionOpen { get; }
     }
 
-
-
     public interface ICorporatedProps
     {
         Brarovo.Data.PersonalDataProcessingSettings PersonalDataProcessingSettings { get; }
@@ -194,9 +192,6 @@ namespace Brarovo.CashServer.Services.Config
     /// <summary>The state alcohol system account of one organization of the department.</summary>
     public class EgaisOrganizationSettings
     {
-        public string FsRarId { get; set; }
-
-        public string UtmUrl { get; set; }
     }
 
     public class CardReaderConfig
@@ -285,8 +280,6 @@ namespace Brarovo.CashServer.SqlServerCompact
     public static class CashServerInfoHelper
     {
         private static string MarkPath => Path.Combine(HomePathHelper.HomePath, "last-shutdown-correct");
-
-        public static bool LastShutdownIsCorrect => File.Exists(MarkPath);
 
         public static void SetLastShutdownIsCorrect()
         {

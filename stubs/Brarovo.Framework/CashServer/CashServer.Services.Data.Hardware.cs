@@ -51,14 +51,8 @@ namespace Brarovo.CashServer.Services.Data.Hardware
     {
         public QueryInfoTask(bool readSettings, Guid taskId, Guid deviceId)
         {
-            ReadSettings = readSettings;
-            TaskId = taskId;
             DeviceId = deviceId;
         }
-
-        public bool ReadSettings { get; }
-
-        public Guid TaskId { get; }
 
         public Guid DeviceId { get; }
     }

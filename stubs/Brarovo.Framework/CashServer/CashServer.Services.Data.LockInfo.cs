@@ -86,10 +86,7 @@ namespace Brarovo.CashServer.Services.Data.LockInfo
         public OrdersPaymentInfo(IEnumerable<Pair<IBaseOrderEntity, OrderSplitInfo>> orders, Guid? splitPaymentParentOrderId = null)
         {
             this.orders = orders.ToList();
-            SplitPaymentParentOrderId = splitPaymentParentOrderId;
         }
-
-        public Guid? SplitPaymentParentOrderId { get; }
 
         public IReadOnlyList<IBaseOrderEntity> Orders => orders.Select(o => o.First).ToList();
 

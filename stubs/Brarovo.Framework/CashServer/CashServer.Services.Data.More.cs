@@ -178,7 +178,6 @@ namespace Brarovo.CashServer.Services.Data
 
     public interface IHasAllergenGroups
     {
-        IReadOnlyList<IAllergenGroup> AllergenGroups { get; }
     }
 
     public interface ICreditPaymentType : IPaymentType
@@ -247,9 +246,6 @@ namespace Brarovo.CashServer.Services
     {
         public CallerDeterminator(bool isPaymentScreen)
         {
-            IsPaymentScreen = isPaymentScreen;
         }
-
-        public bool IsPaymentScreen { get; }
     }
 }

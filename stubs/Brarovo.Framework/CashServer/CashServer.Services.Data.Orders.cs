@@ -66,8 +66,6 @@ namespace Brarovo.CashServer.Services.Data.Orders
             CustomerId = customerId;
             ChequeNumber = chequeNumber;
             DocumentNumber = documentNumber;
-            DocumentTime = documentTime;
-            IsOriginal = isOriginal;
         }
 
         public IBaseOrder Order { get; }
@@ -77,10 +75,6 @@ namespace Brarovo.CashServer.Services.Data.Orders
         public string ChequeNumber { get; }
 
         public string DocumentNumber { get; }
-
-        public DateTime DocumentTime { get; }
-
-        public bool IsOriginal { get; }
     }
 
     public abstract class AbstractVatInvoiceItem

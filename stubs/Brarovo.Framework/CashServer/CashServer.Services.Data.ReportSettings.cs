@@ -38,8 +38,6 @@ namespace Brarovo.CashServer.Services.Data.ReportSettings
     /// <summary>A template made in the report designer.</summary>
     public class CustomReportTemplate
     {
-        public StiReportType ReportType { get; set; }
-
         public XDocument Template { get; set; }
     }
 

@@ -165,13 +165,10 @@ namespace Brarovo.CashServer.Services.Data
 
         public EInvoicePopupResult(OrganizationDetailsInfo organizationDetails, PaCompanyDetails paCompanyDetails, bool printReceiptCheque, bool isSplitVat)
         {
-            OrganizationDetails = organizationDetails;
             PaCompanyDetails = paCompanyDetails;
             PrintReceiptCheque = printReceiptCheque;
             IsSplitVat = isSplitVat;
         }
-
-        public OrganizationDetailsInfo OrganizationDetails { get; }
 
         public PaCompanyDetails PaCompanyDetails { get; }
 
@@ -183,8 +180,6 @@ namespace Brarovo.CashServer.Services.Data
     public class ExternalCompanyInfo
     {
         public string Name { get; set; }
-
-        public string TaxpayerId { get; set; }
     }
 
     public class MagnetTrackData
@@ -218,9 +213,6 @@ namespace Brarovo.CashServer.Services.Data
             Name = name;
             Address = address;
             Code = code;
-            AccountingReasonCode = accountingReasonCode;
-            PostCode = postCode;
-            Country = country;
             Region = region;
             City = city;
             Street = street;
@@ -231,9 +223,6 @@ namespace Brarovo.CashServer.Services.Data
         public string Name { get; }
         public string Address { get; }
         public string Code { get; }
-        public string AccountingReasonCode { get; }
-        public string PostCode { get; }
-        public string Country { get; }
         public string Region { get; }
         public string City { get; }
         public string Street { get; }
@@ -406,7 +395,6 @@ namespace Brarovo.CashServer.Services.Data
 
     public interface ICommodityMarkInfo
     {
-        string Mark { get; }
     }
 
     public interface ICustomerEntity : IEntity
@@ -462,7 +450,6 @@ namespace Brarovo.CashServer.Services.Data
 
     public interface IEgaisProductInfo
     {
-        string AlcCode { get; }
         string FullName { get; }
     }
 

@@ -121,12 +121,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.SplashScreen
         public NavigatingToPaymentScreenNotification(Writable<IBaseOrderEntity> order, Writable<IPointOfSale> pointOfSale, PaymentScreenContext context)
         {
             Order = order;
-            PointOfSale = pointOfSale;
             Context = context;
         }
 
         public Writable<IBaseOrderEntity> Order { get; }
-        public Writable<IPointOfSale> PointOfSale { get; }
         public PaymentScreenContext Context { get; }
     }
 }

@@ -103,9 +103,6 @@ namespace Brarovo.Data
 
     public class PersonalDataProcessingSettings
     {
-        public bool RequireConsent { get; set; }
-
-        public string ConsentText { get; set; }
     }
 
     /// <summary>A terminal of the restaurant.</summary>

@@ -9,8 +9,6 @@ namespace Brarovo.Deployment
     public class DeploymentUpdate
     {
         public string Version { get; set; }
-
-        public string PackagePath { get; set; }
     }
 
     public class DeploymentUpdateContext

@@ -89,17 +89,12 @@ namespace Brarovo.Telemetry
         private BrarovoActivity(string name, bool isRoot)
         {
             Name = name;
-            IsRoot = isRoot;
             Started = DateTime.UtcNow;
         }
 
         public string Name { get; }
 
-        public bool IsRoot { get; }
-
         public DateTime Started { get; }
-
-        public string FailureReason { get; private set; }
 
         public Enum Status { get; private set; }
 
@@ -117,11 +112,9 @@ namespace Brarovo.Telemetry
             return activity;
         }
 
+        /// <summary>Nothing here reads the failure reasons: they are dropped.</summary>
         public static void SetFailureReason(string reason)
         {
-            var current = Current;
-            if (current != null)
-                current.FailureReason = reason;
         }
 
         public static void StopActivityByName(string name, Enum status, string description)
@@ -131,8 +124,6 @@ namespace Brarovo.Telemetry
             if (activity == null)
                 return;
             activity.Status = status;
-            if (description != null)
-                activity.FailureReason = description;
             activity.Dispose();
         }
 

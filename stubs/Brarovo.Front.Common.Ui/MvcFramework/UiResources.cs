@@ -12,8 +12,6 @@ namespace Brarovo.Front.Common.Ui.AttachedServices
             DependencyProperty.RegisterAttached("Title", typeof(string), typeof(AdditionalProps), new PropertyMetadata(null));
 
         public static void SetTitle(DependencyObject element, string value) => element.SetValue(TitleProperty, value);
-
-        public static string GetTitle(DependencyObject element) => (string)element.GetValue(TitleProperty);
     }
 }
 
