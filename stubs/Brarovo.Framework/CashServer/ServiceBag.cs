@@ -1,27 +1,22 @@
-// Stand-in for the product's cash-server services: one plain implementation of any service or entity interface of this
-// library. Property setters store the value; getters return what was stored, else (and kept from then on) a new plain
-// object for an interface of this library, an empty array or list for a sequence, a finished task, a sequence of
-// notifications that never come, a disposable that does nothing, else the default. Methods return the same kinds of
-// values; event accessors and Dispose do nothing. The lock service is a working one (LocalLockService), the cash server
-// starts when told (LocalCashServer), the licence server always refuses (RefusingLicensingService), the loyalty service is
-// not available and holds no licence connection (BraratroCard51Service), the plug-in
-// notifications go nowhere (ApiNotifications), a cafe session's attendance information and related entities come back
-// empty (nothing to lock), and a service the host registered (for example the front-end's IUserInteractionService) is
-// taken from the host's container.
+// Stand-in for the product's cash-server services: one plain implementation (PlainImplementation) of any service or
+// entity interface of this library. A getter with nothing stored and any other method give a new plain object for an
+// interface of this library, an empty array or list for a sequence, a finished task, a sequence of notifications that
+// never come, a disposable that does nothing, else the default; event accessors and Dispose do nothing. The lock service
+// is a working one (LocalLockService), the cash server starts when told (LocalCashServer), the licence server always
+// refuses (RefusingLicensingService), the loyalty service is not available and holds no licence connection
+// (BraratroCard51Service), the plug-in notifications go nowhere (ApiNotifications), a cafe session's attendance
+// information and related entities come back empty (nothing to lock), and a service the host registered (for example the
+// front-end's IUserInteractionService) is taken from the host's container.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
+using Brarovo.Framework.Common;
 using Brarovo.Framework.Common.DependencyInjection;
 using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.CafeSession;
 
 namespace Brarovo.CashServer.Services
 {
-    public sealed class ServiceBag : RealProxy
+    public sealed class ServiceBag : PlainImplementation
     {
         /// <summary>Services with a working implementation of their own.</summary>
         private static readonly Dictionary<Type, Func<object>> Implementations = new Dictionary<Type, Func<object>>
@@ -35,59 +30,13 @@ namespace Brarovo.CashServer.Services
             { typeof(CafeSessionRelatedEntities), () => new CafeSessionRelatedEntities() },
         };
 
-        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
         private ServiceBag(Type type) : base(type) { }
 
         public static T Create<T>() where T : class => (T)Create(typeof(T));
 
         public static object Create(Type type) => new ServiceBag(type).GetTransparentProxy();
 
-        /// <summary>Gives a property of a plain implementation the value it answers from now on (also a read-only one).</summary>
-        public static void SetValue(object bag, string property, object value)
-        {
-            var proxy = (ServiceBag)RemotingServices.GetRealProxy(bag);
-            lock (proxy.values) proxy.values[property] = value;
-        }
-
-        public override IMessage Invoke(IMessage msg)
-        {
-            var call = (IMethodCallMessage)msg;
-            var method = (MethodInfo)call.MethodBase;
-            return new ReturnMessage(Invoke(method, call.Args), null, 0, call.LogicalCallContext, call);
-        }
-
-        private object Invoke(MethodInfo method, object[] args)
-        {
-            var name = method.Name;
-            if (method.DeclaringType == typeof(object))
-            {
-                switch (name)
-                {
-                    case nameof(Equals): return ReferenceEquals(args[0], GetTransparentProxy());
-                    case nameof(GetHashCode): return RuntimeHelpers.GetHashCode(this);
-                    case nameof(ToString): return GetProxiedType().Name;
-                    default: return GetProxiedType();
-                }
-            }
-            if (method.IsSpecialName && name.StartsWith("set_") && args.Length == 1)
-            {
-                lock (values) values[name.Substring(4)] = args[0];
-                return null;
-            }
-            if (method.IsSpecialName && name.StartsWith("get_") && args.Length == 0)
-            {
-                lock (values)
-                {
-                    if (!values.TryGetValue(name.Substring(4), out var value))
-                        values[name.Substring(4)] = value = NewValue(method.ReturnType);
-                    return value;
-                }
-            }
-            return NewValue(method.ReturnType);
-        }
-
-        private static object NewValue(Type type)
+        protected override object NewValue(Type type, bool property)
         {
             if (type == typeof(void)) return null;
             if (Implementations.TryGetValue(type, out var implementation)) return implementation();
@@ -102,7 +51,7 @@ namespace Brarovo.CashServer.Services
                 var definition = type.GetGenericTypeDefinition();
                 var arguments = type.GetGenericArguments();
                 if (definition == typeof(Task<>))
-                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(arguments).Invoke(null, new[] { NewValue(arguments[0]) });
+                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(arguments).Invoke(null, new[] { NewValue(arguments[0], property) });
                 if (definition == typeof(IObservable<>))
                     return Activator.CreateInstance(typeof(SilentObservable<>).MakeGenericType(arguments));
                 if (arguments.Length == 1)

@@ -1,5 +1,5 @@
 // Stand-in for the product's controllers (Brarovo.Front.Controllers) that the states create themselves or cast to:
-// plain controllers that hold their model and popup and handle no input of their own.
+// plain controllers that handle no input of their own.
 using System;
 using System.Windows.Input;
 using Brarovo.Front.Common.MvcFramework.ModelInterfaces;
@@ -15,14 +15,7 @@ namespace Brarovo.Front.Controllers
     {
         public ExtendedNumericInputController(IExtendedNumericInputModel model, IPopup popup, IInputObservable inputEvents)
         {
-            Model = model;
-            Popup = popup;
-            InputEvents = inputEvents;
         }
-
-        public IExtendedNumericInputModel Model { get; }
-        public IPopup Popup { get; }
-        public IInputObservable InputEvents { get; }
 
         public void Dispose() { }
     }
@@ -31,14 +24,7 @@ namespace Brarovo.Front.Controllers
     {
         public KeyboardInputController(IKeyboardModel model, IPopup popup, IInputObservable inputEvents)
         {
-            Model = model;
-            Popup = popup;
-            InputEvents = inputEvents;
         }
-
-        public IKeyboardModel Model { get; }
-        public IPopup Popup { get; }
-        public IInputObservable InputEvents { get; }
 
         public void Dispose() { }
     }
@@ -50,12 +36,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     {
         public ErrorReportFormController(IErrorReportFormModel model, IPopup popup)
         {
-            Model = model;
-            Popup = popup;
         }
-
-        public IErrorReportFormModel Model { get; }
-        public IPopup Popup { get; }
 
         public void HandleKeyPress(KeyEventArgs e) { }
 
@@ -69,10 +50,7 @@ namespace Brarovo.Front.Controllers.CurrentOrders
     {
         public CurrentClosedOrdersController(ICurrentClosedOrdersModel model)
         {
-            Model = model;
         }
-
-        public ICurrentClosedOrdersModel Model { get; }
 
         /// <summary>The plain controller holds no order list of its own to read again.</summary>
         public void UpdateOrders() { }

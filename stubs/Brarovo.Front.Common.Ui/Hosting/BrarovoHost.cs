@@ -30,7 +30,7 @@ namespace Brarovo.Front.Common.Ui
             return hostBuilder.ConfigureServices((context, services) =>
             {
                 var serviceFactory = ServiceFactory.Instance;
-                ServiceBag.SetValue(serviceFactory.Config, nameof(IConfigService.HideWindowOnStart), startupOptions.HideWindowOnStart);
+                PlainImplementation.SetValue(serviceFactory.Config, nameof(IConfigService.HideWindowOnStart), startupOptions.HideWindowOnStart);
                 services.AddSingleton(startupOptions);
                 services.AddSingleton(serviceFactory);
                 services.AddSingleton(serviceFactory.CashServer);

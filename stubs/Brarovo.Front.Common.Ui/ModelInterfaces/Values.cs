@@ -47,12 +47,10 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Search
         {
             Matches = matches;
             Name = name;
-            Highlight = highlight;
         }
 
         public SearchMatches<T> Matches { get; }
         public string Name { get; }
-        public bool Highlight { get; }
     }
 
     public class ChooserStringSearchModel<T> : StringSearchModel<T>
@@ -120,10 +118,8 @@ namespace Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces.Deliveries
         public CourierSearchModel(SearchMatches<ICourier> matches, Func<IUser, int> getCourierDeliveriesCount)
             : base(matches)
         {
-            GetCourierDeliveriesCount = getCourierDeliveriesCount;
         }
 
-        public Func<IUser, int> GetCourierDeliveriesCount { get; }
         public string SearchDetailedInfo { get; set; }
     }
 }
@@ -192,20 +188,10 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         public static readonly ChooserSearchResult<T> Cancel = new ChooserSearchResult<T>();
     }
 
+    /// <summary>One of two values; nothing here reads which one it holds.</summary>
     public sealed class Either<TLeft, TRight>
     {
-        private Either(bool isLeft, TLeft left, TRight right)
-        {
-            IsLeft = isLeft;
-            Left = left;
-            Right = right;
-        }
-
-        public bool IsLeft { get; }
-        public TLeft Left { get; }
-        public TRight Right { get; }
-
-        public static Either<TLeft, TRight> CreateLeft(TLeft left) => new Either<TLeft, TRight>(true, left, default(TRight));
+        public static Either<TLeft, TRight> CreateLeft(TLeft left) => new Either<TLeft, TRight>();
     }
 }
 

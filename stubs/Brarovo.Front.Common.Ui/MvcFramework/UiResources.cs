@@ -33,12 +33,9 @@ namespace Brarovo.Front.Common.Ui.Resources
     /// <summary>Loads the kitchen screens' resources once per run.</summary>
     public static class KitchenResourceManager
     {
-        public static bool ResourcesLoaded { get; private set; }
-
+        /// <summary>The stand-in views need no resources of their own: there is nothing to load.</summary>
         public static void EnsureResourcesLoaded()
         {
-            // The stand-in views need no resources of their own; the first kitchen screen only marks them loaded.
-            ResourcesLoaded = true;
         }
     }
 }
