@@ -35,7 +35,7 @@ namespace jalneLio.Service.Contracts.Data.Accounts
             resultBuilder.AppendFormat(" CreateUserIfNotExist:{0}", CreateUserIfNotExist);
             resultBuilder.Append(" bindings:");
             // Null entries in the list print as an empty segment followed by ';'.
-            foreach (var binding in Bindings)
+            foreach (var binding in Bindings ?? new List<OrganizationUserBinding>())
             {
                 resultBuilder.Append($"{binding?.ToString()};");
             }
