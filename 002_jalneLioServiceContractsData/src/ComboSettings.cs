@@ -34,7 +34,7 @@ namespace jalneLio.Service.Contracts.Data
             IncludeModifiers = includeModifiers;
             IsDiscountsIncompatible = isDiscountsIncompatible;
             SortOrder = sortOrder;
-            // Groups has no setter, so its contents are filled in place.
+            // Groups has no public setter, so its contents are filled in place.
             Groups.Set(groups);
             // A combo never leaves this constructor empty: with no groups it gets one new group
             // holding one default Product entry.
@@ -92,7 +92,7 @@ namespace jalneLio.Service.Contracts.Data
         /// Состав комбо-предложения
         /// </summary>
         [DataMember(IsRequired = true)]
-        public List<ComboGroup> Groups { get; } = new List<ComboGroup>();
+        public List<ComboGroup> Groups { get; private set; } = new List<ComboGroup>();
 
         /// <summary>
         /// Комбо не совместимо с другими акциями

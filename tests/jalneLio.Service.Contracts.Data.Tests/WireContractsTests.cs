@@ -73,6 +73,14 @@ namespace jalneLio.Service.Contracts.Data.Tests
         }
 
         [Test]
+        public void ComboSettings_GroupsSurviveDataContractSerializer()
+        {
+            var combo = new ComboSettings();
+            combo.Groups.Add(new ComboSettings.ComboGroup());
+            Assert.That(DataContractRoundTrip(combo).Groups, Has.Count.EqualTo(1));
+        }
+
+        [Test]
         public void CampaignSetting_ValueSetLaterIsRestoredAfterGrpc()
         {
             var id = Guid.NewGuid();
