@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 namespace jalneLio.Service.Contracts.Data.CompanyExport
 {
 	/// <summary> Запрос на экспорт компании </summary>
+	[DataContract]
 	public class AddCompanyExportRequest : CompanyExportRequest
 	{
 		/// <summary>
