@@ -45,7 +45,7 @@ namespace Brarovo.Front.Api.Host
         {
             var portName = $"Brarovo.Front.Api.Host-{Process.GetCurrentProcess().Id}";
 
-            IdentityReference authorizedGroup = new SecurityIdentifier(WellKnownSidType.WorldSid, null).Translate(typeof(NTAccount));
+            IdentityReference authorizedGroup = new NTAccount(WindowsIdentity.GetCurrent().Name);
 
             IDictionary channelAttr = new Hashtable();
             channelAttr["name"] = portName;
