@@ -29,21 +29,24 @@ namespace IpcServiceFramework.Client
 				return null;
 			string name = new AssemblyName(args.Name).Name;
 
-			// Cached by simple name, so repeat resolves of the same assembly return the same
-			// loaded instance instead of loading it again.
-			if (AssembliesLoadedAtRuntime.TryGetValue(name, out var assemblyStats))
-				return assemblyStats.Assembly;
+			lock (AssembliesLoadedAtRuntime)
+			{
+				// Cached by simple name, so repeat resolves of the same assembly return the same
+				// loaded instance instead of loading it again.
+				if (AssembliesLoadedAtRuntime.TryGetValue(name, out var assemblyStats))
+					return assemblyStats.Assembly;
 
-			// Until a folder is set, nothing is resolved from disk.
-			if (AssembliesFolderPath == null)
-				return null;
+				// Until a folder is set, nothing is resolved from disk.
+				if (AssembliesFolderPath == null)
+					return null;
 
-			string path = Path.Combine(AssembliesFolderPath, name + ".dll");
-			if (!File.Exists(path))
-				return null;
+				string path = Path.Combine(AssembliesFolderPath, name + ".dll");
+				if (!File.Exists(path))
+					return null;
 
-			AssembliesLoadedAtRuntime.Add(name, new AssemblyStats(path));
-			return AssembliesLoadedAtRuntime[name].Assembly;
+				AssembliesLoadedAtRuntime.Add(name, new AssemblyStats(path));
+				return AssembliesLoadedAtRuntime[name].Assembly;
+			}
 		}
 
 		public static void SetAssembliesFolderPath(this IServiceProvider provider, string assembliesFolderPath)
