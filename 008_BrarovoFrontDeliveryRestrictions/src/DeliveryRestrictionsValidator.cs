@@ -149,16 +149,16 @@ namespace Brarovo.Front.DeliveryRestrictions {
 			if (!checkedSum.HasValue || !isCouriorDelivery) return CheckConditionResult.CreateAllow();
 
 			if (restrictions.UseSameMinSum) {
-				// A null DefaultMinSum makes the lifted comparison false, so every sum is rejected
-				// and the message shows 0 as the minimum.
-				if (checkedSum >= restrictions.DefaultMinSum)
+				// A null DefaultMinSum counts as a minimum of 0, matching the 0 shown in the
+				// message.
+				if (checkedSum >= (restrictions.DefaultMinSum ?? 0))
 					return CheckConditionResult.CreateAllow();
 				else
 					return CheckConditionResult.Reject(string.Format(DeliveryRestrictionsLocalResources.SumIsLessThenMinimum, checkedSum, restrictions.DefaultMinSum ?? 0), deliveryDurationInMinutes);
 			}
-			// Without an item there is no minimum; with an item whose MinSum is null the
-			// comparison is false and the order is rejected.
-			if (item != null && checkedSum >= item.MinSum || item == null)
+			// Without an item there is no minimum; an item whose MinSum is null counts as a
+			// minimum of 0.
+			if (item != null && checkedSum >= (item.MinSum ?? 0) || item == null)
 				return CheckConditionResult.CreateAllow();
 			return CheckConditionResult.Reject(string.Format(DeliveryRestrictionsLocalResources.SumIsLessThenMinimumRestrictionItem, checkedSum, item.MinSum ?? 0), deliveryDurationInMinutes);
 		}

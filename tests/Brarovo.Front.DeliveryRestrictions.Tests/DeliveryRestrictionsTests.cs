@@ -97,10 +97,13 @@ namespace Brarovo.Front.DeliveryRestrictions.Tests
             Assert.That(restrictions.CheckMinSum(itemA, 500, true, 45).Allowed, Is.True);
             Assert.That(restrictions.CheckMinSum(itemA, 400, false, 45).Allowed, Is.True);
             Assert.That(restrictions.CheckMinSum(null, 1, true, 45).Allowed, Is.True);
+            Assert.That(restrictions.CheckMinSum(new DeliveryRestrictionItem { Zone = "A" }, 1, true, 45).Allowed, Is.True);
 
             restrictions.UseSameMinSum = true;
             Assert.That(restrictions.CheckMinSum(itemA, 999.99m, true, 45).Message, Is.EqualTo("Sum 999.99 is less than minimum 1000"));
             Assert.That(restrictions.CheckMinSum(itemA, 1000, true, 45).Allowed, Is.True);
+            restrictions.DefaultMinSum = null;
+            Assert.That(restrictions.CheckMinSum(itemA, 1, true, 45).Allowed, Is.True);
         }
 
         [Test]
