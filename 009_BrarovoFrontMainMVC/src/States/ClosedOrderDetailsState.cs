@@ -111,7 +111,7 @@ namespace Brarovo.Front.Main.MVC.States
                 }
                 else
                     AddDisposable(ViewState.ControllerFactory.GetClosedOrderDetails(closedOrderDetailsViewModel, LockedObjectsToken));
-                AddDisposable(ViewState.ControllerFactory.GetClosedOrdersNavigation(filteredOrdersNavigation));
+                AddDisposable(ViewState.ControllerFactory.GetClosedOrdersNavigation(filteredOrdersNavigation ?? allOrders.CurrentClosedOrders));
             }
         }
 
