@@ -133,8 +133,10 @@ namespace Brarovo.Front.Main.MVC.States
                 prevGetOrderFilteredProducts = barcodeProductSearchController.GetFilteredProducts;
                 prevSearchScope = barcodeProductSearchController.SearchScope;
                 // The lambda reads productTreeFilter on each search. In the constructors that
-                // leave the filter null, this would throw on the first search.
-                barcodeProductSearchController.GetFilteredProducts = () => productTreeFilter.FilteredNestedProductsWithoutDishGroup;
+                // leave the filter null, the caller's delegate is kept instead.
+                barcodeProductSearchController.GetFilteredProducts = productTreeFilter == null
+                    ? prevGetOrderFilteredProducts
+                    : () => productTreeFilter.FilteredNestedProductsWithoutDishGroup;
                 barcodeProductSearchController.SearchScope = scope;
             }
 
