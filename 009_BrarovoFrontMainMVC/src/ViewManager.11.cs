@@ -269,9 +269,8 @@ namespace Brarovo.Front.Main.MVC
             bool isVisibleItemEditButton,
             bool isAsyncExternalAddressSearch)
         {
-            // The state is built without the addresses and without initialSearchString, so neither
-            // of them affects the dialog.
-            var state = new AddressSearchState(null, searchAlgorithmFreezed, title, customer, buttonCaption, getStringSearchDetailedInfo, isVisibleEditButton, isSearchLineHidden, isVisibleItemEditButton);
+            // The state is built without initialSearchString, so it does not affect the dialog.
+            var state = new AddressSearchState(addresses, searchAlgorithmFreezed, title, customer, buttonCaption, getStringSearchDetailedInfo, isVisibleEditButton, isSearchLineHidden, isVisibleItemEditButton);
             return ShowPopupWithResult<Maybe<SearchMatches<IAddress>>>(state).GetValueOrDefault();
         }
 
