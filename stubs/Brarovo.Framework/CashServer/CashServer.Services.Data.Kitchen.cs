@@ -10,9 +10,11 @@ namespace Brarovo.CashServer.Services.Data.Kitchen
         KitchenProductsByOrder,
         KitchenProductsByServe,
         KitchenProductsByStatus,
-        ByOrders,
-        ByProducts,
-        ByServes,
+        // The names the kitchen screens save: the products screen (by products or by status, as the
+        // grouping setting says) is the status default.
+        ByOrders = KitchenProductsByOrder,
+        ByProducts = KitchenProductsByStatus,
+        ByServes = KitchenProductsByServe,
     }
 
     public interface IKitchenOrder : IEntity
