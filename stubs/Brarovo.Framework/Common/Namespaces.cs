@@ -104,8 +104,3 @@ namespace Brarovo.Interfaces.Log.UserActions
 {
     internal static class NamespaceMarker { }
 }
-
-namespace Brarovo.Framework.Common.ObjectPaths
-{
-    internal static class NamespaceMarker { }
-}
