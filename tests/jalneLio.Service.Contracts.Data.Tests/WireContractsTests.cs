@@ -84,7 +84,7 @@ namespace jalneLio.Service.Contracts.Data.Tests
         public void CampaignSetting_ValueSetLaterIsRestoredAfterGrpc()
         {
             var id = Guid.NewGuid();
-            foreach (var value in new object[] { 2.5m, id, "text", 5, 0.25 })
+            foreach (var value in new object[] { 2.5m, id, "text", 5, 0.25, null })
             {
                 var setting = new MarketingCampaignSetting("n", EditorType.None, "initial", "key") { Value = value };
                 var restored = ProtoRoundTrip(setting);
@@ -99,13 +99,10 @@ namespace jalneLio.Service.Contracts.Data.Tests
         }
 
         [Test]
-        public void CampaignSetting_UnsupportedOrMissingValueCannotBeRestored()
+        public void CampaignSetting_UnsupportedValueCannotBeRestored()
         {
             var unknown = ProtoRoundTrip(new MarketingCampaignSetting("n", EditorType.None, "x", "key") { Value = 1L });
             Assert.Throws<ArgumentOutOfRangeException>(() => unknown.RestoreValueAfterGrpcDeserialization());
-
-            var cleared = ProtoRoundTrip(new MarketingCampaignSetting("n", EditorType.None, "x", "key") { Value = null });
-            Assert.Throws<ArgumentOutOfRangeException>(() => cleared.RestoreValueAfterGrpcDeserialization());
         }
 
         [Test]

@@ -237,8 +237,7 @@ namespace jalneLio.Service.Contracts.Data.MarketingCampaign
                 case McsValueType.NullableDecimal: valueObject = nullableDecimalValue; break;
                 case McsValueType.Double: valueObject = doubleValue; break;
                 case McsValueType.NullableGuid: valueObject = nullableGuidValue; break;
-                // Covers Unknown as well, which is what a null Value or an unmatched type produces
-                // before sending.
+                // Covers Unknown as well, which is what an unmatched type produces before sending.
                 default:
                     throw new ArgumentOutOfRangeException(nameof(valueDataType), "Unknown value type for GRPC");
             }
@@ -252,11 +251,12 @@ namespace jalneLio.Service.Contracts.Data.MarketingCampaign
         /// </summary>
         private void SetGrpcValue(object value)
         {
-            // A null value leaves the old typed fields untouched. Only the tag marks the value as
-            // absent.
+            // A null value is sent as a null string, so it restores as null whatever the editor
+            // type.
             if (value == null)
             {
-                valueDataType = McsValueType.Unknown;
+                stringValue = null;
+                valueDataType = McsValueType.String;
                 return;
             }
 
