@@ -41,17 +41,16 @@ namespace Brarovo.Front.Main.MVC.States
 		}
 
 		/// <summary>
-		/// The flag is true for OK and false for Reset; it does not follow the IsResetButtonPressed
-		/// name. Example: Reset with 01:30 gives (false, 01:30).
+		/// The flag is true for Reset and false for OK. Example: Reset with 01:30 gives (true, 01:30).
 		/// </summary>
 		protected override (bool IsResetButtonPressed, TimeSpan Time)? ConvertResult(object result)
 		{
 			return !(result is DialogResult)
 				? default((bool, TimeSpan)?)
 				: ((DialogResult) result) == DialogResult.OK
-					? (true, model.Time)
+					? (false, model.Time)
 					: ((DialogResult) result) == DialogResult.Reset
-						? (false, model.Time)
+						? (true, model.Time)
 						: default((bool, TimeSpan)?);
 		}
 	}
