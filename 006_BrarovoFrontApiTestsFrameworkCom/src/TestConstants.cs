@@ -382,7 +382,7 @@ namespace Brarovo.Front.Api.Tests.Framework.Common
         public const string DoubleCheeseName = "Двойной сыр";
         public const int DoubleCheeseDefaultAmount = 1;
 
-        public static readonly Guid CervelatId = Guid.Parse("91114594-E238-410B-98C3-D39EF752A48B");
+        public static readonly Guid CervelatId = Guid.Parse("4265D92C-0A75-4F3C-9FCC-30B9D47C2FF2");
         public const string CervelatName = "Сервелат";
 
         public const string OnionName = "Лук";
