@@ -50,9 +50,8 @@ namespace Brarovo.Front.Main.MVC.States.SearchStates
             var title = uaeSystem ? BrdLocalResources.ChooseUaeStreet : BrdLocalResources.ChooseStreet;
             var createNewStreet = uaeSystem ? BrdLocalResources.CreateNewUaeStreet : BrdLocalResources.CreateNewStreet;
 
-            // This model searches anywhere in the name, not only by prefix, even though the base
-            // is built with starts-with search; an empty search string is allowed and filtering is
-            // case sensitive.
+            // This model searches anywhere in the name, not only by prefix; an empty search
+            // string is allowed and filtering is case sensitive.
             return ViewState.ModelFactory.GetStringSearch<IStreet, StringSearchModel<IStreet>>(
                 itemsSource,
                 searchAlgorithm,
